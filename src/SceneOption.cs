@@ -1,0 +1,54 @@
+using Survival.Interface.Game;
+using Survival.Interface.Game.Settings;
+using Survival.Interface.Game.Inventory;
+using Survival.Interface.Game.Craft;
+using Survival.Interface.Game.Shop;
+using Survival.Interface.Game.Sales;
+using Survival.Interface.Game.Pet;
+
+using UnityEngine;
+
+public class SceneOption : MonoBehaviour
+{
+	public static SceneOption instance;
+
+	public PanelOption panelOption;
+	public PanelSettings panelSettings;
+	public PanelInventory panelInventory;
+	public PanelCraft panelCraft;
+
+	public PanelShop panelShop;
+
+	public SalesChecker Checker;
+
+	public PanelPet panelPet;
+
+	/// <summary>
+	/// The sales checker is activated only after the UI has loaded, since it may depend on UI
+	/// scenes.
+	/// </summary>
+	private void GetRef(EventUILoaded arg)
+	{
+		Checker.gameObject.SetActive(true);
+		Checker.Init();
+	}
+
+	void Awake()
+	{
+		instance = this;
+		panelOption.Init();
+		panelShop.shopGold.Init();
+		panelShop.SalesAddon.Init();
+		panelSettings.Init();
+	}
+
+	private void OnDisable()
+	{
+		Events.instance.RemoveListener<EventUILoaded>(GetRef);
+	}
+
+	private void OnEnable()
+	{
+		Events.instance.AddListener<EventUILoaded>(GetRef);
+	}
+}

@@ -1,0 +1,48 @@
+using Survival.Interface.Game.Pet;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Survival.Interface.Game.Pet
+{
+    /// <summary>
+    /// Cost line for taming or resurrecting, shown as "have/need", e.g. "3/5". It uses the same
+    /// count/resurrect rule as PanelPetTame.BtnBuyClick.
+    /// </summary>
+    public class PanelPetTameBuy : MonoBehaviour
+    {
+        public Text textStatus;
+
+        public Text textCount;
+
+        public Image iconItem;
+
+        public void Set(NPCTemplate npc)
+        {
+            bool flag = MyPlayer.instance.petCollection.isTame(npc.name);
+            string item = npc.tame.item;
+            ItemTemplate itemTemplate = ParseObjects.instance.items.GetTemplate(item);
+            // The icon is cleared when the item template is not found.
+            iconItem.sprite = ((!(itemTemplate != null)) ? null : itemTemplate.GetIcon());
+            int itemCountByTemplateId = MyPlayer.instance.items.GetItemCountByTemplateId(item);
+            int num = (!flag) ? npc.tame.count : npc.tame.resurrect;
+            textCount.text = string.Format("{0}/{1}", itemCountByTemplateId, num);
+            // Short on items shows the "#Get" label instead of the action.
+            if (itemCountByTemplateId < num)
+            {
+                textStatus.text = Localization.GetText("#Get");
+            }
+            else
+            {
+                textStatus.text = ((!flag) ? Localization.GetText("#Tame") : Localization.GetText("#RessurectDino"));
+            }
+        }
+
+        /// <summary>
+        /// Only the sprite is released; the texts keep their last values.
+        /// </summary>
+        public void Hide()
+        {
+            iconItem.sprite = null;
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Survival.Interface.Game.Shop
+{
+    public class PanelShopItemIngredients : MonoBehaviour
+    {
+        public PanelShopItemSelect panelShopItemSelect;
+
+        private const float TemplateHight = 50f;
+        public RectTransform panelContentRectTransform;
+        public RectTransform panelTemplateRectTransform;
+
+        ShopTemplate selectTemplate;
+
+        List<PanelShopItemIngredientTemplate> childObject = new List<PanelShopItemIngredientTemplate>();
+
+
+        public void SetTemplate(ShopTemplate template)
+        {
+            gameObject.SetActive(true);
+            selectTemplate = template;
+            SetChild();
+        }
+
+        public void Hide()
+        {
+            panelShopItemSelect.panelInfo.SetActive(true);
+            gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// Sizes the list at 50 units per ingredient, e.g. 3 ingredients give 150; a null template
+        /// clears the list.
+        /// </summary>
+        private void SetChild()
+        {
+            int count = selectTemplate != null ? selectTemplate.items.Length : 0;
+            panelContentRectTransform.sizeDelta = new Vector2(panelContentRectTransform.sizeDelta.x, TemplateHight * count);
+            
+            for (int i = 0; i < count; i++)
+            {
+                PanelShopItemIngredientTemplate child = GetChild(i);
+                child.SetIngredient(selectTemplate.items[i]);
+            }
+
+            for (int i = count; i < childObject.Count; i++)
+            {
+                PanelShopItemIngredientTemplate child = GetChild(i);
+                child.Hide();
+            }
+        }
+
+        /// <summary>
+        /// Creates rows as needed so that index i exists; rows are hidden, never destroyed, so they
+        /// can be reused.
+        /// </summary>
+        PanelShopItemIngredientTemplate GetChild(int i)
+        {
+            while (i >= childObject.Count)
+            {
+                var tempobj = Object.Instantiate(panelTemplateRectTransform.gameObject);
+                RectTransform _t = tempobj.GetComponent<RectTransform>();
+                tempobj.SetActive(true);
+                tempobj.name = ("Item_" + i);
+                _t.SetParent(panelContentRectTransform);
+
+                tempobj.transform.localScale = Vector3.one;
+                PanelShopItemIngredientTemplate c = tempobj.GetComponent<PanelShopItemIngredientTemplate>();
+                childObject.Add(c);
+            }
+
+            return childObject[i];
+        }
+    }
+}

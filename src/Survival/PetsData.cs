@@ -1,0 +1,76 @@
+using UnityEngine;
+using System;
+using System.IO;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Survival
+{
+	namespace Save
+	{
+		[System.Serializable]
+		[XmlType("pets_data")]
+		public class PetsData
+		{
+			[XmlElement("playet_pets_collection")]
+			public SavePlayerPetCollection PetCollection;
+
+			/// <summary>
+			/// Shared static field: a load overwrites it with a file path, so a second call in the
+			/// same session creates a DirectoryInfo on a file path rather than the data folder.
+			/// </summary>
+			private static string _path = Application.persistentDataPath + "/data/";
+
+			public static void NewTestCollections(string path)
+			{
+				var testCol = new PetsData ();
+				testCol.PetCollection = new SavePlayerPetCollection ();
+				LoadSaveHelper.Save<PetsData> (path, testCol, "pets_data");	
+			}
+
+			public static PetsData LoadFromPersistentData()
+			{
+				XmlSerializer serializer = new XmlSerializer (typeof(PetsData), new XmlRootAttribute("pets_data"));
+
+				var dInfo = new DirectoryInfo (_path);
+				if (!dInfo.Exists) 
+				{
+					dInfo.Create ();
+				}
+				// When neither the current nor the backup file can be read, a fresh empty
+				// collection is written to the current path and then loaded.
+				if (!LoadSaveHelper.CheckCurrentAndOld ("data/pets_data", out _path, serializer)) 
+				{
+					NewTestCollections (_path);
+				}
+				
+
+				var testCol = LoadSaveHelper.Load<PetsData> (_path);
+				return testCol;
+			}
+
+			public static void SaveCurrentPets(PetsData petsData)
+			{
+				LoadSaveHelper.SaveWithBackup ("pets_data", petsData, "data/pets_data");
+			}
+
+			/// <summary>
+			/// Removes both the current and the backup file so the next load starts with fresh
+			/// data.
+			/// </summary>
+			public static void DeletePetsData ()
+			{
+				FileInfo fileInfo = new FileInfo (Application.persistentDataPath + "/data/pets_data.xml");
+				if (fileInfo.Exists) 
+				{
+					fileInfo.Delete ();
+				}
+				fileInfo = new FileInfo (Application.persistentDataPath + "/data/pets_dataOld.xml");
+				if (fileInfo.Exists) 
+				{
+					fileInfo.Delete ();
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+using System;
+using System.IO;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Survival
+{
+	namespace Save
+	{
+		[Serializable]
+		[XmlType("chests")]
+		public class SaveChest 
+		{
+			[XmlElement("boxes")]
+			public XmlSerializableDictionary<int, DropBox> boxes = new XmlSerializableDictionary<int, DropBox> ();
+
+			/// <summary>
+			/// Overwritten by each load with the chosen file path.
+			/// </summary>
+			private static string _path = Application.persistentDataPath + "/data/";
+
+			public static void NewTestCollections(string path)
+			{
+				var testCol = new SaveChest ();
+				LoadSaveHelper.Save<SaveChest> (path, testCol, "chests");	
+			}
+
+			public static SaveChest LoadFromPersistentData()
+			{
+				XmlSerializer serializer = new XmlSerializer (typeof(SaveChest), new XmlRootAttribute("chests"));
+
+				var dInfo = new DirectoryInfo (_path);
+				if (!dInfo.Exists) 
+				{
+					dInfo.Create ();
+				}
+				// Chests are kept in one file shared by all regions, unlike the boxes in the
+				// region files.
+				if (!LoadSaveHelper.CheckCurrentAndOld ("data/chests", out _path, serializer)) 
+				{
+					NewTestCollections (_path);
+				}
+
+				var testCol = LoadSaveHelper.Load<SaveChest> (_path);
+				return testCol;
+			}
+
+			public static void SaveCurrentChest(SaveChest buildings)
+			{
+				LoadSaveHelper.SaveWithBackup ("chests", buildings, "data/chests");
+			}
+
+			/// <summary>
+			/// Deletes the chest files, current and backup, despite the method name.
+			/// </summary>
+			public static void DeletePetsData ()
+			{
+				FileInfo fileInfo = new FileInfo (Application.persistentDataPath + "/data/chests.xml");
+				if (fileInfo.Exists) 
+				{
+					fileInfo.Delete ();
+				}
+				fileInfo = new FileInfo (Application.persistentDataPath + "/data/chestsOld.xml");
+				if (fileInfo.Exists) 
+				{
+					fileInfo.Delete ();
+				}
+			}
+		}
+	}
+}

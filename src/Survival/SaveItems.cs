@@ -1,0 +1,76 @@
+using UnityEngine;
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Survival
+{
+	namespace Save
+	{
+		[Serializable]
+		[XmlType("items")]
+		public class SaveItems
+		{
+			[XmlElement("items")]
+			public List<PlayerItemsTemplate> Items = new List<PlayerItemsTemplate>();
+
+			[XmlAttribute("bag_size")]
+			public int bagSize;
+
+			/// <summary>
+			/// Static and overwritten by each load with the loaded file's path, not this folder.
+			/// </summary>
+			private static string _path = Application.persistentDataPath + "/data/";
+
+			public static void NewTestCollections(string path)
+			{
+				var testCol = new SaveItems ();
+				LoadSaveHelper.Save<SaveItems> (path, testCol, "items");	
+			}
+
+			public static SaveItems LoadFromPersistentData()
+			{
+				XmlSerializer serializer = new XmlSerializer (typeof(SaveItems), new XmlRootAttribute("items"));
+
+				var dInfo = new DirectoryInfo (_path);
+				if (!dInfo.Exists) 
+				{
+					dInfo.Create ();
+				}
+				// With no readable current or backup file, an empty bag with bag_size 0 is written
+				// and loaded.
+				if (!LoadSaveHelper.CheckCurrentAndOld ("data/items", out _path, serializer)) 
+				{
+					NewTestCollections (_path);
+				}
+
+				var testCol = LoadSaveHelper.Load<SaveItems> (_path);
+				return testCol;
+			}
+
+			public static void SaveCurrentItems(SaveItems buildings)
+			{
+				LoadSaveHelper.SaveWithBackup ("items", buildings, "data/items");
+			}
+
+			/// <summary>
+			/// Deletes the item files, both current and backup, despite the method name.
+			/// </summary>
+			public static void DeletePetsData ()
+			{
+				FileInfo fileInfo = new FileInfo (Application.persistentDataPath + "/data/items.xml");
+				if (fileInfo.Exists) 
+				{
+					fileInfo.Delete ();
+				}
+				fileInfo = new FileInfo (Application.persistentDataPath + "/data/itemsOld.xml");
+				if (fileInfo.Exists) 
+				{
+					fileInfo.Delete ();
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using System;
+using System.IO;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Survival
+{
+	namespace Save
+	{
+		[Serializable]
+		[XmlType("stats")]
+		public class SaveStats
+		{
+			[XmlElement("list")]
+			public XmlSerializableDictionary<StatEnum, float> playerStats = new XmlSerializableDictionary<StatEnum, float> ();
+
+			/// <summary>
+			/// Replaced by a file path on the first load, so later loads work from that value.
+			/// </summary>
+			private static string _path = Application.persistentDataPath + "/data/";
+
+			public static void NewTestCollections(string path)
+			{
+				var testCol = new SaveStats ();
+				LoadSaveHelper.Save<SaveStats> (path, testCol, "stats");	
+			}
+
+			public static SaveStats LoadFromPersistentData()
+			{
+				XmlSerializer serializer = new XmlSerializer (typeof(SaveStats), new XmlRootAttribute("stats"));
+
+				var dInfo = new DirectoryInfo (_path);
+				if (!dInfo.Exists) 
+				{
+					dInfo.Create ();
+				}
+				// Missing or unreadable files both lead to a new empty stats dictionary.
+				if (!LoadSaveHelper.CheckCurrentAndOld ("data/stats", out _path, serializer)) 
+				{
+					NewTestCollections (_path);
+				}
+
+				var testCol = LoadSaveHelper.Load<SaveStats> (_path);
+				return testCol;
+			}
+
+			public static void SaveCurrentStats(SaveStats resources)
+			{
+				LoadSaveHelper.SaveWithBackup ("stats", resources, "data/stats");
+			}
+		}
+	}
+}
