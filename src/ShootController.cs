@@ -80,7 +80,7 @@ public class ShootController : MonoBehaviour
         }
 
         // Counts every stack of the quivered template in the inventory, not only the quiver slot.
-        int count = MyPlayer.instance.items.GetItemCountByTemplateId(quiver.itemInfo.itemId);
+        int count = MyPlayer.instance.items.GetItemCountByTemplateId(quiver.itemInfo.itemName);
 
         return count > 0;
     }

@@ -74,7 +74,7 @@ namespace Survival.Save
 
             XmlSerializer serializer = new XmlSerializer(typeof(SaveTemp), new XmlRootAttribute("temp"));
 
-            LoadSaveHelper.Save(path, c, "temp");
+            LoadSaveHelper.Save<SaveTemp>(path, c, "temp");
         }
 
         public static SaveTemp LoadFromPersistentData()

@@ -45,7 +45,7 @@ namespace Survival.Save
         {
             SaveTutorial c = new SaveTutorial();
 
-            LoadSaveHelper.Save(path, c, "tutorial");
+            LoadSaveHelper.Save<SaveTutorial>(path, c, "tutorial");
         }
 
         /// <summary>

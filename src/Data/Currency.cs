@@ -1,0 +1,9 @@
+/// <summary>
+/// Money kinds: in-game gold, sapphires (crystal eggs) and real money for store packs.
+/// </summary>
+public enum Currency
+{
+	GOLD,
+	SAPPHIRE,
+	REAL
+}

@@ -1,0 +1,5 @@
+public enum PlayerPetType
+{
+	GUARD,
+	FOLLOW
+}

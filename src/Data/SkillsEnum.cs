@@ -1,0 +1,6 @@
+public enum SkillsEnum
+{
+	Fireboll,
+	Heal,
+	Speed
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// Kind of an item (ItemTemplate.type); it picks the equip sound and the quick-food lookup.
+/// </summary>
+public enum WeaponType
+{
+	None,
+	Resource,
+	Food,
+	Axe,
+	Pickaxe,
+	Sword,
+	Spear,
+	Bow,
+	Arrow,
+	Shield,
+	Armor,
+	Building
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of every game event sent through <see cref="Events"/>.
+/// </summary>
+public class GameEvent
+{
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// Application start-up and global flags. pause stops camera input while a dialog is open;
+/// fullMenu is set when the real-money shop closes.
+/// </summary>
+public class MApplication
+{
+	private static MApplication _instance;
+
+	public static MApplication instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				_instance = new MApplication();
+			}
+			return _instance;
+		}
+	}
+
+	public static bool pause;
+	public static bool fullMenu;
+
+	private bool _isInit;
+
+	/// <summary>
+	/// Runs once, from the logo scene: applies the stored settings and the language.
+	/// </summary>
+	public void Init()
+	{
+		if (_isInit)
+		{
+			return;
+		}
+		_isInit = true;
+
+		QualitySettings.SetQualityLevel(MyGameManager.qualityLevel);
+		MyMusic.volume = MyGameManager.musicVolume;
+		MySound.volume = MyGameManager.soundVolume;
+
+		// Loads the stored language's string table.
+		Localization.instance.SetLanguage(MyGameManager.language, false);
+
+		// FILL: initialise the service wrappers here (MyIAP store connection, MyAppodeal ads,
+		// GPGSLogin sign-in, Analytics session, PushController notifications) once they have
+		// their start-up calls.
+	}
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Survival.Interface.Game.Offer
+{
+	/// <summary>
+	/// The offers and which of them are on offer now.
+	/// </summary>
+	public class OfferChecker : MonoBehaviour
+	{
+		public static OfferChecker Instance;
+
+		public List<Offer> Offers = new List<Offer>();
+
+		private void Awake()
+		{
+			Instance = this;
+		}
+
+		/// <summary>Starts checking the offers once the UI has loaded.</summary>
+		public void Init()
+		{
+			Instance = this;
+			// FILL: load the offers (Resources data), pick the current ones by network time and
+			// show the offer buttons.
+		}
+
+		/// <summary>The offer with that store name, or null.</summary>
+		public Offer GetOffer(string name)
+		{
+			return Offers.Find(o => o.Name == name);
+		}
+
+		/// <summary>
+		/// The rewards of card entry index of a card offer; empty when there is no such entry.
+		/// </summary>
+		public void CheckCard(Offer offer, int index, out ShopTemplateActionsItems[] items,
+			out ShopTemplateActionsMoney[] money, out ShopTemplateActionsPet[] pet)
+		{
+			OfferRewards rewards = null;
+			if (offer != null && offer.Card != null && index >= 0 && index < offer.Card.Rewards.Length)
+			{
+				rewards = offer.Card.Rewards[index];
+			}
+			items = rewards != null ? rewards.Items : new ShopTemplateActionsItems[0];
+			money = rewards != null ? rewards.Money : new ShopTemplateActionsMoney[0];
+			pet = rewards != null ? rewards.Pet : new ShopTemplateActionsPet[0];
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Survival.Interface.Game.Sales
+{
+	/// <summary>
+	/// The bonus of one category: pack amounts are multiplied by SaleQuantityCoef (1.5 gives 50%
+	/// more).
+	/// </summary>
+	public class CategoryBonusSaleParams
+	{
+		public ShopCategory SaleCategory;
+		public float SaleQuantityCoef = 1f;
+	}
+}

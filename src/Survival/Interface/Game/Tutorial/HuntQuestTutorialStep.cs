@@ -1,0 +1,10 @@
+namespace Survival.Interface.Game.Tutorial
+{
+	/// <summary>
+	/// Steps of the hunt quest.
+	/// </summary>
+	public enum HuntQuestTutorialStep
+	{
+		None
+	}
+}

@@ -1,0 +1,24 @@
+/// <summary>
+/// Promotion of the maker's other app; enable says whether there is one to show.
+/// </summary>
+public class OtherAppManager
+{
+	private static OtherAppManager _instance;
+
+	public static OtherAppManager instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				_instance = new OtherAppManager();
+			}
+			return _instance;
+		}
+	}
+
+	/// <summary>
+	/// False: no other app is promoted in this build.
+	/// </summary>
+	public bool enable;
+}

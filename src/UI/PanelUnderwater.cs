@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The underwater overlay with the oxygen bar.
+/// </summary>
+public class PanelUnderwater : MonoBehaviour
+{
+}
