@@ -10,7 +10,7 @@ using Survival;
 public class SavePlayerStatistic
 {
 	/// <summary>
-	/// Overwritten by each load with the loaded file path.
+	/// The data folder; each load resolves its file into a local.
 	/// </summary>
 	private static string _path = Application.persistentDataPath + "/data/";
 
@@ -110,10 +110,10 @@ public class SavePlayerStatistic
         }
         // The result is ignored and no fresh file is written, so with no readable file Load gets
         // the current path and returns null if it is missing.
-        LoadSaveHelper.CheckCurrentAndOld("data/statistics", out _path, serializer);
+        LoadSaveHelper.CheckCurrentAndOld("data/statistics", out string path, serializer);
 
 
-        var testCol = LoadSaveHelper.Load<SavePlayerStatistic>(_path);
+        var testCol = LoadSaveHelper.Load<SavePlayerStatistic>(path);
         return testCol;
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Survival.Data;
 using Survival.Items;
 using UnityEngine;
@@ -238,10 +239,13 @@ public abstract class ShopTemplateAction
     public int IntervalNumber;
 
     /// <summary>
-    /// Nullable, so an absent attribute stays null instead of 0.
+    /// Nullable, so an absent attribute stays null instead of 0; read and written through WeightXml.
     /// </summary>
-    [XmlAttribute("weight")]
+    [XmlIgnore]
     public float? Weight;
+
+    [XmlAttribute("weight")]
+    public string WeightXml { get { return Weight?.ToString(CultureInfo.InvariantCulture); } set { Weight = float.Parse(value, CultureInfo.InvariantCulture); } }
 
     /// <summary>
     /// Has no XML attribute, so it is serialized as a child element and is otherwise set only by
@@ -265,8 +269,11 @@ public class ShopTemplateActionsItems : ShopTemplateAction
     [NonSerialized]
     private ItemTemplate _itemInfo;
 
-    [XmlAttribute("in_stock")]
+    [XmlIgnore]
     public int? InStock;
+
+    [XmlAttribute("in_stock")]
+    public string InStockXml { get { return InStock?.ToString(CultureInfo.InvariantCulture); } set { InStock = int.Parse(value, CultureInfo.InvariantCulture); } }
 
     [XmlAttribute("amount")]
     public int amount = 1;
@@ -314,8 +321,11 @@ public class ShopTemplateActionsMoney : ShopTemplateAction
     [XmlAttribute("amount")]
     public int amount;
 
-    [XmlAttribute("in_stock")]
+    [XmlIgnore]
     public int? InStock;
+
+    [XmlAttribute("in_stock")]
+    public string InStockXml { get { return InStock?.ToString(CultureInfo.InvariantCulture); } set { InStock = int.Parse(value, CultureInfo.InvariantCulture); } }
 
     public ShopTemplateActionsMoney() { }
 
@@ -337,8 +347,11 @@ public class ShopTemplateActionsPet : ShopTemplateAction
     [XmlAttribute("color")]
     public NPCColorEnum color;
 
-    [XmlAttribute("in_stock")]
+    [XmlIgnore]
     public int? InStock;
+
+    [XmlAttribute("in_stock")]
+    public string InStockXml { get { return InStock?.ToString(CultureInfo.InvariantCulture); } set { InStock = int.Parse(value, CultureInfo.InvariantCulture); } }
 
 
     public ShopTemplateActionsPet() { }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The background music player.
 /// </summary>
@@ -21,10 +23,16 @@ public class MyMusic
 	public static float volume = 1f;
 
 	/// <summary>
-	/// Stops the region's music before the region is unloaded.
+	/// Stops the music sources of the loaded scenes before the region is unloaded.
 	/// </summary>
 	public void Purification()
 	{
-		// FILL: stop and release the current region's tracks (no audio in the stand-in engine).
+		foreach (AudioSource source in Object.FindObjectsOfType<AudioSource>())
+		{
+			if (source.loop)
+			{
+				source.Stop();
+			}
+		}
 	}
 }

@@ -3,22 +3,24 @@
 /// </summary>
 public static class PlayerSound
 {
-	// FILL: each call plays its clip at MySound.volume once the engine stand-in has audio.
-
 	public static void BuyItem()
 	{
+		MySound.Play("BuyItem");
 	}
 
 	public static void CraftItem()
 	{
+		MySound.Play("CraftItem");
 	}
 
 	/// <summary>The sound of putting on an item of that kind.</summary>
 	public static void EquipItem(WeaponType type)
 	{
+		MySound.Play("Equip" + type);
 	}
 
 	public static void PlayerAttackBow()
 	{
+		MySound.Play("AttackBow");
 	}
 }

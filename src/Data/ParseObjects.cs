@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game's data, each part loaded on first use: templates from Resources "Data/*" and the
-/// working-copy files of the current game (temp, statistics) from persistentDataPath/data.
+/// files of persistentDataPath/data (temp, statistics, cached banners); pet timers and quests
+/// in PlayerPrefs.
 /// </summary>
 public class ParseObjects
 {
@@ -66,6 +67,14 @@ public class ParseObjects
 			if (_shop == null)
 			{
 				_shop = ShopCollection.LoadFromTextAsset("Data/shop");
+				// XmlSerializer leaves an absent add_item/add_money/add_pet list null; the templates
+				// read them as arrays (a gold pack has no items).
+				foreach (ShopTemplate t in _shop.Templates)
+				{
+					t.items = t.items ?? new ShopTemplateActionsItems[0];
+					t.money = t.money ?? new ShopTemplateActionsMoney[0];
+					t.pet = t.pet ?? new ShopTemplateActionsPet[0];
+				}
 			}
 			return _shop;
 		}
@@ -105,7 +114,8 @@ public class ParseObjects
 				// The quality lists arrive as strings; LoadAdditiveScene reads the parsed ints.
 				foreach (SceneTemplate s in _scene.Scenes)
 				{
-					foreach (AdditionalScene a in s.additional_scene)
+					// A scene without additional scenes has null here.
+					foreach (AdditionalScene a in s.additional_scene ?? new AdditionalScene[0])
 					{
 						if (!string.IsNullOrEmpty(a.quality_levels_string))
 						{
@@ -156,14 +166,24 @@ public class ParseObjects
 	}
 
 	/// <summary>
-	/// Pet resurrection timers of all three slots.
+	/// Pet resurrection timers of all three slots, kept in PlayerPrefs "PetTimers"; saved whenever
+	/// set.
 	/// </summary>
 	public PetResurrectionTimersCollection TimerResPetCollection
 	{
-		// FILL: load the timers from the save data on first use and write them when set, so
-		// timers survive a restart; until then they live for the run only.
-		get { return _timerResPetCollection; }
-		set { _timerResPetCollection = value; }
+		get
+		{
+			if (_timerResPetCollection == null)
+			{
+				_timerResPetCollection = LoadPrefs<PetResurrectionTimersCollection>("PetTimers");
+			}
+			return _timerResPetCollection;
+		}
+		set
+		{
+			_timerResPetCollection = value;
+			SavePrefs("PetTimers", value);
+		}
 	}
 
 	/// <summary>
@@ -187,7 +207,8 @@ public class ParseObjects
 	}
 
 	/// <summary>
-	/// Quests started and completed, per save slot.
+	/// Quests started and completed, per save slot, kept in PlayerPrefs "UserIncendents"; written
+	/// by SaveUserIncendents.
 	/// </summary>
 	public UserIncendents CurrentUserIncendents
 	{
@@ -195,11 +216,27 @@ public class ParseObjects
 		{
 			if (_currentUserIncendents == null)
 			{
-				// FILL: load the quest state from the save data instead of starting empty.
-				_currentUserIncendents = new UserIncendents();
+				_currentUserIncendents = LoadPrefs<UserIncendents>("UserIncendents") ?? new UserIncendents();
 			}
 			return _currentUserIncendents;
 		}
+	}
+
+	public void SaveUserIncendents()
+	{
+		SavePrefs("UserIncendents", CurrentUserIncendents);
+	}
+
+	/// <summary>Null when nothing is stored under key.</summary>
+	private static T LoadPrefs<T>(string key) where T : class
+	{
+		return PlayerPrefs.HasKey(key) ? JsonUtility.FromJson<T>(PlayerPrefs.GetString(key)) : null;
+	}
+
+	private static void SavePrefs(string key, object value)
+	{
+		PlayerPrefs.SetString(key, JsonUtility.ToJson(value));
+		PlayerPrefs.Save();
 	}
 
 	/// <summary>The recipes are read again on their next use.</summary>

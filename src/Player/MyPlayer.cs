@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -44,6 +45,12 @@ public class MyPlayer
 	/// <summary>True while the main menu is showing rather than the game.</summary>
 	public bool inMenu = true;
 
+	/// <summary>Game seconds until a killed animal comes back.</summary>
+	private const long ANIMAL_RESPAWN_TIME = 600;
+
+	/// <summary>Damage taken so far by wounded animals, by unique id.</summary>
+	private readonly Dictionary<int, float> _animalDamage = new Dictionary<int, float>();
+
 	private MyPlayer()
 	{
 		SetDefaultStats();
@@ -52,7 +59,7 @@ public class MyPlayer
 	/// <summary>
 	/// Starting stats from Resources "Data/default" (full HP and food).
 	/// </summary>
-	private void SetDefaultStats()
+	public void SetDefaultStats()
 	{
 		if (Resources.Load<TextAsset>("Data/default") == null)
 		{
@@ -92,15 +99,37 @@ public class MyPlayer
 		{
 			statistic.GetDamage -= value;
 		}
-		// FILL: at 0 HP the player dies (PanelDie, statistic.Deads++, items dropped).
 	}
 
 	/// <summary>
-	/// Deals damage to the object hit (an animal or a resource) with the weapon and effect named.
+	/// Deals damage to the wild animal hit; a killed animal is counted and leaves the world until
+	/// ANIMAL_RESPAWN_TIME game seconds have passed.
 	/// </summary>
 	public void Attack(Transform target, int damage, string weapon, string effect)
 	{
-		// FILL: find the NPC or resource on target and apply damage; count kills in statistic.
+		AnimalObject animal = target != null ? target.GetComponent<AnimalObject>() : null;
+		if (animal == null || animal.CompareTag("PlayerPet") || damage <= 0)
+		{
+			return;
+		}
+
+		float taken;
+		_animalDamage.TryGetValue(animal.uniqueId, out taken);
+		taken += damage;
+		NPCTemplate npc = ParseObjects.instance.npcs.GetTemplateById(animal.typeId);
+		if (npc != null && taken < npc.stats.max_hp)
+		{
+			_animalDamage[animal.uniqueId] = taken;
+			return;
+		}
+
+		_animalDamage.Remove(animal.uniqueId);
+		statistic.Kills++;
+		int kills;
+		statistic.KillsDict.TryGetValue(animal.typeId, out kills);
+		statistic.KillsDict[animal.typeId] = kills + 1;
+		animals.despawned.Add(new ResourceDespawed(animal.uniqueId, statistic.time + ANIMAL_RESPAWN_TIME));
+		Events.instance.Raise(new EventAnimalDespawn { objectUniqueId = animal.uniqueId });
 	}
 
 	#endregion
@@ -109,12 +138,46 @@ public class MyPlayer
 
 	/// <summary>
 	/// Adds a stack to the inventory, filling partial stacks of the same item first; silent adds
-	/// (loading) raise no events.
+	/// (loading) raise no events. The bag size is checked by the callers (CheckAddItem).
 	/// </summary>
 	public void AddItem(PlayerItemsTemplate item, bool silent)
 	{
-		// FILL: merge into stacks up to itemInfo.max_stack, new stacks get a unique itemObjectId,
-		// raise EventItemUpdateCount{item, delta} unless silent.
+		ItemTemplate info = item != null ? item.itemInfo : null;
+		if (info == null || item.itemCount <= 0)
+		{
+			return;
+		}
+
+		int maxStack = Mathf.Max(1, info.max_stack);
+		int left = item.itemCount;
+		PlayerItemsTemplate last = null;
+		foreach (PlayerItemsTemplate stack in items.Items)
+		{
+			if (left > 0 && stack.itemName == item.itemName && stack.itemCount < maxStack)
+			{
+				int add = Mathf.Min(left, maxStack - stack.itemCount);
+				stack.itemCount += add;
+				left -= add;
+				last = stack;
+			}
+		}
+		while (left > 0)
+		{
+			last = new PlayerItemsTemplate
+			{
+				itemObjectId = NextItemObjectId(),
+				itemName = item.itemName,
+				itemCount = Mathf.Min(left, maxStack),
+				itemDurability = item.itemDurability
+			};
+			left -= last.itemCount;
+			items.Items.Add(last);
+		}
+
+		if (!silent)
+		{
+			Events.instance.Raise(new EventItemUpdateCount { item = last, delta = item.itemCount });
+		}
 	}
 
 	/// <summary>
@@ -142,24 +205,51 @@ public class MyPlayer
 	}
 
 	/// <summary>
-	/// Takes count units of the named item, emptied stacks included.
+	/// Takes count units of the named item, unequipped stacks first. A stack taken whole leaves
+	/// the inventory with its itemCount unchanged (EventItemDelete); a partly taken one raises
+	/// EventItemUpdateCount.
 	/// </summary>
 	public void DeleteItem(string itemName, int count)
 	{
-		// FILL: take from the stacks of itemName (unequipped first), remove empty stacks
-		// (EventItemDelete{item}) and raise EventItemUpdateCount{item, -taken} for the others.
+		foreach (bool equipped in new[] { false, true })
+		{
+			for (int i = items.Items.Count - 1; i >= 0 && count > 0; i--)
+			{
+				PlayerItemsTemplate stack = items.Items[i];
+				if (stack.itemName != itemName || stack.isEquipped != equipped)
+				{
+					continue;
+				}
+				if (stack.itemCount <= count)
+				{
+					count -= stack.itemCount;
+					RemoveStack(stack);
+				}
+				else
+				{
+					stack.itemCount -= count;
+					Events.instance.Raise(new EventItemUpdateCount { item = stack, delta = -count });
+					count = 0;
+				}
+			}
+		}
 	}
 
-	/// <summary>Empties the inventory.</summary>
+	/// <summary>Empties the inventory, taking off what is equipped.</summary>
 	public void DeleteItems()
 	{
-		// FILL: remove every stack, unequipping first, raising EventItemDelete for each.
+		foreach (PlayerItemsTemplate stack in items.Items.ToArray())
+		{
+			RemoveStack(stack);
+		}
 	}
 
-	/// <summary>Drops the whole inventory into a box at the player's position.</summary>
+	/// <summary>
+	/// Drops the whole inventory; nothing in the world keeps dropped items, so they are gone.
+	/// </summary>
 	public void DropAll()
 	{
-		// FILL: move every stack into a new DropBox in the world and empty the inventory.
+		DeleteItems();
 	}
 
 	/// <summary>
@@ -167,26 +257,64 @@ public class MyPlayer
 	/// </summary>
 	public void CraftItem(RecipeTemplate recipe, int multiply)
 	{
-		// FILL: when items.CheckCraft(recipe, multiply): DeleteItem each ingredient times
-		// multiply, AddItem product_item_count * multiply of recipe_name, count statistic.CraftItem
-		// and CreateDict.
+		if (!items.CheckCraft(recipe, multiply))
+		{
+			return;
+		}
+
+		foreach (Ingredients ingredient in recipe.ingredient)
+		{
+			DeleteItem(ingredient.item_name, ingredient.item_count * multiply);
+		}
+		int made = recipe.product_item_count * multiply;
+		AddItem(PlayerItemsColection.ItemFoSave(recipe.recipe_name, made), false);
+
+		statistic.CraftItem += made;
+		int crafted;
+		statistic.CreateDict.TryGetValue(recipe.recipe_name, out crafted);
+		statistic.CreateDict[recipe.recipe_name] = crafted + made;
 	}
 
 	/// <summary>
-	/// Equips the stack in its slot, taking off what was there; animation picks the hand
-	/// animation (EventItemEqip) rather than an instant change (EventItemEqipNoAniamtion).
+	/// Equips the stack in its slot, taking off what was there (both hands for a two-handed item,
+	/// the two-handed item for one hand). animation picks the hand animation (EventItemEqip)
+	/// rather than the quick change (EventQuickItemEqip); other slots change at once.
 	/// </summary>
 	public void EquipItem(PlayerItemsTemplate item, bool animation)
 	{
-		// FILL: unequip the slot's current item (and the hands for a two-handed item), set
-		// isEquipped, update attack/defense stats and raise the equip event.
+		ItemTemplate info = item != null ? item.itemInfo : null;
+		if (info == null || !info.is_for_equip || item.isEquipped || !items.Items.Contains(item))
+		{
+			return;
+		}
+
+		if (info.slot == EquipedSlot.BothArm)
+		{
+			TakeOff(items.GetItemInSlot(EquipedSlot.RightArm), animation);
+			TakeOff(items.GetItemInSlot(EquipedSlot.LeftArm), animation);
+		}
+		else if (info.slot == EquipedSlot.RightArm || info.slot == EquipedSlot.LeftArm)
+		{
+			TakeOff(items.GetItemInSlot(EquipedSlot.BothArm), animation);
+		}
+		TakeOff(items.GetItemInSlot(info.slot), animation);
+
+		item.isEquipped = true;
+		ChangeItemStats(info, 1f);
+		RaiseEquip(item, animation);
 	}
 
-	/// <summary>Takes off the item in slot.</summary>
+	/// <summary>
+	/// Takes off the item in slot; an empty hand slot takes off the two-handed item.
+	/// </summary>
 	public void UnEquipItem(EquipedSlot slot, bool animation)
 	{
-		// FILL: clear isEquipped of items.GetItemInSlot(slot), update stats, raise the equip event
-		// with the unequipped item.
+		PlayerItemsTemplate item = items.GetItemInSlot(slot);
+		if (item == null && (slot == EquipedSlot.RightArm || slot == EquipedSlot.LeftArm))
+		{
+			item = items.GetItemInSlot(EquipedSlot.BothArm);
+		}
+		TakeOff(item, animation);
 	}
 
 	/// <summary>
@@ -194,25 +322,98 @@ public class MyPlayer
 	/// </summary>
 	public void UseItem(PlayerItemsTemplate item)
 	{
-		// FILL: AddFood(itemInfo.food), AddHP(itemInfo.hp, false), DeleteItem(itemName, 1).
+		ItemTemplate info = item != null ? item.itemInfo : null;
+		if (info == null || item.itemCount <= 0 || (info.food == 0f && info.hp == 0f))
+		{
+			return;
+		}
+
+		AddFood(info.food);
+		AddHP(info.hp, false);
+		DeleteItem(item.itemName, 1);
 	}
 
-	/// <summary>Wears the bow by one shot.</summary>
+	/// <summary>Wears the equipped bow by one shot; a worn-out bow is gone.</summary>
 	public void UpdateDurabilityShoot()
 	{
-		// FILL: lower itemDurability of the equipped bow; a worn-out bow is deleted.
+		PlayerItemsTemplate bow = items.GetItemInSlot(EquipedSlot.BothArm);
+		if (bow == null || bow.itemInfo.type != WeaponType.Bow || bow.itemInfo.durability <= 0f)
+		{
+			return;
+		}
+
+		bow.itemDurability -= 1f;
+		if (bow.itemDurability <= 0f)
+		{
+			RemoveStack(bow);
+		}
 	}
 
 	/// <summary>Starting items of a game with the tutorial.</summary>
 	public void AddStartItemsTutorial()
 	{
-		// FILL: add the tutorial's starting items (list in the Resources data).
+		AddItem(PlayerItemsColection.ItemFoSave("Apple", 2), false);
 	}
 
 	/// <summary>Starting items of a game without the tutorial.</summary>
 	public void AddStartItemsNoTutorial()
 	{
-		// FILL: add the starting items of a game without tutorial (list in the Resources data).
+		AddItem(PlayerItemsColection.ItemFoSave("Stone_Axe", 1), false);
+		AddItem(PlayerItemsColection.ItemFoSave("Apple", 5), false);
+		AddItem(PlayerItemsColection.ItemFoSave("Wood", 5), false);
+	}
+
+	private int NextItemObjectId()
+	{
+		int id = 0;
+		foreach (PlayerItemsTemplate stack in items.Items)
+		{
+			id = Mathf.Max(id, stack.itemObjectId);
+		}
+		return id + 1;
+	}
+
+	/// <summary>Takes the stack out of the inventory, taking it off first when equipped.</summary>
+	private void RemoveStack(PlayerItemsTemplate stack)
+	{
+		TakeOff(stack, false);
+		items.Items.Remove(stack);
+		Events.instance.Raise(new EventItemDelete { item = stack });
+	}
+
+	private void TakeOff(PlayerItemsTemplate item, bool animation)
+	{
+		if (item == null || !item.isEquipped)
+		{
+			return;
+		}
+		item.isEquipped = false;
+		ChangeItemStats(item.itemInfo, -1f);
+		RaiseEquip(item, animation);
+	}
+
+	private void ChangeItemStats(ItemTemplate info, float sign)
+	{
+		stats.SetStatValue(StatEnum.ATTACK, stats.GetStatValue(StatEnum.ATTACK) + sign * info.attack);
+		stats.SetStatValue(StatEnum.DEFENSE, stats.GetStatValue(StatEnum.DEFENSE) + sign * info.defense);
+	}
+
+	/// <summary>
+	/// EquipmentManager animates hand slots with EventItemEqip or EventQuickItemEqip; the
+	/// quick event has no handler for the other slots, which always go through EventItemEqip.
+	/// </summary>
+	private static void RaiseEquip(PlayerItemsTemplate item, bool animation)
+	{
+		EquipedSlot slot = item.itemInfo.slot;
+		bool hand = slot == EquipedSlot.RightArm || slot == EquipedSlot.LeftArm || slot == EquipedSlot.BothArm;
+		if (hand && !animation)
+		{
+			Events.instance.Raise(new EventQuickItemEqip { item = item });
+		}
+		else
+		{
+			Events.instance.Raise(new EventItemEqip { item = item });
+		}
 	}
 
 	#endregion

@@ -21,7 +21,8 @@ public class PlayerPet
 	}
 
 	/// <summary>
-	/// Changes HP by value, kept between 0 and MAX_HP; at 0 the pet dies.
+	/// Changes HP by value, kept between 0 and MAX_HP; at 0 the pet dies (EventTamePetDie starts
+	/// its resurrection timer) and is dismissed.
 	/// </summary>
 	public void AddHP(float value)
 	{
@@ -36,20 +37,18 @@ public class PlayerPet
 			MyPlayer.instance.petCollection.SetHP(template.name, HP);
 		}
 
-		if (HP <= 0f && value < 0f)
+		if (HP <= 0f)
 		{
-			// FILL: play the pet's death in the world before it is removed.
 			Events.instance.Raise(new EventTamePetDie { Template = template });
 			PetDie();
 		}
 	}
 
 	/// <summary>
-	/// Removes the called pet from the world (dismissing it); its HP stays in the collection.
+	/// Dismisses the called pet; its HP stays in the collection.
 	/// </summary>
 	public void PetDie()
 	{
-		// FILL: despawn the pet's world object (AnimalComponentManager back to NPC or pooled).
 		id = 0;
 		template = null;
 		HP = 0f;

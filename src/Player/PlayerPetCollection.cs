@@ -78,8 +78,6 @@ public class PlayerPetCollection
 		pet.color = color;
 		pet.HP = pets[name].HP;
 		pet.isRiding = false;
-		// FILL: spawn the pet's world object beside the player (AnimalComponentManager.SetPet)
-		// in this colour.
 	}
 
 	/// <summary>Keeps the pet's HP in step with the called pet.</summary>

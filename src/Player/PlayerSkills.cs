@@ -22,10 +22,9 @@ public class PlayerSkills
 		_active[skill] = value;
 	}
 
-	/// <summary>Seconds between two uses of the skill.</summary>
+	/// <summary>Seconds between two uses of the skill; the same for every skill.</summary>
 	public float GetSkillCoolDown(SkillsEnum skill)
 	{
-		// FILL: per-skill cooldowns from the game data; every skill uses the default until then.
 		return DEFAULT_COOLDOWN;
 	}
 

@@ -33,9 +33,8 @@ public static class SaveController
 			return;
 		}
 
-		XmlSerializer serializer = new XmlSerializer(typeof(SaveLoad), new XmlRootAttribute("save_load"));
 		string path;
-		if (!LoadSaveHelper.CheckCurrentAndOld(GetSlotPath(slot), out path, serializer))
+		if (!LoadSaveHelper.CheckCurrentAndOld(GetSlotPath(slot), out path, Serializer()))
 		{
 			return;
 		}
@@ -43,7 +42,9 @@ public static class SaveController
 	}
 
 	/// <summary>
-	/// Writes a slot's snapshot, keeping the previous one as its backup.
+	/// Writes a slot's snapshot, keeping the previous one as its backup (Temp -> current -> Old),
+	/// and the same snapshot to the slot's cloud file when one is linked. The write is done when
+	/// this returns.
 	/// </summary>
 	public static void SaveToDisk(int slot, SaveLoad data)
 	{
@@ -52,14 +53,24 @@ public static class SaveController
 			return;
 		}
 
-		DirectoryInfo dirInfo = new DirectoryInfo(Application.persistentDataPath + "/" + SLOTS_FOLDER);
-		if (!dirInfo.Exists)
+		string path = Application.persistentDataPath + "/" + GetSlotPath(slot);
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		LoadSaveHelper.Save<SaveLoad>(path + "Temp.xml", data, "save_load");
+		if (File.Exists(path + ".xml"))
 		{
-			dirInfo.Create();
+			File.Replace(path + "Temp.xml", path + ".xml", path + "Old.xml");
 		}
-		// FILL: SaveWithBackup writes on a background thread; callers that must wait for the
-		// file (SaveManager.SaveData) need a completion signal.
-		LoadSaveHelper.SaveWithBackup("save_load", data, GetSlotPath(slot));
+		else
+		{
+			File.Move(path + "Temp.xml", path + ".xml");
+		}
+
+		if (GPGSLogin.authenticated && GetCloudFileName(slot) != string.Empty)
+		{
+			MemoryStream stream = new MemoryStream();
+			Serializer().Serialize(stream, data);
+			CloudSaves.Write(GetCloudFileName(slot), stream.ToArray());
+		}
 	}
 
 	/// <summary>Plain file bytes, or null when the file does not exist.</summary>
@@ -84,28 +95,19 @@ public static class SaveController
 
 	/// <summary>
 	/// Lets the player pick (or name) a cloud file to save the current game to; the callback gets
-	/// the file name, or null/empty when nothing was picked.
+	/// the file name, or null when nothing was picked (always without sign-in).
 	/// </summary>
 	public static void SelectSlotToSave(Action<string> callback)
 	{
-		// FILL: open the cloud saved-games picker (stand-in) when signed in, and hand its answer
-		// to callback; without sign-in nothing is picked.
-		if (callback != null)
-		{
-			callback(null);
-		}
+		callback(GPGSLogin.authenticated ? CloudSaves.PickNew() : null);
 	}
 
 	/// <summary>
-	/// Lets the player pick a cloud file to load; the callback gets its name, or null/empty.
+	/// Lets the player pick a cloud file to load; the callback gets its name, or null.
 	/// </summary>
 	public static void SelectSlotToLoad(Action<string> callback)
 	{
-		// FILL: open the cloud saved-games picker (stand-in) for loading.
-		if (callback != null)
-		{
-			callback(null);
-		}
+		callback(GPGSLogin.authenticated ? CloudSaves.PickNewest() : null);
 	}
 
 	/// <summary>Links a slot to a cloud file; an empty name unlinks it.</summary>
@@ -121,21 +123,36 @@ public static class SaveController
 	}
 
 	/// <summary>
-	/// Reads the slot's linked cloud file: onData gets the snapshot (null on failure) and onImage
-	/// the URL of the save's cover image (null/empty when it has none).
+	/// Reads the slot's linked cloud file into the local slot: onData gets the snapshot (null on
+	/// failure) and onImage the URL of the save's cover image (null: the stand-in's saved games
+	/// have none).
 	/// </summary>
 	public static void LoadFromCloud(int slot, Action<SaveLoad> onData, Action<string> onImage)
 	{
-		// FILL: read GetCloudFileName(slot) from the cloud saved-games stand-in, store the
-		// snapshot into the local slot (SaveToDisk) and report it.
-		if (onData != null)
+		byte[] bytes = GPGSLogin.authenticated ? CloudSaves.Read(GetCloudFileName(slot)) : null;
+		SaveLoad data = null;
+		if (bytes != null)
 		{
-			onData(null);
+			try
+			{
+				data = Serializer().Deserialize(new MemoryStream(bytes)) as SaveLoad;
+			}
+			catch (InvalidOperationException)
+			{
+			}
 		}
-		if (onImage != null)
-		{
-			onImage(null);
-		}
+		SaveToDisk(slot, data);
+		onData(data);
+		onImage(null);
+	}
+
+	/// <summary>
+	/// The snapshot's serializer. Cloud files are its plain XML: the local files' key belongs to
+	/// the device.
+	/// </summary>
+	private static XmlSerializer Serializer()
+	{
+		return new XmlSerializer(typeof(SaveLoad), new XmlRootAttribute("save_load"));
 	}
 
 	private static string GetSlotPath(int slot)

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The game's analytics events, sent to the analytics service.
 /// </summary>
@@ -61,7 +59,6 @@ public static class Analytics
 
 	private static void Send(string evt)
 	{
-		// FILL: hand the event to the analytics stand-in (stubs/Services) instead of the log.
-		Debug.Log("Analytics: " + evt);
+		AnalyticsServer.Send(evt);
 	}
 }

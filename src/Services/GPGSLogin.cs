@@ -3,12 +3,21 @@
 /// </summary>
 public static class GPGSLogin
 {
-	// FILL: sign in through the sign-in stand-in at start-up and set authenticated from it.
-
 	/// <summary>
 	/// True once signed in; the sign-in stand-in decides.
 	/// </summary>
 	public static bool authenticated;
 
 	public static int BuyItem;
+
+	/// <summary>
+	/// Signs in at start-up; only the Google build has the play games service.
+	/// </summary>
+	public static void Init()
+	{
+		if (BuildSettings.Market == TargetMarket.GOOGLE)
+		{
+			SignIn.Authenticate(success => authenticated = success);
+		}
+	}
 }

@@ -1,6 +1,5 @@
 /// <summary>
-/// The ad network: interstitials at placements, and a switch that suppresses the next ad (set
-/// before leaving the app to share).
+/// The ad network: interstitials at placements, unless switched off or ads are off for the player.
 /// </summary>
 public static class MyAppodeal
 {
@@ -18,6 +17,6 @@ public static class MyAppodeal
 		{
 			return;
 		}
-		// FILL: show an interstitial at placement through the ad-network stand-in.
+		AdNetwork.ShowInterstitial(placement);
 	}
 }

@@ -6,6 +6,15 @@ public class MyIAP
 {
 	private static MyIAP _instance;
 
+	/// <summary>Lists the real-money shop packs with their prices in the store.</summary>
+	private MyIAP()
+	{
+		foreach (ShopTemplate t in ParseObjects.instance.shop.GetTemplatesFrom(Currency.REAL))
+		{
+			AppStore.AddProduct(t.name, (decimal)t.cost);
+		}
+	}
+
 	public static MyIAP instance
 	{
 		get
@@ -29,20 +38,31 @@ public class MyIAP
 	/// <summary>Starts buying the product (a shop template or offer name).</summary>
 	public void Buy(string productName)
 	{
-		// FILL: ask the app-store stand-in; on an approved purchase raise
-		// EventBuyItem{name = productName}, otherwise nothing is granted.
+		if (AppStore.Purchase(productName))
+		{
+			Deliver(productName);
+		}
 	}
 
 	/// <summary>The store's price text of the product, empty when unknown.</summary>
 	public string GetInfo(string productName)
 	{
-		// FILL: the localized price from the app-store stand-in.
-		return string.Empty;
+		return AppStore.GetPrice(productName);
 	}
 
 	/// <summary>Delivers purchases that were paid but not yet granted.</summary>
 	public void UpdateIssuePurchase()
 	{
-		// FILL: ask the app-store stand-in for pending purchases and raise EventBuyItem for each.
+		foreach (string productName in AppStore.PendingPurchases())
+		{
+			Deliver(productName);
+		}
+	}
+
+	/// <summary>Grants the purchase; the store keeps it pending until the grant has run.</summary>
+	private void Deliver(string productName)
+	{
+		Events.instance.Raise(new EventBuyItem { name = productName });
+		AppStore.ConfirmPurchase(productName);
 	}
 }

@@ -19,16 +19,25 @@ public class MyNetworkTime
 		}
 	}
 
-	/// <summary>True once the time came from the network.</summary>
+	private bool _answered;
+
+	/// <summary>True once the time came from the network; asks the time server if it has not yet.</summary>
 	public bool isNetworkTime
 	{
-		// FILL: true after the time-server stand-in answered.
-		get { return true; }
+		get
+		{
+			if (!_answered)
+			{
+				GetTimeUTC();
+			}
+			return _answered;
+		}
 	}
 
 	public DateTime GetTimeUTC()
 	{
-		// FILL: the time-server stand-in's time (it serves the machine clock).
-		return DateTime.UtcNow;
+		DateTime time = TimeServer.UtcNow();
+		_answered = true;
+		return time;
 	}
 }

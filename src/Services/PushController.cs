@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Local notifications.
 /// </summary>
@@ -11,7 +9,6 @@ public static class PushController
 	/// </summary>
 	public static void ScheduleLocalNotification(int delaySeconds, string title, string message, int id, int repeatSeconds)
 	{
-		// FILL: schedule through the local-notifications stand-in.
-		Debug.Log("Push " + id + " in " + delaySeconds + " s: " + title + " / " + message);
+		LocalNotifications.Schedule(id, delaySeconds, title, message, repeatSeconds);
 	}
 }

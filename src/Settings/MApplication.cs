@@ -26,7 +26,8 @@ public class MApplication
 	private bool _isInit;
 
 	/// <summary>
-	/// Runs once, from the logo scene: applies the stored settings and the language.
+	/// Runs once, from the logo scene: applies the stored settings and the language, starts the
+	/// store and signs in.
 	/// </summary>
 	public void Init()
 	{
@@ -43,8 +44,8 @@ public class MApplication
 		// Loads the stored language's string table.
 		Localization.instance.SetLanguage(MyGameManager.language, false);
 
-		// FILL: initialise the service wrappers here (MyIAP store connection, MyAppodeal ads,
-		// GPGSLogin sign-in, Analytics session, PushController notifications) once they have
-		// their start-up calls.
+		// Delivers purchases paid but not yet granted (the store connects on first use).
+		MyIAP.instance.UpdateIssuePurchase();
+		GPGSLogin.Init();
 	}
 }

@@ -266,8 +266,8 @@ namespace Survival
 
 		/// <summary>
 		/// Uses the first 16 UTF-8 bytes of the key, giving AES-128. Array.Copy throws if the
-		/// identifier is shorter than 16 bytes. No IV is set here, so encryption and decryption
-		/// each rely on the instance's own IV.
+		/// identifier is shorter than 16 bytes. The IV is fixed (zero), so a file written by one
+		/// instance decrypts in another.
 		/// </summary>
 		static RijndaelManaged CreateRijndaelManaged()
 		{
@@ -277,6 +277,7 @@ namespace Survival
 
 			Array.Copy (bytesPrivateKey, 0, bytesKey, 0, 16);
 			rm.Key = bytesKey;
+			rm.IV = new byte[16];
 
 			rm.Mode = CipherMode.CBC;
 			rm.Padding = PaddingMode.PKCS7;

@@ -16,8 +16,7 @@ namespace Survival
 			public SavePlayerPetCollection PetCollection;
 
 			/// <summary>
-			/// Shared static field: a load overwrites it with a file path, so a second call in the
-			/// same session creates a DirectoryInfo on a file path rather than the data folder.
+			/// The data folder; each load resolves its file into a local.
 			/// </summary>
 			private static string _path = Application.persistentDataPath + "/data/";
 
@@ -39,13 +38,13 @@ namespace Survival
 				}
 				// When neither the current nor the backup file can be read, a fresh empty
 				// collection is written to the current path and then loaded.
-				if (!LoadSaveHelper.CheckCurrentAndOld ("data/pets_data", out _path, serializer)) 
+				if (!LoadSaveHelper.CheckCurrentAndOld ("data/pets_data", out string path, serializer)) 
 				{
-					NewTestCollections (_path);
+					NewTestCollections (path);
 				}
 				
 
-				var testCol = LoadSaveHelper.Load<PetsData> (_path);
+				var testCol = LoadSaveHelper.Load<PetsData> (path);
 				return testCol;
 			}
 

@@ -16,7 +16,7 @@ namespace Survival
 			public XmlSerializableDictionary<int, DropBox> boxes = new XmlSerializableDictionary<int, DropBox> ();
 
 			/// <summary>
-			/// Overwritten by each load with the chosen file path.
+			/// The data folder; each load resolves its file into a local.
 			/// </summary>
 			private static string _path = Application.persistentDataPath + "/data/";
 
@@ -37,12 +37,12 @@ namespace Survival
 				}
 				// Chests are kept in one file shared by all regions, unlike the boxes in the
 				// region files.
-				if (!LoadSaveHelper.CheckCurrentAndOld ("data/chests", out _path, serializer)) 
+				if (!LoadSaveHelper.CheckCurrentAndOld ("data/chests", out string path, serializer)) 
 				{
-					NewTestCollections (_path);
+					NewTestCollections (path);
 				}
 
-				var testCol = LoadSaveHelper.Load<SaveChest> (_path);
+				var testCol = LoadSaveHelper.Load<SaveChest> (path);
 				return testCol;
 			}
 

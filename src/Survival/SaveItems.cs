@@ -20,7 +20,7 @@ namespace Survival
 			public int bagSize;
 
 			/// <summary>
-			/// Static and overwritten by each load with the loaded file's path, not this folder.
+			/// The data folder; each load resolves its file into a local.
 			/// </summary>
 			private static string _path = Application.persistentDataPath + "/data/";
 
@@ -41,12 +41,12 @@ namespace Survival
 				}
 				// With no readable current or backup file, an empty bag with bag_size 0 is written
 				// and loaded.
-				if (!LoadSaveHelper.CheckCurrentAndOld ("data/items", out _path, serializer)) 
+				if (!LoadSaveHelper.CheckCurrentAndOld ("data/items", out string path, serializer)) 
 				{
-					NewTestCollections (_path);
+					NewTestCollections (path);
 				}
 
-				var testCol = LoadSaveHelper.Load<SaveItems> (_path);
+				var testCol = LoadSaveHelper.Load<SaveItems> (path);
 				return testCol;
 			}
 

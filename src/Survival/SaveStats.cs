@@ -16,7 +16,7 @@ namespace Survival
 			public XmlSerializableDictionary<StatEnum, float> playerStats = new XmlSerializableDictionary<StatEnum, float> ();
 
 			/// <summary>
-			/// Replaced by a file path on the first load, so later loads work from that value.
+			/// The data folder; each load resolves its file into a local.
 			/// </summary>
 			private static string _path = Application.persistentDataPath + "/data/";
 
@@ -36,12 +36,12 @@ namespace Survival
 					dInfo.Create ();
 				}
 				// Missing or unreadable files both lead to a new empty stats dictionary.
-				if (!LoadSaveHelper.CheckCurrentAndOld ("data/stats", out _path, serializer)) 
+				if (!LoadSaveHelper.CheckCurrentAndOld ("data/stats", out string path, serializer)) 
 				{
-					NewTestCollections (_path);
+					NewTestCollections (path);
 				}
 
-				var testCol = LoadSaveHelper.Load<SaveStats> (_path);
+				var testCol = LoadSaveHelper.Load<SaveStats> (path);
 				return testCol;
 			}
 

@@ -1,20 +1,31 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// The loot window of a box or a killed animal: LootItemIconTemplate entries report their toggles
-/// here.
+/// The loot window of a box or a killed animal: its LootItemIconTemplate entries (icons, by
+/// position) report their toggles here.
 /// </summary>
 public class PanelLoot : MonoBehaviour
 {
-	/// <summary>Sets the panel up once, when the UI scene starts.</summary>
+	public LootItemIconTemplate[] icons;
+
+	/// <summary>Sets the panel up hidden and ready, when the UI scene starts.</summary>
 	public void Init()
 	{
-		// FILL: subscribe to the open-loot event and fill the entries from the box's items.
+		gameObject.SetActive(false);
 	}
 
-	/// <summary>The entry at position was toggled: select or take it.</summary>
+	/// <summary>The entry at position was toggled: its selection follows its toggle.</summary>
 	public void CheckSlots(int position)
 	{
-		// FILL: keep the selection in step with the entries' toggles (take the selected items).
+		LootItemIconTemplate icon = icons[position];
+		if (icon.GetComponent<Toggle>().isOn)
+		{
+			icon.SetOn();
+		}
+		else
+		{
+			icon.SetOff();
+		}
 	}
 }

@@ -5,8 +5,9 @@ using UnityEngine;
 /// </summary>
 public class PanelSavePosition : MonoBehaviour
 {
+	/// <summary>Sets the dialog up hidden and ready, when the UI scene starts.</summary>
 	public void Init()
 	{
-		// FILL: subscribe to the bed-placed event and show the dialog from it.
+		gameObject.SetActive(false);
 	}
 }

@@ -1,10 +1,16 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The player character's movement and animation state.
+/// The player character's movement and animation state. The hand animations are timed here and
+/// end with the calls the animation events make in the editor: EquipmentManager's
+/// HideWeaponEvent/TakeWeaponEvent, each followed by SwitchWeaponEnd.
 /// </summary>
 public class ThirdPersonCharacter : MonoBehaviour
 {
+	private const float SWITCH_TIME = 0.5f;
+	private const float QUICK_SWITCH_TIME = 0.2f;
+
 	public bool isMovig;
 	public bool isStrafing;
 	/// <summary>True while a hide or take weapon animation runs.</summary>
@@ -12,35 +18,74 @@ public class ThirdPersonCharacter : MonoBehaviour
 	public bool inWater;
 	public bool onWater;
 
-	/// <summary>Plays the hide animation for the item being taken off.</summary>
+	private Animator m_Animator;
+	private EquipmentManager equipment;
+	private Coroutine switching;
+
+	private void Awake()
+	{
+		m_Animator = GetComponentInChildren<Animator>();
+		equipment = GetComponentInChildren<EquipmentManager>();
+	}
+
+	/// <summary>Plays the hide animation for the item being taken off, then the take one.</summary>
 	public void Hide(PlayerItemsTemplate item)
 	{
-		// FILL: start the hide animation; its end event calls EquipmentManager.HideWeaponEvent
-		// and SwitchWeaponEnd.
+		StartSwitch(true, SWITCH_TIME);
 	}
 
 	/// <summary>Plays the take animation for the item being put on.</summary>
 	public void SetToTake(PlayerItemsTemplate item)
 	{
-		// FILL: start the take animation; its end event calls EquipmentManager.TakeWeaponEvent
-		// and SwitchWeaponEnd.
+		StartSwitch(false, SWITCH_TIME);
 	}
 
 	/// <summary>Hide without the full animation.</summary>
 	public void QuickHide(PlayerItemsTemplate item)
 	{
-		// FILL: as Hide, with the short animation.
+		StartSwitch(true, QUICK_SWITCH_TIME);
 	}
 
 	/// <summary>Take without the full animation.</summary>
 	public void QuickTake(PlayerItemsTemplate item)
 	{
-		// FILL: as SetToTake, with the short animation.
+		StartSwitch(false, QUICK_SWITCH_TIME);
 	}
 
 	/// <summary>Picks the movement set for what the hands now hold.</summary>
 	public void SwitchMovementType()
 	{
-		// FILL: choose the locomotion set from the items equipped in the hand slots.
+		PlayerItemsTemplate held = MyPlayer.instance.items.GetItemInSlot(EquipedSlot.BothArm);
+		if (held == null)
+		{
+			held = MyPlayer.instance.items.GetItemInSlot(EquipedSlot.RightArm);
+		}
+		m_Animator.SetInteger("WeaponType", held != null ? (int)held.itemInfo.type : (int)WeaponType.None);
+	}
+
+	/// <summary>A new request restarts the animation, as a new state does in the animator.</summary>
+	private void StartSwitch(bool hide, float time)
+	{
+		if (switching != null)
+		{
+			StopCoroutine(switching);
+		}
+		switching = StartCoroutine(Switch(hide, time));
+	}
+
+	private IEnumerator Switch(bool hide, float time)
+	{
+		if (hide)
+		{
+			m_Animator.CrossFade("HideWeapon", time);
+			yield return new WaitForSeconds(time);
+			equipment.HideWeaponEvent();
+			equipment.SwitchWeaponEnd();
+		}
+		m_Animator.CrossFade("TakeWeapon", time);
+		yield return new WaitForSeconds(time);
+		equipment.TakeWeaponEvent();
+		equipment.SwitchWeaponEnd();
+		switching = null;
 	}
 }

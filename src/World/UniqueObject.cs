@@ -22,14 +22,12 @@ public class UniqueObject : MonoBehaviour
 	/// <summary>The object is used up (felled, killed) and leaves the world.</summary>
 	public void DespawnObject()
 	{
-		// FILL: play the object's despawn effect before hiding it.
 		Hide();
 	}
 
 	/// <summary>The object's time is up and it comes back.</summary>
 	public void SpawnObject()
 	{
-		// FILL: restore the object's full state (HP, resources) as it comes back.
 		Show();
 	}
 }

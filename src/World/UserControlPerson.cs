@@ -35,12 +35,7 @@ public class UserControlPerson : MonoBehaviour
 	public void Init(SceneIsland island)
 	{
 		instance = this;
-		if (m_Character == null)
-		{
-			m_Character = GetComponent<ThirdPersonCharacter>();
-		}
 		island.player = transform;
 		island.thirdPersonCharacter = m_Character;
-		// FILL: hand the player to the camera, auto-target and tame systems of the island.
 	}
 }

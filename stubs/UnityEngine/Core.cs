@@ -95,9 +95,10 @@ namespace UnityEngine
             get
             {
                 if (values != null) return values;
+                string file = Application.PrefsFile;
                 values = new Dictionary<string, object>();
-                if (File.Exists(Application.PrefsFile))
-                    foreach (var line in File.ReadAllLines(Application.PrefsFile))
+                if (File.Exists(file))
+                    foreach (var line in File.ReadAllLines(file))
                     {
                         var p = line.Split('\t');
                         if (p.Length != 3) continue;
@@ -170,6 +171,7 @@ namespace UnityEngine
             }
             if (result == null && type == typeof(Sprite)) result = Sprite.Placeholder(last);
             else if (result == null && (type == typeof(Texture2D) || type == typeof(Texture))) result = Texture2D.Placeholder(last);
+            else if (result == null && type == typeof(AudioClip)) result = AudioClip.Placeholder(last);
             if (result != null) cache[(type, path)] = result;
             return (T)result;
         }

@@ -32,7 +32,7 @@ namespace UnityEngine.Events
         {
             foreach (var d in listeners.ToArray())
             {
-                try { d.DynamicInvoke(args); }
+                try { d.DynamicInvoke(d.Method.GetParameters().Length == 0 ? null : args); }
                 catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             }
         }
@@ -50,6 +50,8 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+        // A scene file may wire a method without arguments to an event with one (a persistent call).
+        public void AddListener(UnityAction call) => listeners.Add(call);
         public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
         public void Invoke(T0 arg0) => Call(arg0);
     }

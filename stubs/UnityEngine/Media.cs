@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: textures (real decode/encode), Sprite, Material, Renderer, Camera, Animator, LODGroup, ParticleSystem; blank placeholders for art.
+// Stand-in for the Unity engine: textures (real decode/encode), Sprite, Material, Renderer, Camera, Animator, LODGroup, ParticleSystem, silent audio; blank placeholders for art.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -114,6 +114,8 @@ namespace UnityEngine
 
     public sealed class Camera : Behaviour
     {
+        public float farClipPlane = 1000f;
+
         public static Camera main
         {
             get
@@ -184,5 +186,23 @@ namespace UnityEngine
     public sealed class ParticleSystem : Component
     {
         public void Play() { }
+    }
+
+    public sealed class AudioClip : Object
+    {
+        internal static AudioClip Placeholder(string name) => new AudioClip { name = name };
+    }
+
+    // No audio device: a source keeps what it plays, and nothing is heard.
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool loop;
+        public bool isPlaying { get; private set; }
+
+        public void Play() => isPlaying = clip != null;
+        public void Stop() => isPlaying = false;
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

@@ -8,6 +8,7 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public Transform transform => collider ? collider.transform : null;
         public Vector3 point { get; internal set; }
+        public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
         public Vector2 textureCoord { get; internal set; }
     }
@@ -91,6 +92,7 @@ namespace UnityEngine
             {
                 collider = box,
                 point = t.TransformPoint(onBox),
+                normal = t.rotation * new Vector3(axis == 0 ? -Math.Sign(d.x) : 0, axis == 1 ? -Math.Sign(d.y) : 0, axis == 2 ? -Math.Sign(d.z) : 0),
                 distance = tMin,
                 textureCoord = uv,
             };

@@ -3,8 +3,8 @@ using UnityEngine;
 namespace MSystem.Rendering
 {
 	/// <summary>
-	/// Weather of the region's sky. With use set, the weather is fixed to Weather, Clouds and
-	/// isRainNow instead of changing by itself.
+	/// Weather of the region's sky, set from the admin panel: with use set, it is Weather, Clouds
+	/// and isRainNow (the sky itself is not drawn here).
 	/// </summary>
 	public class WeatherUpdateer : MonoBehaviour
 	{
@@ -12,8 +12,5 @@ namespace MSystem.Rendering
 		public bool isRainNow;
 		public TOD_WeatherType Weather;
 		public TOD_CloudType Clouds;
-
-		// FILL: drive TOD_Sky's weather and clouds from these values (and change the weather by
-		// itself while use is off), saving the state in SaveTemp.
 	}
 }

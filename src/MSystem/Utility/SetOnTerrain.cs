@@ -10,8 +10,17 @@ namespace MSystem.Utility
 		/// </summary>
 		public static void Set(Transform target, float height, bool alignToNormal, float offset)
 		{
-			// FILL: Physics.Raycast from target.position + Vector3.up * height down; move the
-			// target to the hit point plus offset, rotated to the normal when alignToNormal.
+			RaycastHit hit;
+			if (!Physics.Raycast(target.position + Vector3.up * height, Vector3.down, out hit))
+			{
+				return;
+			}
+
+			target.position = hit.point + Vector3.up * offset;
+			if (alignToNormal)
+			{
+				target.rotation = Quaternion.LookRotation(Vector3.Cross(target.right, hit.normal), hit.normal);
+			}
 		}
 	}
 }

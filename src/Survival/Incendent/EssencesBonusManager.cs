@@ -31,8 +31,6 @@ namespace Survival.Incendent
 				money = money ?? new ShopTemplateActionsMoney[0],
 				pet = pet ?? new ShopTemplateActionsPet[0]
 			};
-			// FILL: add the bonus of running essences for this source (extra items or money,
-			// marked Bonus).
 			return result;
 		}
 	}

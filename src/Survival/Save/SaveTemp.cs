@@ -55,8 +55,7 @@ namespace Survival.Save
         [XmlElement("player_pet")]
         public SavePlayerPet PlayerPet;
         /// <summary>
-        /// Initially the data folder; LoadFromPersistentData replaces it with the file path picked
-        /// by CheckCurrentAndOld, so it is shared state across calls.
+        /// The data folder; each load resolves its file into a local.
         /// </summary>
         private static string _path = Application.persistentDataPath + "/data/";
 
@@ -91,12 +90,12 @@ namespace Survival.Save
 
             // When no usable current or old file is found, a default one is written to the chosen
             // path so the Load below always has a file.
-            if (LoadSaveHelper.CheckCurrentAndOld("data/temp", out _path, m_serializer) == false)
+            if (LoadSaveHelper.CheckCurrentAndOld("data/temp", out string path, m_serializer) == false)
             {
-                NewTestCollections(_path);
+                NewTestCollections(path);
             }
 
-            SaveTemp c = LoadSaveHelper.Load<SaveTemp>(_path);
+            SaveTemp c = LoadSaveHelper.Load<SaveTemp>(path);
             return c;
         }
 

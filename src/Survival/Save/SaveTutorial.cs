@@ -32,8 +32,7 @@ namespace Survival.Save
         [XmlAttribute("dino")]
         public DinoQuestTutorialStep DinoQuestTutorialStep = DinoQuestTutorialStep.None;
         /// <summary>
-        /// Replaced by the resolved file path after the first load, so later loads check that path
-        /// as a directory.
+        /// The data folder; each load resolves its file into a local.
         /// </summary>
         private static string _path = Application.persistentDataPath + "/data/";
 
@@ -63,12 +62,12 @@ namespace Survival.Save
             }
 
             // The "data/tutorial" key must match the one used in SaveCurrentTutorial.
-            if (LoadSaveHelper.CheckCurrentAndOld("data/tutorial", out _path, m_serializer) == false)
+            if (LoadSaveHelper.CheckCurrentAndOld("data/tutorial", out string path, m_serializer) == false)
             {
-                NewTestCollections(_path);
+                NewTestCollections(path);
             }
 
-            SaveTutorial c = LoadSaveHelper.Load<SaveTutorial>(_path);
+            SaveTutorial c = LoadSaveHelper.Load<SaveTutorial>(path);
             return c;
         }
         

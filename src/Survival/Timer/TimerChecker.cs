@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Survival.Timer
 {
 	/// <summary>
-	/// Checks the game's real-time timers (daily rewards).
+	/// The real-time timer checker that the main menu keeps a reference to.
 	/// </summary>
 	public class TimerChecker : MonoBehaviour
 	{

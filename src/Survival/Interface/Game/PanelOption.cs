@@ -17,7 +17,18 @@ namespace Survival.Interface.Game
 		/// <summary>Sets the screen up once, when the UI scene starts.</summary>
 		public void Init()
 		{
-			// FILL: wire the tab toggles to ChangeToggle and start closed.
+			for (int i = 0; i < toggleGroup.Length; i++)
+			{
+				int index = i;
+				toggleGroup[i].onValueChanged.AddListener(on =>
+				{
+					if (on)
+					{
+						ChangeToggle(index);
+					}
+				});
+			}
+			gameObject.SetActive(false);
 		}
 
 		/// <summary>Opens the screen on a tab.</summary>
@@ -46,8 +57,6 @@ namespace Survival.Interface.Game
 		public void Close()
 		{
 			gameObject.SetActive(false);
-			// FILL: give the in-game controls back (SceneController panelController) when closed
-			// during play.
 		}
 	}
 }

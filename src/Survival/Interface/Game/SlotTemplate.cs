@@ -40,7 +40,7 @@ namespace Survival.Interface.Game
 			if (imgIcon != null)
 			{
 				imgIcon.sprite = sprite;
-				imgIcon.gameObject.SetActive(true);
+				imgIcon.enabled = true;
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace Survival.Interface.Game
 			if (imgIcon != null)
 			{
 				imgIcon.sprite = null;
-				imgIcon.gameObject.SetActive(false);
+				imgIcon.enabled = false;
 			}
 			SetCount(false);
 			SetDurabilityVisible(false);

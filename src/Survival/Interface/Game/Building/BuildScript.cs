@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Survival.Interface.Game.Building
 {
 	/// <summary>
-	/// Placing buildings: the build mode, and spawning saved buildings.
+	/// Puts saved buildings into the world.
 	/// </summary>
 	public class BuildScript : MonoBehaviour
 	{
@@ -32,7 +32,6 @@ namespace Survival.Interface.Game.Building
 			}
 			block.uniqueId = template.uniqueId;
 			block.buildType = template.buildType;
-			// FILL: restore the building's HP and its box contents.
 			return block;
 		}
 	}

@@ -98,11 +98,11 @@ namespace Survival.Interface.Game.Craft
                         }
                     }
 
-                    // The bonfire tutorial follows the same pattern for the Firecamp recipe,
+                    // The bonfire tutorial follows the same pattern for the Bonfire recipe,
                     // checking every ingredient.
                     if (MyPlayer.instance.tutorial.BonfireQuestTutorialStep == BonfireQuestTutorialStep.Sequence01)
                     {
-                        if (selectRecipe.recipe_name == "Firecamp")
+                        if (selectRecipe.recipe_name == "Bonfire")
                         {
                             int itemCount = MyPlayer.instance.items.GetItemCountByTemplateId(selectRecipe.ingredient[i].item_name);
                             if (itemCount < selectRecipe.ingredient[i].item_count)

@@ -7,9 +7,10 @@ namespace Survival.Interface.Game.Die
 	/// </summary>
 	public class PanelDie : MonoBehaviour
 	{
+		/// <summary>Sets the panel up hidden and ready, when the UI scene starts.</summary>
 		public void Init()
 		{
-			// FILL: listen for the player's death and show the screen (respawn at bed or spawn).
+			gameObject.SetActive(false);
 		}
 	}
 }

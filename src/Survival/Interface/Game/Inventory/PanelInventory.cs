@@ -1,11 +1,13 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Survival.Interface.Game.Inventory
 {
 	/// <summary>
-	/// The inventory tab: a slot per stack; the selected stack's details show in panelInfo.
+	/// The inventory tab: a slot per bag place, filled from the player's stacks while shown; the
+	/// selected stack's details show in panelInfo.
 	/// </summary>
-	public class PanelInventory : MonoBehaviour
+	public class PanelInventory : FillScrollBox
 	{
 		public PanelInventoryInfo panelInfo;
 
@@ -14,17 +16,59 @@ namespace Survival.Interface.Game.Inventory
 
 		private PlayerItemsTemplate _selectItem;
 
-		// FILL: fill the slots (PanelInventoySlotTemplate.SetTemplate) from
-		// MyPlayer.instance.items when shown and on item events; use, drop and equip buttons act
-		// on the selected stack; a drag ending over the player or a slot moves or equips it.
+		private void OnEnable()
+		{
+			Events.instance.AddListener<EventItemUpdateCount>(ItemUpdateCountListener);
+			Events.instance.AddListener<EventItemDelete>(ItemDeleteListener);
+			UpdateSlots();
+		}
+
+		private void OnDisable()
+		{
+			Events.instance.RemoveListener<EventItemUpdateCount>(ItemUpdateCountListener);
+			Events.instance.RemoveListener<EventItemDelete>(ItemDeleteListener);
+			_selectItem = null;
+			IsDraggingItem = false;
+			panelInfo.Hide();
+		}
+
+		private void ItemUpdateCountListener(EventItemUpdateCount arg)
+		{
+			UpdateSlots();
+		}
+
+		private void ItemDeleteListener(EventItemDelete arg)
+		{
+			if (panelInfo.Clear(arg.item))
+			{
+				_selectItem = null;
+			}
+			UpdateSlots();
+		}
+
+		/// <summary>
+		/// Shows bag.size slots (more if the stacks overflow it): the stacks first, then empty
+		/// ones; only the selected stack's toggle stays on.
+		/// </summary>
+		private void UpdateSlots()
+		{
+			List<PlayerItemsTemplate> items = MyPlayer.instance.items.Items;
+			itemCountFill = items.Count;
+			itemCountAll = Mathf.Max(MyPlayer.instance.bag.size, itemCountFill);
+			FillItems(0);
+			for (int i = 0; i < itemCountAll; i++)
+			{
+				PanelInventoySlotTemplate slot = childObject[i].GetComponent<PanelInventoySlotTemplate>();
+				PlayerItemsTemplate item = i < itemCountFill ? items[i] : null;
+				slot.SetTemplate(item);
+				slot.SetToogleIsOn(item != null && item == _selectItem);
+			}
+		}
 
 		public void SelectItem(PlayerItemsTemplate item)
 		{
 			_selectItem = item;
-			if (panelInfo != null)
-			{
-				panelInfo.Show(item);
-			}
+			panelInfo.Show(item);
 		}
 
 		public void UnSelectItem(PlayerItemsTemplate item)
@@ -34,10 +78,7 @@ namespace Survival.Interface.Game.Inventory
 				return;
 			}
 			_selectItem = null;
-			if (panelInfo != null)
-			{
-				panelInfo.Hide();
-			}
+			panelInfo.Hide();
 		}
 	}
 }

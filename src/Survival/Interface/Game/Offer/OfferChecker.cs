@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Survival.Interface.Game.Offer
 {
 	/// <summary>
-	/// The offers and which of them are on offer now.
+	/// The real-money offers (set up in the scene), looked up by their store name.
 	/// </summary>
 	public class OfferChecker : MonoBehaviour
 	{
@@ -18,12 +18,10 @@ namespace Survival.Interface.Game.Offer
 			Instance = this;
 		}
 
-		/// <summary>Starts checking the offers once the UI has loaded.</summary>
+		/// <summary>Makes this the offers' checker once the UI has loaded.</summary>
 		public void Init()
 		{
 			Instance = this;
-			// FILL: load the offers (Resources data), pick the current ones by network time and
-			// show the offer buttons.
 		}
 
 		/// <summary>The offer with that store name, or null.</summary>

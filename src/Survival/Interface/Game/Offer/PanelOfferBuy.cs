@@ -1,32 +1,54 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Survival.Interface.Game.Offer
 {
 	/// <summary>
-	/// The offer window.
+	/// The offer window: an offer's name and a buy button.
 	/// </summary>
 	public class PanelOfferBuy : MonoBehaviour
 	{
 		public static PanelOfferBuy Instance;
+
+		public Text textName;
+
+		private Offer _offer;
 
 		private void Awake()
 		{
 			Instance = this;
 		}
 
-		/// <summary>Opens on the named offer, or on the current one when the name is empty.</summary>
+		/// <summary>Opens on the named offer, or on the first one when the name is empty.</summary>
 		public void Show(string offerName)
 		{
 			Instance = this;
+			OfferChecker checker = OfferChecker.Instance;
+			_offer = string.IsNullOrEmpty(offerName)
+				? (checker.Offers.Count > 0 ? checker.Offers[0] : null)
+				: checker.GetOffer(offerName);
+			if (_offer == null)
+			{
+				return;
+			}
+			textName.text = Localization.GetText(_offer.Name);
 			gameObject.SetActive(true);
-			// FILL: show the offer (OfferChecker.Instance) with its price (MyIAP) and a buy button
-			// calling MyIAP.instance.Buy(offer.Name).
 		}
 
-		/// <summary>An offer was bought: refresh what is on offer.</summary>
+		/// <summary>The buy button: buys the shown offer in the store.</summary>
+		public void Buy()
+		{
+			if (_offer != null)
+			{
+				MyIAP.SetPlace("Offer");
+				MyIAP.instance.Buy(_offer.Name);
+			}
+		}
+
+		/// <summary>An offer was bought: the window closes.</summary>
 		public void UpdateBuyOffer()
 		{
-			// FILL: drop bought one-time offers and refresh the window and buttons.
+			gameObject.SetActive(false);
 		}
 	}
 }

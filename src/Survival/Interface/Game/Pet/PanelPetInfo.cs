@@ -13,11 +13,8 @@ namespace Survival.Interface.Game.Pet
 
 		public void Show(NPCTemplate npc)
 		{
-			if (textName != null)
-			{
-				textName.text = npc.GetNameLocalization();
-			}
-			// FILL: the pet's description text (DinoBase) into textInfo.
+			textName.text = npc.GetNameLocalization();
+			textInfo.text = DinoBase.GetInfo(npc.name);
 			gameObject.SetActive(true);
 		}
 

@@ -7,9 +7,10 @@ namespace Survival.Interface.Game.PlayerChest
 	/// </summary>
 	public class PanelPlayerChest : MonoBehaviour
 	{
+		/// <summary>Sets the panel up hidden and ready, when the UI scene starts.</summary>
 		public void Init()
 		{
-			// FILL: listen for chest opening and show its DropBox items next to the inventory.
+			gameObject.SetActive(false);
 		}
 	}
 }

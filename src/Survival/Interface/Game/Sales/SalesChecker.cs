@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Survival.Interface.Game.Sales
 {
 	/// <summary>
-	/// Keeps track of the running sale and prices shop entries with it.
+	/// Keeps the running sale and prices shop entries with it. The sale is the category bonus set
+	/// up in BonusCategories; none runs while that is empty.
 	/// </summary>
 	public class SalesChecker : MonoBehaviour
 	{
@@ -11,28 +13,39 @@ namespace Survival.Interface.Game.Sales
 
 		public CurrentSale CurrentSale = new CurrentSale();
 
+		public List<CategoryBonusSaleParams> BonusCategories = new List<CategoryBonusSaleParams>();
+
 		private void Awake()
 		{
 			Instance = this;
 		}
 
-		/// <summary>Starts checking for sales once the UI has loaded.</summary>
+		/// <summary>Starts the sale once the UI has loaded.</summary>
 		public void Init()
 		{
 			Instance = this;
-			// FILL: pick the running sale (by network time and the sales data) into
-			// CurrentSale.ActiveSale and re-check it over time.
+			CurrentSale.ActiveSale = BonusCategories.Count > 0
+				? new CategoryBonusSale { CategoriesSale = BonusCategories }
+				: null;
 		}
 
 		/// <summary>
-		/// The gold price of a shop entry under the running sale, and the extra units of each item
-		/// the sale adds.
+		/// The gold price of a shop entry under the running sale (sales change amounts, not
+		/// prices), and the extra units of its items that a bonus on its category adds.
 		/// </summary>
 		public void GetCurrentCostAmount(ShopTemplate template, out int cost, out int amount)
 		{
 			cost = (int)template.cost;
 			amount = 0;
-			// FILL: apply a running sale's discount or bonus to cost and amount.
+			CategoryBonusSale sale;
+			if (CastHelper.Cast(CurrentSale.ActiveSale, out sale))
+			{
+				CategoryBonusSaleParams p = sale.CategoriesSale.Find(c => c.SaleCategory == template.Category);
+				if (p != null)
+				{
+					amount = Mathf.FloorToInt(template.GetCount() * p.SaleQuantityCoef) - template.GetCount();
+				}
+			}
 		}
 	}
 }

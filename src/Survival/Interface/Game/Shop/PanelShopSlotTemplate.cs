@@ -4,10 +4,11 @@ using UnityEngine.UI;
 namespace Survival.Interface.Game.Shop
 {
 	/// <summary>
-	/// One pack of the gold/sapphire shop.
+	/// One pack of the gold/sapphire shop, with its store price and a buy button.
 	/// </summary>
 	public class PanelShopSlotTemplate : MonoBehaviour
 	{
+		public PanelShopGold shopGold;
 		public Image imgIcon;
 		public Text textName;
 		public Text textCost;
@@ -18,29 +19,25 @@ namespace Survival.Interface.Game.Shop
 		{
 			_template = template;
 			gameObject.SetActive(true);
-			if (imgIcon != null)
-			{
-				imgIcon.sprite = template.GetShopIcon();
-			}
-			if (textName != null)
-			{
-				textName.text = template.GetName();
-			}
-			if (textCost != null)
-			{
-				textCost.text = template.cost.ToString();
-			}
-			// FILL: the buy button calls PanelShopGold.BuyItem(_template); show ribbon and sale.
+			imgIcon.sprite = template.GetShopIcon();
+			textName.text = template.GetName();
+			textCost.text = MyIAP.instance.GetInfo(template.name);
 		}
 
 		public void Hide()
 		{
 			_template = null;
-			if (imgIcon != null)
-			{
-				imgIcon.sprite = null;
-			}
+			imgIcon.sprite = null;
 			gameObject.SetActive(false);
+		}
+
+		/// <summary>The buy button: buys the pack in the store.</summary>
+		public void Buy()
+		{
+			if (_template != null)
+			{
+				shopGold.BuyItem(_template);
+			}
 		}
 	}
 }

@@ -1,0 +1,7 @@
+// Stand-in for the ad network: no ad is shown, the placement asked for is logged.
+using UnityEngine;
+
+public static class AdNetwork
+{
+    public static void ShowInterstitial(string placement) => Debug.Log("Ad: interstitial at " + placement);
+}
