@@ -85,7 +85,10 @@ public class SaveManager : MonoBehaviour
 				DinoQuestTutorialStep = t.DinoQuestTutorialStep
 			},
 			temp = temp,
-			position = new SavePlayerPosition { playerPosition = SceneIsland.instance.player.position, playerRotation = SceneIsland.instance.player.rotation },
+			// No position while the game's region is still loading (a new game started elsewhere).
+			position = temp.playerRegion == SceneIsland.instance.Region
+				? new SavePlayerPosition { playerPosition = SceneIsland.instance.player.position, playerRotation = SceneIsland.instance.player.rotation }
+				: new SavePlayerPosition(),
 			pets = new PetsData { PetCollection = new SavePlayerPetCollection(player.petCollection) },
 			chests = _chests ?? (_chests = SaveChest.LoadFromPersistentData())
 		};

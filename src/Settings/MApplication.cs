@@ -26,7 +26,7 @@ public class MApplication
 	private bool _isInit;
 
 	/// <summary>
-	/// Runs once, from the logo scene: applies the stored settings and the language, starts the
+	/// Runs once, from the logo scene: applies the stored volumes and the language (the quality level is applied by PanelSettings), starts the
 	/// store and signs in.
 	/// </summary>
 	public void Init()
@@ -37,7 +37,6 @@ public class MApplication
 		}
 		_isInit = true;
 
-		QualitySettings.SetQualityLevel(MyGameManager.qualityLevel);
 		MyMusic.volume = MyGameManager.musicVolume;
 		MySound.volume = MyGameManager.soundVolume;
 

@@ -9,6 +9,8 @@ public class UserControlPerson : MonoBehaviour
 
 	public ThirdPersonCharacter m_Character;
 
+	private float _playTime;
+
 	public Vector3 position
 	{
 		get { return transform.position; }
@@ -37,5 +39,23 @@ public class UserControlPerson : MonoBehaviour
 		instance = this;
 		island.player = transform;
 		island.thirdPersonCharacter = m_Character;
+	}
+
+	/// <summary>
+	/// Game time runs while the player plays, not in the menu: it is a save's play time and the
+	/// clock of the despawn timers.
+	/// </summary>
+	private void Update()
+	{
+		if (MyPlayer.instance.inMenu)
+		{
+			return;
+		}
+		_playTime += Time.deltaTime;
+		if (_playTime >= 1f)
+		{
+			MyPlayer.instance.statistic.time += (long)_playTime;
+			_playTime -= (long)_playTime;
+		}
 	}
 }

@@ -1,0 +1,88 @@
+// The regions "Island_1" and "Island_2" (a cave), the details scene of Island_1, and the player prefab.
+// A region holds SceneIsland with its spawn and gate points, camera rig, save manager and spawn controllers,
+// and SceneLoadManager, which on a start from the menu loads the region's world scenes, then the UI scenes.
+using System.Collections.Generic;
+using MSystem.Rendering;
+using UnityEngine;
+
+namespace Example
+{
+    public static class IslandScene
+    {
+        /// <summary>The UI scenes in load order; the last one's load means the interface is complete.</summary>
+        public static readonly string[] UiScenes = { "UI_Menu", "UI_Controller", "UI_Option", "UI_Tutorial", "UI_Offer", "UI_News", "UI_RewardedChest" };
+
+        /// <summary>Where each region's gate leads (the gate trigger's target).</summary>
+        static readonly Dictionary<string, string> gates = new Dictionary<string, string> { ["Island_1"] = "Island_2", ["Island_2"] = "Island_1" };
+
+        public static string GateTarget(string region) => gates[region];
+
+        public static void Build(string region, Vector3 spawn, Vector3 gate, params string[] worldScenes)
+        {
+            var island = Make.Object("SceneIsland").AddComponent<SceneIsland>();
+            var spawnPoint = Point("SpawnPoint", island.transform, spawn);
+            var gatePoint = Point("Spawn_Point_" + gates[region], island.transform, gate);
+            var rig = Make.Object("CameraRig");
+            var camera = Make.Object("Main Camera", rig.transform, typeof(Camera));
+            camera.tag = "MainCamera";
+            camera.transform.localPosition = new Vector3(0, 1.3f, -2.7f);
+            var cameraController = rig.AddComponent<ThirdPersonCameraController>()
+                .Set("m_cam", camera.transform)
+                .Set("settings", new ThirdPersonCameraControllerStartSettings
+                {
+                    cameraPivot = rig, cameraMain = camera, time = 2f,
+                    cameraStartRotation = new Vector3(0, 180, 0),
+                    cameraStartPos = new Vector3(0, 4, -8), cameraEndPos = new Vector3(0, 1.3f, -2.7f)
+                });
+            var buildings = Make.Object("Buildings").AddComponent<SpawnBuildingController>();
+            buildings.Set("parent", buildings.transform);
+            island.Set("Region", region)
+                .Set("PlayerPrefab", Resources.Load<GameObject>("Prefabs/Player"))
+                .Set("PlayerParent", Make.Object("Players").transform)
+                .Set("SpawnPoint", spawnPoint)
+                .Set("GateSpawnPoints", new List<Transform> { gatePoint })
+                .Set("cameraController", cameraController)
+                .Set("saveManager", Make.Object("SaveManager", null, typeof(SaveManager)))
+                .Set("averageFPS", Make.Object("AverageFPS", null, typeof(AverageFPS)))
+                .Set("spawnBuildingController", buildings)
+                .Set("spawnResourceController", Make.Object("Resources").AddComponent<SpawnResourceController>().Set("spawnControllerType", UniqueObjectType.Resource))
+                .Set("spawnAnimalController", Make.Object("Animals").AddComponent<SpawnAnimalController>().Set("spawnControllerType", UniqueObjectType.Animal));
+            Make.Object("SceneLoadManager").AddComponent<SceneLoadManager>()
+                .Set("SceneList", new List<string>(worldScenes))
+                .Set("UiSceneList", new List<string>(UiScenes));
+        }
+
+        /// <summary>Island_1's extra scenery, loaded at the quality levels the scenes data names.</summary>
+        public static void BuildDetails()
+        {
+            var details = Make.Object("Details");
+            Make.Object("Bushes", details.transform);
+            Make.Object("Rocks", details.transform);
+        }
+
+        /// <summary>The player character as its prefab holds it: controller, movement, and the gear bones with the
+        /// models of the items they can show.</summary>
+        public static GameObject Player()
+        {
+            var player = Make.Object("Player", null, typeof(Animator));
+            var character = player.AddComponent<ThirdPersonCharacter>();
+            var gear = player.AddComponent<EquipmentController>();
+            player.AddComponent<EquipmentManager>().Set("controller", gear).Set("character", character);
+            player.AddComponent<UserControlPerson>().Set("m_Character", character);
+            foreach (var (bone, items) in new[] { ("RightArm", "Stone_Axe Spear"), ("LeftArm", "Shield"), ("BothArm", "Bow"), ("Quiver", "Arrow") })
+            {
+                var slot = Make.Object(bone, player.transform);
+                foreach (var item in items.Split(' ')) Make.Object(item, slot.transform).SetActive(false);
+                gear.Set(bone, slot.transform);
+            }
+            return player;
+        }
+
+        static Transform Point(string name, Transform parent, Vector3 at)
+        {
+            var t = Make.Object(name, parent).transform;
+            t.position = at;
+            return t;
+        }
+    }
+}

@@ -1,0 +1,97 @@
+// "UI_Option": the options screen (a tab toggle and a group per OptionTabs entry) with the inventory and the
+// settings, the shop's parts that SceneOption's Awake sets up, and the sales checker started once the UI has loaded.
+using Survival.Interface.Game;
+using Survival.Interface.Game.Inventory;
+using Survival.Interface.Game.Sales;
+using Survival.Interface.Game.Settings;
+using Survival.Interface.Game.Shop;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static class OptionScene
+    {
+        public static void Build()
+        {
+            var canvas = Make.Canvas("Option").transform;
+            var option = Make.Ui<PanelOption>("PanelOption", canvas);
+            var o = option.transform;
+            var tabs = Make.Ui("Tabs", o);
+            var group = tabs.AddComponent<ToggleGroup>();
+            var names = System.Enum.GetNames(typeof(OptionTabs));
+            var toggles = new Toggle[names.Length];
+            var groups = new GameObject[names.Length];
+            for (int i = 0; i < names.Length; i++)
+            {
+                toggles[i] = Make.Toggle(tabs.transform, "Tab" + names[i], names[i]);
+                toggles[i].group = group;
+                groups[i] = Make.Ui(names[i], o);
+                groups[i].SetActive(false);
+            }
+            Make.Button(o, "BtnClose", "Close", option.Close);
+            option.Set("toggleGroup", toggles).Set("groups", groups);
+
+            var shop = groups[(int)OptionTabs.Shop].AddComponent<PanelShop>();
+            var sale = Make.Ui<SalesPanelAddon>("SalesAddon", shop.transform);
+            var salePanel = Make.Ui("PanelSale", sale.transform);
+            sale.Set("panelSale", salePanel).Set("textSale", Make.Text(salePanel.transform, "Text", ""));
+            shop.Set("shopGold", Make.Ui<PanelShopGold>("ShopGold", shop.transform)).Set("SalesAddon", sale);
+            var checker = Make.Object("SalesChecker").AddComponent<SalesChecker>();
+            checker.gameObject.SetActive(false);
+
+            Make.Object("SceneOption").AddComponent<SceneOption>()
+                .Set("panelOption", option)
+                .Set("panelInventory", Inventory(groups[(int)OptionTabs.Inventory]))
+                .Set("panelShop", shop)
+                .Set("panelSettings", Settings(groups[(int)OptionTabs.Settings]))
+                .Set("Checker", checker);
+        }
+
+        /// <summary>The bag: a slot per place, cloned from the template, and the selected item's details.</summary>
+        static PanelInventory Inventory(GameObject go)
+        {
+            var content = Make.Ui("Content", go.transform);
+            var template = Make.Ui("SlotTemplate", go.transform);
+            var toggle = template.AddComponent<Toggle>();
+            var slot = template.AddComponent<PanelInventoySlotTemplate>();
+            toggle.onValueChanged.AddListener(slot.BtnClick);
+            var equipped = Make.Image(template.transform, "Equipped", "UI/equipped").gameObject;
+            var proxy = Make.Image(go.transform, "DragProxy");
+            proxy.gameObject.SetActive(false);
+            slot.Set("_thisToogle", toggle).Set("imgIcon", Make.Image(template.transform, "Icon"))
+                .Set("textCount", Make.Text(template.transform, "Count", ""))
+                .Set("sliderDurability", Make.Slider(template.transform, "Durability"))
+                .Set("imgEquiped", equipped).Set("fakeItem", proxy);
+            template.SetActive(false);
+            var info = Make.Ui<PanelInventoryInfo>("Info", go.transform);
+            info.Set("textName", Make.Text(info.transform, "Name", "")).Set("textInfo", Make.Text(info.transform, "Description", ""));
+            var inventory = go.AddComponent<PanelInventory>();
+            slot.Set("panelInventory", inventory);
+            return inventory.Set("panelContentRectTransform", content).Set("panelTemplateRectTransform", template).Set("panelInfo", info);
+        }
+
+        /// <summary>The settings the panel shows again when it opens, Save and exit, and the cloud link.</summary>
+        static PanelSettings Settings(GameObject go)
+        {
+            var s = go.AddComponent<PanelSettings>();
+            var t = go.transform;
+            var cloud = Make.Ui("PanelCloud", t);
+            var quality = Make.Slider(t, "SliderQuality", 0, QualitySettings.names.Length - 1, 1);
+            quality.wholeNumbers = true;
+            var lang = Make.Button(t, "BtnLanguage").GetComponent<Image>();
+            s.Set("sliderMusic", Make.Slider(t, "SliderMusic")).Set("sliderSound", Make.Slider(t, "SliderSound"))
+                .Set("sliderSensitivity", Make.Slider(t, "SliderSensitivity"))
+                .Set("toggleFog", Make.Toggle(t, "ToggleFog", "Fog")).Set("toggleAutoTarget", Make.Toggle(t, "ToggleAutoTarget", "Auto target"))
+                .Set("sliderAutoDistance", Make.Slider(t, "SliderAutoDistance"))
+                .Set("toggleHardcore", Make.Toggle(t, "ToggleHardcore", "Hardcore"))
+                .Set("QualitySlider", quality).Set("QualityText", Make.Text(t, "QualityText", ""))
+                .Set("imglang", lang).Set("langLocaliz", System.Array.ConvertAll(System.Enum.GetNames(typeof(Language)), n => Resources.Load<Sprite>("Flags/" + n)))
+                .Set("panelCloud", cloud);
+            quality.onValueChanged.AddListener(s.ChangeQualityLevel);
+            Make.Toggle(cloud.transform, "ToggleCloud", "Cloud save").onValueChanged.AddListener(s.ToggleCloud);
+            Make.Button(t, "BtnSaveExit", "Save and exit", s.SaveAndExit);
+            return s;
+        }
+    }
+}

@@ -1,0 +1,84 @@
+// The screen as text (`show [PATH]`): every active object under PATH (or every root, under its scene's name in
+// brackets) indented by depth, then what its enabled UI components show:
+//   Title "Survival"        a Text
+//   Icon [image coin]       an Image with a sprite (and "fill 0.5" below 1); images without a sprite are left out
+//   BtnNew [button]         [button not interactable], [toggle on], [slider 0.5], [input "Bob"], [dropdown 1 "High"]
+//   Player at (1, 0, 2)     a world object (no RectTransform) away from its parent: its world position
+// Inactive objects are not on screen and are left out with their children.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static class ScreenText
+    {
+        const int MaxText = 80;
+
+        public static void Show(string path)
+        {
+            if (path == null)
+            {
+                string scene = null;
+                foreach (var root in EngineHost.RootObjects())
+                {
+                    if (!root.activeSelf) continue;
+                    if (root.scene.name != scene) Console.WriteLine("[" + (scene = root.scene.name) + "]");
+                    Print(root, 0);
+                }
+                if (scene == null) Console.WriteLine("(nothing on screen)");
+                return;
+            }
+            var go = EngineHost.Find(path);
+            if (!go) Console.WriteLine("no object " + path);
+            else if (!go.activeInHierarchy) Console.WriteLine(path + " is inactive");
+            else Print(go, 0);
+        }
+
+        static void Print(GameObject go, int depth)
+        {
+            if (!go.activeSelf) return;
+            Console.WriteLine(new string(' ', 2 * depth) + go.name + Describe(go));
+            var t = go.transform;
+            for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i).gameObject, depth + 1);
+        }
+
+        public static string Describe(GameObject go)
+        {
+            var parts = new List<string>();
+            var tr = go.transform;
+            if (tr is not RectTransform && tr.localPosition != Vector3.zero)
+                parts.Add("at (" + F(tr.position.x) + ", " + F(tr.position.y) + ", " + F(tr.position.z) + ")");
+            foreach (var c in go.GetComponents<Behaviour>())
+            {
+                if (!c.enabled) continue;
+                switch (c)
+                {
+                    case Text t: parts.Add(Quote(t.text)); break;
+                    case Image i when i.sprite: parts.Add("[image" + (i.sprite.name != "" ? " " + i.sprite.name : "") + (i.fillAmount < 1 ? " fill " + F(i.fillAmount) : "") + "]"); break;
+                    case Button b: parts.Add(Control("button", b)); break;
+                    case Toggle t: parts.Add(Control("toggle " + (t.isOn ? "on" : "off"), t)); break;
+                    case Slider s: parts.Add(Control("slider " + F(s.value), s)); break;
+                    case InputField f: parts.Add(Control("input " + Quote(f.text), f)); break;
+                    case Dropdown d:
+                        string shown = d.value < d.options.Count ? " " + Quote(d.options[d.value].text) : "";
+                        parts.Add(Control("dropdown " + d.value + shown, d));
+                        break;
+                }
+            }
+            return parts.Count == 0 ? "" : " " + string.Join(" ", parts);
+        }
+
+        static string Control(string what, Selectable s) => "[" + what + (s.interactable ? "" : " not interactable") + "]";
+
+        static string Quote(string s)
+        {
+            s = (s ?? "").Replace("\r", "").Replace("\n", "\\n");
+            return "\"" + (s.Length > MaxText ? s.Substring(0, MaxText) + "..." : s) + "\"";
+        }
+
+        static string F(float v) => v.ToString("0.###", CultureInfo.InvariantCulture);
+    }
+}
