@@ -113,11 +113,11 @@ public class StartTests : IDisposable
 	[Fact]
 	public void Job3_LoadListsTheSlotsAndRestoresTheChosenGame()
 	{
-		string output = Play(Start + Create(1, true) + SaveExit + Create(3, false) + SaveExit
+		string output = Play(Start + Create(1, true) + "wait 3\n" + SaveExit + Create(3, false) + SaveExit
 			+ "tap Menu/PanelMenu/BtnLoad\nshow Menu/PanelLoad\ntap Menu/PanelLoad/Slot_2\ntap Menu/PanelLoad/Slot_1\nwait 2.5\n" + Inventory + SaveExit
 			+ "tap Menu/PanelMenu/BtnContinue\nwait 2.5\n" + Inventory);
 		string load = Screen(output, 0);
-		Assert.Matches(@"Slot_1 \[button\]\s+Texts\s+SaveTime ""\d\d:\d\d:\d\d""", load);
+		Assert.Matches(@"Slot_1 \[button\]\s+Texts\s+SaveTime ""00:00:0[2-9]""", load);
 		Assert.Matches(@"Slot_2 \[button not interactable\]\s+SlotNumber ""Slot 2""\s+Empty ""Empty""", load);
 		Assert.Contains("Menu/PanelLoad/Slot_2 is not interactable", output);
 		Assert.DoesNotContain("Stone_Axe", Screen(output, 1));
