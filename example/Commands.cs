@@ -1,4 +1,4 @@
-// Typed input, one command a line, acting as the player's finger does (Program steps a frame after each):
+// Typed input, one command a line, acting as the player's finger does (Program steps a player's pause after each):
 //   tap PATH              a click on the nearest click handler at or above PATH (Button clicked, Toggle flipped)
 //   toggle PATH on|off    a tap on the Toggle at PATH if it is not already so
 //   slide PATH VALUE      Slider.value            pick PATH INDEX     Dropdown.value
@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -89,12 +88,7 @@ namespace Example
         static void Type(string path, string text)
         {
             var field = Control<InputField>(path);
-            if (!field) return;
-            bool changed = field.text != text;
-            field.text = text;
-            // The stand-in's InputField may carry Unity's events; fire them as typing and closing the keyboard would.
-            if (changed) Fire(field, "onValueChanged", text);
-            Fire(field, "onEndEdit", text);
+            if (field) field.text = text;
         }
 
         static void Press(string path)
@@ -201,11 +195,6 @@ namespace Example
         {
             try { a(); }
             catch (Exception e) { Debug.LogException(e); }
-        }
-
-        static void Fire(object target, string eventField, string value)
-        {
-            if (target.GetType().GetField(eventField)?.GetValue(target) is UnityEvent<string> ev) Call(() => ev.Invoke(value));
         }
 
         static string PathOf(List<string> t, int trailing) => string.Join(" ", t.GetRange(0, t.Count - trailing));

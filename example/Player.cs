@@ -12,11 +12,11 @@ namespace Example
         public static float FrameLength = 0.02f;
 
         /// <summary>While waiting, real time runs at least this share of the simulated time (0.02 s frame: 5 ms).</summary>
-        public const double RealTimeShare = 0.25;
+        const double RealTimeShare = 0.25;
 
         /// <summary>Simulated time after each command, a player's pause between two actions (at least one frame):
         /// long enough for a scene that a tap asks for to be built before the next command.</summary>
-        public const float Pause = 0.1f;
+        const float Pause = 0.1f;
 
         static Touch? finger;
 

@@ -45,7 +45,7 @@ namespace Example
             for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i).gameObject, depth + 1);
         }
 
-        public static string Describe(GameObject go)
+        static string Describe(GameObject go)
         {
             var parts = new List<string>();
             var tr = go.transform;

@@ -2,13 +2,8 @@ using System.Linq;
 using System.Xml.Linq;
 using Xunit;
 
-public class DataTests
+public class DataTests : IClassFixture<DataFolder>
 {
-	public DataTests()
-	{
-		UnityEngine.EngineHost.SetDataPath(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "DataTests"));
-	}
-
 	[Fact]
 	public void ShopFileLoadsWithItsEntries()
 	{

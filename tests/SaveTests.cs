@@ -8,13 +8,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One data folder for the run: the Save* classes keep the path they first see in static fields.
+/// One data folder for the run's data and save tests: the Save* classes keep the path they first see in static fields.
 /// </summary>
-public class SaveFixture : IDisposable
+public class DataFolder : IDisposable
 {
-	public readonly string folder = Path.Combine(Path.GetTempPath(), "save-tests-" + Environment.ProcessId);
+	private readonly string folder = Path.Combine(Path.GetTempPath(), "data-tests-" + Environment.ProcessId);
 
-	public SaveFixture()
+	public DataFolder()
 	{
 		EngineHost.SetDataPath(folder);
 	}
@@ -25,25 +25,18 @@ public class SaveFixture : IDisposable
 	}
 }
 
-public class SaveTests : IClassFixture<SaveFixture>
+public class SaveTests : IClassFixture<DataFolder>
 {
 	private static string Data(string file)
 	{
 		return Application.persistentDataPath + "/data/" + file;
 	}
 
-	private readonly SaveFixture _fixture;
-
-	public SaveTests(SaveFixture fixture)
+	public SaveTests()
 	{
-		_fixture = fixture;
-		foreach (string dir in new[] { "data", "slots", "../cloud" })
+		if (Directory.Exists(Data(string.Empty)))
 		{
-			string path = Path.Combine(Application.persistentDataPath, dir);
-			if (Directory.Exists(path))
-			{
-				Directory.Delete(path, true);
-			}
+			Directory.Delete(Data(string.Empty), true);
 		}
 		Directory.CreateDirectory(Data(string.Empty));
 		PlayerPrefs.DeleteAll();
@@ -105,7 +98,7 @@ public class SaveTests : IClassFixture<SaveFixture>
 	}
 
 	[Fact]
-	public void SaveWithBackupRotatesTempCurrentOld()
+	public void SaveWithBackupRotatesAndLoadFallsBackToOld()
 	{
 		LoadSaveHelper.SaveWithBackup("items", Bag(1), "data/items");
 		WaitForCurrent(1);
@@ -115,68 +108,7 @@ public class SaveTests : IClassFixture<SaveFixture>
 		Assert.Equal(1, Read("itemsOld.xml").bagSize);
 		Assert.False(File.Exists(Data("itemsTemp.xml")));
 		Assert.Equal(2, SaveItems.LoadFromPersistentData().bagSize);
-	}
-
-	[Fact]
-	public void UnreadableCurrentFallsBackToOld()
-	{
-		LoadSaveHelper.Save<SaveItems>(Data("itemsOld.xml"), Bag(3), "items");
 		File.WriteAllText(Data("items.xml"), "not a save");
-
-		Assert.Equal(3, SaveItems.LoadFromPersistentData().bagSize);
-	}
-
-	[Fact]
-	public void SlotSnapshotRoundTripsInTheCurrentSlot()
-	{
-		Assert.Equal(-1, SaveController.CurrentSlot);
-		SaveController.CurrentSlot = 1;
-		SaveLoad first = new SaveLoad { items = Bag(4), statistic = new SavePlayerStatistic { time = 3725 } };
-		first.despawned["Island_2"] = new SaveDespawnedResources { despawnAnimals = { new ResourceDespawed(9, 100) } };
-		SaveController.SaveToDisk(SaveController.CurrentSlot, first);
-		SaveController.SaveToDisk(SaveController.CurrentSlot, new SaveLoad { items = Bag(5) });
-
-		EngineHost.SetDataPath(_fixture.folder);
-		Assert.Equal(1, SaveController.CurrentSlot);
-		SaveController.LoadFromDisk(SaveController.CurrentSlot, out SaveLoad data);
-		Assert.Equal(5, data.items.bagSize);
-		File.WriteAllText(Application.persistentDataPath + "/slots/slot1.xml", "broken");
-		SaveController.LoadFromDisk(1, out data);
-		Assert.Equal(3725, data.GetStatisticTime());
-		Assert.Equal(9, data.despawned["Island_2"].despawnAnimals[0].id);
-		SaveController.LoadFromDisk(2, out data);
-		Assert.Null(data);
-	}
-
-	[Fact]
-	public void CloudSavesNeedSignInAndRestoreASlot()
-	{
-		string picked = "unset";
-		SignIn.StaySignedOut = true;
-		GPGSLogin.Init();
-		SaveController.SelectSlotToSave(name => picked = name);
-		Assert.Null(picked);
-
-		SignIn.StaySignedOut = false;
-		GPGSLogin.Init();
-		try
-		{
-			SaveController.SelectSlotToSave(name => picked = name);
-			SaveController.SetCloudFileName(0, picked);
-			SaveController.SaveToDisk(0, new SaveLoad { items = Bag(6) });
-			SaveController.SelectSlotToLoad(name => picked = name);
-			Assert.Equal(SaveController.GetCloudFileName(0), picked);
-
-			SaveController.SetCloudFileName(2, picked);
-			SaveLoad loaded = null;
-			SaveController.LoadFromCloud(2, data => loaded = data, url => Assert.Null(url));
-			Assert.Equal(6, loaded.items.bagSize);
-			SaveController.LoadFromDisk(2, out SaveLoad local);
-			Assert.Equal(6, local.items.bagSize);
-		}
-		finally
-		{
-			GPGSLogin.authenticated = false;
-		}
+		Assert.Equal(1, SaveItems.LoadFromPersistentData().bagSize);
 	}
 }

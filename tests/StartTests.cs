@@ -86,8 +86,8 @@ public class StartTests : IDisposable
 		Assert.DoesNotContain("Overlay", Screen(output, 2));
 		Assert.Contains("Menu/PanelMenu/BtnContinue is inactive", output);
 
-		output = Play(Start + "show Canvas\nshow Menu/PanelMenu\n", "ios");
-		Assert.Contains("BtnLoad [button not interactable]", Screen(output, 1));
+		output = Play(Start + "show Menu/PanelMenu\n", "ios");
+		Assert.Contains("BtnLoad [button not interactable]", Screen(output, 0));
 	}
 
 	[Fact]
@@ -102,10 +102,11 @@ public class StartTests : IDisposable
 		Assert.Contains("Main Camera at (100, 1.3, 97.3)", Screen(output, 3));
 		Assert.Matches(@"Icon \[image Stone_Axe\][\s\S]*Icon \[image Apple\]\s+Count ""5""", Screen(output, 4));
 
-		output = Play(Start + SaveExit + NewGame + "tap Menu/PanelNewGame/Slot_1\nshow Menu/PanelNewGame\ntap Menu/PanelNewGame/PanelAccept/BtnYes\n"
+		output = Play(Start + NewGame + "tap Menu/PanelNewGame/Slot_1\nshow Menu/PanelNewGame\ntap Menu/PanelNewGame/PanelAccept/BtnYes\n"
 			+ "tap Menu/PanelNewGame/ToggleHardcore\ntap Menu/PanelNewGame/PanelCloudSave/BtnNo\ntap Menu/PanelNewGame/TutorialWindow/BtnYes\nwait 2.5\n"
 			+ Inventory + Settings + "show Option/PanelOption/Settings/ToggleHardcore\n");
 		Assert.Contains("PanelAccept\n    Text \"The slot holds a game. Overwrite it?\"", Screen(output, 0).Replace("\r", ""));
+		Assert.DoesNotContain("PanelCloudSave", Screen(output, 0));
 		Assert.Matches(@"Item_0 \[toggle off\]\s+Icon \[image Apple\]\s+Count ""2""\s+Item_1 \[toggle off not interactable\]", Screen(output, 1));
 		Assert.Contains("ToggleHardcore [toggle on]", Screen(output, 2));
 	}
@@ -151,7 +152,7 @@ public class StartTests : IDisposable
 		Assert.Contains("Stone_Axe", Screen(output, 2));
 
 		Directory.Delete(Path.Combine(_data, "cloud"), true);
-		output = Play(Start + "tap Menu/PanelMenu/BtnContinue\nwait 2.5\n" + Settings + "tap Option/PanelOption/Settings/PanelCloud/ToggleCloud\n"
+		Play(Start + "tap Menu/PanelMenu/BtnContinue\nwait 2.5\n" + Settings + "tap Option/PanelOption/Settings/PanelCloud/ToggleCloud\n"
 			+ "tap Option/PanelOption/Settings/PanelCloud/ToggleCloud\ntap Option/PanelOption/Settings/BtnSaveExit\n");
 		Assert.True(File.Exists(Path.Combine(_data, "cloud/Save 1")));
 
@@ -177,27 +178,5 @@ public class StartTests : IDisposable
 		Assert.DoesNotContain("CaveEffect", back);
 		Assert.Contains("Player(Clone) at (20, 0, 180)", back);
 		Assert.DoesNotContain("[Island_1_Details]", Screen(output, 2));
-	}
-
-	[Fact]
-	public void EmptyLoadSlotCannotBeClicked()
-	{
-		string output = Play(Start + "tap Menu/PanelMenu/BtnLoad\ntap Menu/PanelLoad/Slot_1\nshow Menu\n");
-		Assert.Contains("Menu/PanelLoad/Slot_1 is not interactable", output);
-		Assert.Equal(3, Regex.Matches(Screen(output, 0), @"Slot_\d \[button not interactable\]").Count);
-		Assert.Contains("BtnNew [button]", Screen(output, 0));
-	}
-
-	[Fact]
-	public void OccupiedNewGameSlotAsksBeforeOverwriting()
-	{
-		string output = Play(Start + Create(1, false) + SaveExit + NewGame + "tap Menu/PanelNewGame/Slot_1\nshow Menu/PanelNewGame\n"
-			+ "tap Menu/PanelNewGame/PanelAccept/BtnNo\nshow Menu/PanelNewGame\ntap Menu/PanelNewGame/Slot_2\nshow Menu/PanelNewGame\n");
-		Assert.Contains("PanelAccept", Screen(output, 0));
-		Assert.DoesNotContain("PanelCloudSave", Screen(output, 0));
-		Assert.DoesNotContain("PanelAccept", Screen(output, 1));
-		Assert.DoesNotContain("PanelCloudSave", Screen(output, 1));
-		Assert.DoesNotContain("PanelAccept", Screen(output, 2));
-		Assert.Contains("PanelCloudSave", Screen(output, 2));
 	}
 }

@@ -16,14 +16,14 @@ namespace Example
             var cave = Make.Image(canvas, "CaveEffect", "UI/cave").gameObject;
             var hud = Make.Ui<PanelController>("HUD", canvas);
             var h = hud.transform;
-            // Options and settings open SceneOption's panel on their tab (OptionTabs order).
+            // Inventory and Settings open SceneOption's panel on their tab.
             Make.Button(h, "BtnInventory", "Inventory", () => SceneOption.instance.panelOption.ShowGroup(OptionTabs.Inventory));
             Make.Button(h, "BtnSettings", "Settings", () => SceneOption.instance.panelOption.ShowGroup(OptionTabs.Settings));
             // Walking into the region's gate, as its trigger's event does.
             Make.Button(h, "BtnGate", "Gate", () => SceneLoading.instance.LoadScene(IslandScene.GateTarget(SceneIsland.instance.Region), SceneLoading.spawnMode.GATE));
             hud.gameObject.SetActive(false);
 
-            Make.Object("SceneController").AddComponent<SceneController>()
+            Make.Object<SceneController>("SceneController")
                 .Set("panelOnPointerEvent", touch).Set("panelController", hud)
                 .Set("panelDie", Make.Ui<PanelDie>("PanelDie", canvas))
                 .Set("panelPlayerChest", Make.Ui<PanelPlayerChest>("PanelPlayerChest", canvas))

@@ -10,7 +10,7 @@ namespace Example
     public static class IslandScene
     {
         /// <summary>The UI scenes in load order; the last one's load means the interface is complete.</summary>
-        public static readonly string[] UiScenes = { "UI_Menu", "UI_Controller", "UI_Option", "UI_Tutorial", "UI_Offer", "UI_News", "UI_RewardedChest" };
+        static readonly string[] UiScenes = { "UI_Menu", "UI_Controller", "UI_Option", "UI_Tutorial", "UI_Offer", "UI_News", "UI_RewardedChest" };
 
         /// <summary>Where each region's gate leads (the gate trigger's target).</summary>
         static readonly Dictionary<string, string> gates = new Dictionary<string, string> { ["Island_1"] = "Island_2", ["Island_2"] = "Island_1" };
@@ -19,7 +19,7 @@ namespace Example
 
         public static void Build(string region, Vector3 spawn, Vector3 gate, params string[] worldScenes)
         {
-            var island = Make.Object("SceneIsland").AddComponent<SceneIsland>();
+            var island = Make.Object<SceneIsland>("SceneIsland");
             var spawnPoint = Point("SpawnPoint", island.transform, spawn);
             var gatePoint = Point("Spawn_Point_" + gates[region], island.transform, gate);
             var rig = Make.Object("CameraRig");
@@ -34,7 +34,7 @@ namespace Example
                     cameraStartRotation = new Vector3(0, 180, 0),
                     cameraStartPos = new Vector3(0, 4, -8), cameraEndPos = new Vector3(0, 1.3f, -2.7f)
                 });
-            var buildings = Make.Object("Buildings").AddComponent<SpawnBuildingController>();
+            var buildings = Make.Object<SpawnBuildingController>("Buildings");
             buildings.Set("parent", buildings.transform);
             island.Set("Region", region)
                 .Set("PlayerPrefab", Resources.Load<GameObject>("Prefabs/Player"))
@@ -45,9 +45,9 @@ namespace Example
                 .Set("saveManager", Make.Object("SaveManager", null, typeof(SaveManager)))
                 .Set("averageFPS", Make.Object("AverageFPS", null, typeof(AverageFPS)))
                 .Set("spawnBuildingController", buildings)
-                .Set("spawnResourceController", Make.Object("Resources").AddComponent<SpawnResourceController>().Set("spawnControllerType", UniqueObjectType.Resource))
-                .Set("spawnAnimalController", Make.Object("Animals").AddComponent<SpawnAnimalController>().Set("spawnControllerType", UniqueObjectType.Animal));
-            Make.Object("SceneLoadManager").AddComponent<SceneLoadManager>()
+                .Set("spawnResourceController", Make.Object<SpawnResourceController>("Resources").Set("spawnControllerType", UniqueObjectType.Resource))
+                .Set("spawnAnimalController", Make.Object<SpawnAnimalController>("Animals").Set("spawnControllerType", UniqueObjectType.Animal));
+            Make.Object<SceneLoadManager>("SceneLoadManager")
                 .Set("SceneList", new List<string>(worldScenes))
                 .Set("UiSceneList", new List<string>(UiScenes));
         }

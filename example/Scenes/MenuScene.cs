@@ -66,11 +66,11 @@ namespace Example
             newGame.gameObject.SetActive(false);
             load.gameObject.SetActive(false);
 
-            var context = Make.Object("SceneContext").AddComponent<SceneContext>();
-            var timers = Make.Object("PetTimerChecker").AddComponent<PetTimerChecker>();
+            var context = Make.Object<SceneContext>("SceneContext");
+            var timers = Make.Object<PetTimerChecker>("PetTimerChecker");
             context.Installers.Add(context.gameObject.AddComponent<MenuInstaller>());
             context.Installers.Add(context.gameObject.AddComponent<PetInstaller>().Set("_petTimerChecker", timers));
-            Make.Object("SceneMenu").AddComponent<SceneMenu>().Set("panelMenu", menu).Set("Context", context);
+            Make.Object<SceneMenu>("SceneMenu").Set("panelMenu", menu).Set("Context", context);
         }
 
         /// <summary>A save slot: a button with its number, a line, the play time in a container, and "Empty".</summary>

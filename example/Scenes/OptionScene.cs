@@ -37,10 +37,10 @@ namespace Example
             var salePanel = Make.Ui("PanelSale", sale.transform);
             sale.Set("panelSale", salePanel).Set("textSale", Make.Text(salePanel.transform, "Text", ""));
             shop.Set("shopGold", Make.Ui<PanelShopGold>("ShopGold", shop.transform)).Set("SalesAddon", sale);
-            var checker = Make.Object("SalesChecker").AddComponent<SalesChecker>();
+            var checker = Make.Object<SalesChecker>("SalesChecker");
             checker.gameObject.SetActive(false);
 
-            Make.Object("SceneOption").AddComponent<SceneOption>()
+            Make.Object<SceneOption>("SceneOption")
                 .Set("panelOption", option)
                 .Set("panelInventory", Inventory(groups[(int)OptionTabs.Inventory]))
                 .Set("panelShop", shop)

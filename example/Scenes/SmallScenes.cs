@@ -16,7 +16,7 @@ namespace Example
             glow.SetActive(false);
             controller.Set("glow", glow);
             controller.gameObject.SetActive(false);
-            Make.Object("SceneTutorial").AddComponent<SceneTutorial>().Set("tutorialController", controller);
+            Make.Object<SceneTutorial>("SceneTutorial").Set("tutorialController", controller);
         }
 
         public static void Offer()
@@ -24,9 +24,9 @@ namespace Example
             var canvas = Make.Canvas("Offer").transform;
             var reward = Make.Ui<RewardPanel>("RewardPanel", canvas);
             reward.Set("content", Make.Ui("Content", reward.transform));
-            var checker = Make.Object("OfferChecker").AddComponent<OfferChecker>();
+            var checker = Make.Object<OfferChecker>("OfferChecker");
             checker.gameObject.SetActive(false);
-            Make.Object("SceneOffer").AddComponent<SceneOffer>()
+            Make.Object<SceneOffer>("SceneOffer")
                 .Set("RewardPanel", reward).Set("Checker", checker);
         }
 
@@ -36,7 +36,7 @@ namespace Example
             var news = Make.Ui<PanelNews>("PanelNews", canvas);
             news.Set("textNews", Make.Text(news.transform, "Text", "")).Set("notLookedIndicator", Make.Image(canvas, "NewsIndicator", "UI/dot").gameObject);
             news.gameObject.SetActive(false);
-            Make.Object("SceneNews").AddComponent<SceneNews>().Set("NewsPanel", news);
+            Make.Object<SceneNews>("SceneNews").Set("NewsPanel", news);
         }
 
         public static void RewardedChest()

@@ -52,10 +52,6 @@ public class ItemTemplate
 	[XmlAttribute("food")]
 	public float food;
 
-	public ItemTemplate()
-	{
-	}
-
 	public Sprite GetIcon()
 	{
 		return MyLoad.GetIcon(string.IsNullOrEmpty(icon) ? itemName : icon);

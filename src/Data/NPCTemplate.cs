@@ -28,10 +28,6 @@ public class NPCTemplate
 	[XmlElement("tame")]
 	public NPCTemplateTame tame;
 
-	public NPCTemplate()
-	{
-	}
-
 	public Sprite GetIcon()
 	{
 		return MyLoad.GetIcon(string.IsNullOrEmpty(icon) ? name : icon);

@@ -1,5 +1,4 @@
 public enum PlayerPetType
 {
-	GUARD,
-	FOLLOW
+	GUARD
 }

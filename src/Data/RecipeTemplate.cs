@@ -25,10 +25,6 @@ public class RecipeTemplate
 	[XmlElement("ingredient")]
 	public Ingredients[] ingredient = new Ingredients[0];
 
-	public RecipeTemplate()
-	{
-	}
-
 	/// <summary>The product item's icon, or null when the product is not an item.</summary>
 	public Sprite GetIcon()
 	{

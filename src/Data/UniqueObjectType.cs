@@ -4,6 +4,5 @@
 public enum UniqueObjectType
 {
 	Resource,
-	Animal,
-	Building
+	Animal
 }

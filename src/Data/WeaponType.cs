@@ -7,8 +7,6 @@ public enum WeaponType
 	Resource,
 	Food,
 	Axe,
-	Pickaxe,
-	Sword,
 	Spear,
 	Bow,
 	Arrow,

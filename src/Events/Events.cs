@@ -25,11 +25,6 @@ public class Events
 
 	public void AddListener<T>(Action<T> listener) where T : GameEvent
 	{
-		if (listener == null)
-		{
-			return;
-		}
-
 		List<Delegate> list;
 		if (!_listeners.TryGetValue(typeof(T), out list))
 		{
@@ -42,10 +37,8 @@ public class Events
 	public void RemoveListener<T>(Action<T> listener) where T : GameEvent
 	{
 		List<Delegate> list;
-		if (listener != null && _listeners.TryGetValue(typeof(T), out list))
+		if (_listeners.TryGetValue(typeof(T), out list))
 		{
-			// Delegate equality compares target and method, so a fresh method-group delegate
-			// removes the one added earlier.
 			list.Remove(listener);
 		}
 	}
@@ -53,14 +46,13 @@ public class Events
 	public void Raise<T>(T e) where T : GameEvent
 	{
 		List<Delegate> list;
-		if (!_listeners.TryGetValue(typeof(T), out list) || list.Count == 0)
+		if (!_listeners.TryGetValue(typeof(T), out list))
 		{
 			return;
 		}
 
-		// A copy, so a listener may add or remove listeners (itself included) while being called.
-		Delegate[] copy = list.ToArray();
-		foreach (Delegate d in copy)
+		// A copy: a listener may remove itself while being called.
+		foreach (Delegate d in list.ToArray())
 		{
 			((Action<T>)d)(e);
 		}

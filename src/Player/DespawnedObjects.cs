@@ -23,10 +23,7 @@ public abstract class DespawnedObjects
 	protected List<ResourceDespawed> TakeDue(long time)
 	{
 		List<ResourceDespawed> due = despawned.FindAll(r => r.time <= time);
-		foreach (ResourceDespawed r in due)
-		{
-			despawned.Remove(r);
-		}
+		despawned.RemoveAll(r => r.time <= time);
 		return due;
 	}
 }

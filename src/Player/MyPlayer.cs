@@ -61,11 +61,6 @@ public class MyPlayer
 	/// </summary>
 	public void SetDefaultStats()
 	{
-		if (Resources.Load<TextAsset>("Data/default") == null)
-		{
-			return;
-		}
-
 		DefaultCollection d = DefaultCollection.LoadFromTextAsset("Data/default");
 		stats.SetStatValue(StatEnum.MAX_HP, d.DEFAULT_HP);
 		stats.SetStatValue(StatEnum.HP, d.DEFAULT_HP);

@@ -43,18 +43,6 @@ public class PlayerItemsTemplate
 			}
 			return _itemInfo;
 		}
-		set
-		{
-			_itemInfo = value;
-			if (value != null)
-			{
-				itemName = value.itemName;
-			}
-		}
-	}
-
-	public PlayerItemsTemplate()
-	{
 	}
 
 	/// <summary>

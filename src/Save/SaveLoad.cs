@@ -42,10 +42,6 @@ public class SaveLoad
 	[XmlElement("despawned")]
 	public XmlSerializableDictionary<string, SaveDespawnedResources> despawned = new XmlSerializableDictionary<string, SaveDespawnedResources>();
 
-	public SaveLoad()
-	{
-	}
-
 	/// <summary>
 	/// Play time of the snapshot in seconds; 0 without statistics.
 	/// </summary>

@@ -42,9 +42,4 @@ public struct SerializableQuaternion
 	{
 		return new SerializableQuaternion(q.x, q.y, q.z, q.w);
 	}
-
-	public override string ToString()
-	{
-		return string.Format("({0}, {1}, {2}, {3})", x, y, z, w);
-	}
 }

@@ -34,9 +34,4 @@ public struct SerializableVector3
 	{
 		return new SerializableVector3(v.x, v.y, v.z);
 	}
-
-	public override string ToString()
-	{
-		return string.Format("({0}, {1}, {2})", x, y, z);
-	}
 }

@@ -85,26 +85,11 @@ public class Localization
 		_texts = new Dictionary<string, string>();
 
 		TextAsset ta = Resources.Load<TextAsset>("Localization/" + lang);
-		if (ta == null)
-		{
-			Debug.LogWarning("Localization " + lang + " not found");
-			return;
-		}
-
 		XmlSerializer serializer = new XmlSerializer(typeof(LocalizationTable), new XmlRootAttribute("localization"));
 		LocalizationTable table = serializer.Deserialize(new StringReader(ta.text)) as LocalizationTable;
-		if (table == null || table.Texts == null)
-		{
-			return;
-		}
-
 		foreach (LocalizationText t in table.Texts)
 		{
-			if (t.key != null)
-			{
-				// A later entry with the same key wins.
-				_texts[t.key] = t.value ?? string.Empty;
-			}
+			_texts[t.key] = t.value ?? string.Empty;
 		}
 	}
 }

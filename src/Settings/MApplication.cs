@@ -26,8 +26,8 @@ public class MApplication
 	private bool _isInit;
 
 	/// <summary>
-	/// Runs once, from the logo scene: applies the stored volumes and the language (the quality level is applied by PanelSettings), starts the
-	/// store and signs in.
+	/// Runs once, from the logo scene: applies the stored volumes and language (PanelSettings
+	/// applies the quality level), starts the store and signs in.
 	/// </summary>
 	public void Init()
 	{
@@ -40,7 +40,6 @@ public class MApplication
 		MyMusic.volume = MyGameManager.musicVolume;
 		MySound.volume = MyGameManager.soundVolume;
 
-		// Loads the stored language's string table.
 		Localization.instance.SetLanguage(MyGameManager.language, false);
 
 		// Delivers purchases paid but not yet granted (the store connects on first use).

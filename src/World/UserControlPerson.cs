@@ -25,10 +25,6 @@ public class UserControlPerson : MonoBehaviour
 	private void Awake()
 	{
 		instance = this;
-		if (m_Character == null)
-		{
-			m_Character = GetComponent<ThirdPersonCharacter>();
-		}
 	}
 
 	/// <summary>
@@ -36,7 +32,6 @@ public class UserControlPerson : MonoBehaviour
 	/// </summary>
 	public void Init(SceneIsland island)
 	{
-		instance = this;
 		island.player = transform;
 		island.thirdPersonCharacter = m_Character;
 	}

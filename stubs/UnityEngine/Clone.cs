@@ -12,7 +12,7 @@ namespace UnityEngine
         const BindingFlags Fields = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         static readonly Assembly engine = typeof(Object).Assembly;
 
-        internal static Object Instantiate(Object original, Transform parent)
+        internal static Object Instantiate(Object original)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject ?? (original as Component)?.go;
@@ -32,19 +32,9 @@ namespace UnityEngine
             foreach (var (src, dst) in pairs) CopyFields(src, dst, src.GetType(), map);
 
             var rt = root.tr;
-            if (parent != null)
-            {
-                bool wasActive = root.activeSelfField;
-                root.activeSelfField = false;
-                rt.SetParent(parent, false);
-                root.activeSelfField = wasActive;
-            }
-            else
-            {
-                rt.localPosition = srcGo.tr.position;
-                rt.localRotation = srcGo.tr.rotation;
-                rt.localScale = srcGo.tr.lossyScale;
-            }
+            rt.localPosition = srcGo.tr.position;
+            rt.localRotation = srcGo.tr.rotation;
+            rt.localScale = srcGo.tr.lossyScale;
             Engine.Instantiated(root, created);
             return original is GameObject ? root : (Object)map[original];
         }
@@ -56,7 +46,6 @@ namespace UnityEngine
             created.Add(g);
             g.activeSelfField = src.activeSelfField;
             g.tag = src.tag;
-            g.layer = src.layer;
             map[src] = g;
             if (src.tr.GetType() != g.tr.GetType()) g.AddComponentRaw(src.tr.GetType());
             g.tr.CopyFrom(src.tr);

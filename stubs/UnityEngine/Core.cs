@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
@@ -22,7 +21,6 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
             frameCount++;
         }
@@ -60,8 +58,8 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier { get; } = Convert.ToHexString(
-            System.Security.Cryptography.SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant();
+        public static string deviceUniqueIdentifier { get; } = Convert.ToHexStringLower(
+            System.Security.Cryptography.SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName)));
         public static string graphicsDeviceName => "Stand-in renderer";
     }
 
@@ -120,7 +118,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) => Get(key, defaultValue);
         public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()
@@ -142,8 +139,7 @@ namespace UnityEngine
     {
         readonly byte[] data;
         internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
-        public string text => new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF');
-        public byte[] bytes => data;
+        public string text => Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
     }
 
     public static class Resources
@@ -160,7 +156,7 @@ namespace UnityEngine
             if (type.IsAssignableFrom(typeof(GameObject)) && prefabs.TryGetValue(path, out var prefab) && prefab) return (T)(Object)prefab;
             if (cache.TryGetValue((type, path), out var hit) && hit) return (T)hit;
             Object result = null;
-            string last = path.Substring(path.LastIndexOf('/') + 1);
+            string last = Path.GetFileName(path);
             if (type.IsAssignableFrom(typeof(TextAsset)))
             {
                 foreach (var ext in textExtensions)

@@ -168,7 +168,7 @@ namespace UnityEngine
                     if (!e.owner) { entries.Remove(e); break; }
                     if (e.rate <= 0) entries.Remove(e);
                     else e.due += e.rate;
-                    if (Engine.FindMethod(e.owner.GetType(), e.method, 0) == null)
+                    if (Engine.FindMethod(e.owner.GetType(), e.method) == null)
                         Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
                     else Engine.Send(e.owner, e.method);
                 }

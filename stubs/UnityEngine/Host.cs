@@ -12,20 +12,18 @@ namespace UnityEngine
 
         public static void SetDataPath(string folder) => Application.SetDataPath(folder);
         public static void RegisterScene(string name, Action build) => SceneManager.builders[name] = build;
-        public static void RegisterPrefab(string resourcesPath, GameObject prefab) => Resources.prefabs[resourcesPath] = Engine.MakeAsset(prefab);
         public static void RegisterPrefab(string resourcesPath, Func<GameObject> build)
         {
             GameObject prefab = null;
             Engine.Build(null, () => prefab = build());
-            RegisterPrefab(resourcesPath, prefab);
+            Resources.prefabs[resourcesPath] = prefab;
         }
         public static void MapHost(string host, string address) => WWW.hostMap[host] = address;
 
         public static void SetMouseButton(int button, bool down) => Input.SetButton(button, down);
-        public static Vector3 MousePosition { get => Input.mousePosition; set => Input.mousePosition = value; }
+        public static Vector3 MousePosition { get; set; }
         public static void SetTouches(params Touch[] touches) => Input.touches = touches ?? new Touch[0];
 
-        public static void Pause(bool paused) => Engine.SendToAll("OnApplicationPause", paused);
         public static void Quit() => Engine.SendToAll("OnApplicationQuit");
 
         public static void Step(float deltaTime)
@@ -80,7 +78,7 @@ namespace UnityEngine
     {
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<(Object obj, float due)> destroyQueue = new List<(Object, float)>();
-        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static List<GameObject> pending;
         static HashSet<GameObject> pendingSet;
         static SceneData buildScene;
@@ -132,18 +130,6 @@ namespace UnityEngine
             if (!Live(root) || !root.activeInHierarchy) return;
             if (Building) foreach (var g in created) AddPending(g);
             else ActivateTree(root);
-        }
-
-        internal static GameObject MakeAsset(GameObject prefab)
-        {
-            Mark(prefab);
-            prefab.sceneData = null;
-            return prefab;
-            static void Mark(GameObject g)
-            {
-                g.isAsset = true;
-                foreach (var c in g.tr.children) Mark(c.go);
-            }
         }
 
         internal static bool Live(GameObject g) => g is not null && !g.destroyed && !g.isAsset;
@@ -248,28 +234,27 @@ namespace UnityEngine
                         Send(mb, message);
         }
 
-        internal static void SendToAll(string message, params object[] args)
+        internal static void SendToAll(string message)
         {
             foreach (var g in objects.ToArray())
                 foreach (var c in g.components.ToArray())
                     if (c is MonoBehaviour mb && mb.onEnabled && !mb.destroyed && Live(g) && g.activeInHierarchy)
-                        Send(mb, message, args);
+                        Send(mb, message);
         }
 
-        internal static MethodInfo FindMethod(Type type, string name, int argc)
+        internal static MethodInfo FindMethod(Type type, string name)
         {
-            if (methods.TryGetValue((type, name, argc), out var m)) return m;
+            if (methods.TryGetValue((type, name), out var m)) return m;
             for (var t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (var c in t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (c.Name == name && c.GetParameters().Length == argc) { m = c; break; }
-            return methods[(type, name, argc)] = m;
+                m = t.GetMethod(name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+            return methods[(type, name)] = m;
         }
 
-        internal static object Send(MonoBehaviour mb, string name, params object[] args)
+        internal static object Send(MonoBehaviour mb, string name)
         {
-            var m = FindMethod(mb.GetType(), name, args.Length);
+            var m = FindMethod(mb.GetType(), name);
             if (m == null) return null;
-            try { return m.Invoke(mb, args); }
+            try { return m.Invoke(mb, null); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             return null;
         }

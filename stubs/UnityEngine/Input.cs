@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: Input, Touch, TouchPhase (fed by EngineHost between frames).
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public struct Touch
     {
@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         static readonly bool[] held = new bool[3], pressed = new bool[3], downThisFrame = new bool[3];
 
-        public static Vector3 mousePosition { get; internal set; }
         public static Touch[] touches { get; internal set; } = new Touch[0];
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];

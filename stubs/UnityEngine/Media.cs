@@ -64,14 +64,8 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
-
-        internal static Sprite Placeholder(string name)
-        {
-            var t = Texture2D.Placeholder(name);
-            return new Sprite { name = name, texture = t };
-        }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
+        internal static Sprite Placeholder(string name) => new Sprite { name = name };
     }
 
     public class Material : Object
@@ -193,16 +187,11 @@ namespace UnityEngine
         internal static AudioClip Placeholder(string name) => new AudioClip { name = name };
     }
 
-    // No audio device: a source keeps what it plays, and nothing is heard.
+    // No audio device: nothing is heard.
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1f;
         public bool loop;
-        public bool isPlaying { get; private set; }
-
-        public void Play() => isPlaying = clip != null;
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

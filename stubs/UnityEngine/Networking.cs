@@ -58,7 +58,6 @@ namespace UnityEngine
 
         public bool isDone => done;
         public string error => done ? err : null;
-        public byte[] bytes => done ? data : new byte[0];
         public string text => done ? System.Text.Encoding.UTF8.GetString(data) : "";
 
         public Texture2D texture
@@ -73,8 +72,8 @@ namespace UnityEngine
     }
 }
 
-// Nothing of UnityEngine.Networking is used; a namespace exists in an assembly only through a type in it.
 namespace UnityEngine.Networking
 {
-    internal static class NamespaceAnchor { }
+    // Nothing of it is used; a namespace reaches another assembly only through a type in it.
+    internal static class NamespaceMarker { }
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -34,22 +35,10 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target) => Engine.DontDestroyOnLoad(target);
 
-        public static Object Instantiate(Object original) => Cloner.Instantiate(original, null);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent);
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original);
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (var c in Engine.FindComponents(typeof(T))) return (T)(Object)c;
-            return null;
-        }
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var list = new List<T>();
-            foreach (var c in Engine.FindComponents(typeof(T))) list.Add((T)(Object)c);
-            return list.ToArray();
-        }
+        public static T FindObjectOfType<T>() where T : Object => Engine.FindComponents(typeof(T)).OfType<T>().FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindComponents(typeof(T)).OfType<T>().ToArray();
     }
 
     public sealed class GameObject : Object
@@ -61,7 +50,6 @@ namespace UnityEngine
         internal bool activeSelfField = true;
 
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
@@ -77,7 +65,6 @@ namespace UnityEngine
         public bool activeSelf => activeSelfField;
         public bool activeInHierarchy => activeSelfField && (tr.parentTr == null || tr.parentTr.go.activeInHierarchy);
         public Scene scene => new Scene(tr.root.go.sceneData);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -119,17 +106,8 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type)
-        {
-            foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (var c in components) if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
+        public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             var a = GetComponentsInChildren<T>(includeInactive);
@@ -158,7 +136,6 @@ namespace UnityEngine
         public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
     }
@@ -198,8 +175,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]

@@ -61,7 +61,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static Scene GetSceneByName(string name) => new Scene(loaded.Find(s => s.name == name));
-        public static Scene GetActiveScene() => new Scene(ActiveForNew());
 
         public static bool SetActiveScene(Scene scene)
         {

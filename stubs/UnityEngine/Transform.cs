@@ -44,11 +44,9 @@ namespace UnityEngine
             get => parentTr == null ? lrot : parentTr.rotation * lrot;
             set => lrot = (parentTr == null ? value : Quaternion.Inverse(parentTr.rotation) * value).Normalized();
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -87,7 +85,6 @@ namespace UnityEngine
 
         public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public int GetSiblingIndex() => parentTr == null ? 0 : parentTr.children.IndexOf(this);
         internal void SetSiblingIndex(int index)
         {
             if (parentTr == null) return;

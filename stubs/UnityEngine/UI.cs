@@ -77,14 +77,13 @@ namespace UnityEngine.UI
         public void OnPointerClick(PointerEventData eventData)
         {
             if (!Usable) return;
-            if (on && grp && !grp.allowSwitchOff) return;
+            if (on && grp) return;
             isOn = !on;
         }
     }
 
     public class ToggleGroup : Behaviour
     {
-        public bool allowSwitchOff;
         internal void NotifyOn(Toggle t)
         {
             foreach (var o in FindObjectsOfType<Toggle>()) if (o != t && o.group == this && o.enabled) o.isOn = false;
@@ -123,7 +122,6 @@ namespace UnityEngine.UI
 
         [Serializable] public class DropdownEvent : UnityEvent<int> { }
         public DropdownEvent onValueChanged = new DropdownEvent();
-        public Text captionText;
         public List<OptionData> options = new List<OptionData>();
         int val;
 
@@ -135,7 +133,6 @@ namespace UnityEngine.UI
                 int v = Mathf.Clamp(value, 0, Math.Max(0, options.Count - 1));
                 if (v == val) return;
                 val = v;
-                RefreshShownValue();
                 onValueChanged.Invoke(v);
             }
         }
@@ -144,13 +141,10 @@ namespace UnityEngine.UI
         {
             options.Clear();
             val = 0;
-            RefreshShownValue();
         }
 
-        public void RefreshShownValue()
-        {
-            if (captionText) captionText.text = val < options.Count ? options[val].text ?? "" : "";
-        }
+        // Nothing is drawn, so there is no caption to refresh.
+        public void RefreshShownValue() { }
     }
 
     public class InputField : Selectable
@@ -170,8 +164,6 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerEnterHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }

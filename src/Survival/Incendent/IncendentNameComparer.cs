@@ -9,20 +9,12 @@ namespace Survival.Incendent
 	{
 		public bool Equals(Incendent x, Incendent y)
 		{
-			if (ReferenceEquals(x, y))
-			{
-				return true;
-			}
-			if (x == null || y == null)
-			{
-				return false;
-			}
 			return x.Name == y.Name;
 		}
 
 		public int GetHashCode(Incendent obj)
 		{
-			return obj == null || obj.Name == null ? 0 : obj.Name.GetHashCode();
+			return obj.Name.GetHashCode();
 		}
 	}
 }

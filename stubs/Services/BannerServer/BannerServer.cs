@@ -1,6 +1,7 @@
 // Stand-in for the banner ad server that QuariToBannerDownloader posts to: an HTTP server on 127.0.0.1 holding a few banners.
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
@@ -66,10 +67,8 @@ public static class BannerServer
         byte[] body = null;
         if (c.Request.HttpMethod == "POST" && path == "/")
         {
-            Banner best = null;
-            foreach (Banner b in banners) if (best == null || b.bid > best.bid) best = b;
-            object answer = best == null ? new { bid = 0f } : new { bid = best.bid, url = "http://" + Host + "/img/" + best.id + ".png", link = best.link };
-            body = JsonSerializer.SerializeToUtf8Bytes(answer);
+            Banner best = banners.MaxBy(b => b.bid);
+            body = JsonSerializer.SerializeToUtf8Bytes(new { bid = best.bid, url = "http://" + Host + "/img/" + best.id + ".png", link = best.link });
             c.Response.ContentType = "application/json";
         }
         else if (c.Request.HttpMethod == "GET")

@@ -1,13 +1,10 @@
-// Stand-in for the cloud saved-games service: each saved game is a file in a folder (Folder, by default "cloud" beside persistentDataPath), open to the signed-in player only.
-using System;
+// Stand-in for the cloud saved-games service: each saved game is a file in a folder "cloud" beside persistentDataPath, open to the signed-in player only.
 using System.IO;
 using System.Linq;
 
 public static class CloudSaves
 {
-    public static string Folder;
-
-    static string Dir => Folder ?? Path.Combine(UnityEngine.Application.persistentDataPath, "..", "cloud");
+    static string Dir => Path.Combine(UnityEngine.Application.persistentDataPath, "..", "cloud");
 
     /// <summary>The picker when saving: offers a new file name ("Save 1", "Save 2", ...); null when signed out.</summary>
     public static string PickNew()
@@ -22,8 +19,7 @@ public static class CloudSaves
     public static string PickNewest()
     {
         if (!SignIn.IsSignedIn || !Directory.Exists(Dir)) return null;
-        FileInfo newest = new DirectoryInfo(Dir).GetFiles().OrderByDescending(f => f.LastWriteTimeUtc).FirstOrDefault();
-        return newest?.Name;
+        return new DirectoryInfo(Dir).GetFiles().MaxBy(f => f.LastWriteTimeUtc)?.Name;
     }
 
     /// <summary>False when signed out or the name is empty.</summary>

@@ -15,10 +15,7 @@ namespace Survival.Interface.Game
 				canvas.gameObject.SetActive(true);
 				canvas.enabled = true;
 			}
-			if (onSwitched != null)
-			{
-				onSwitched();
-			}
+			onSwitched();
 		}
 	}
 }

@@ -47,10 +47,7 @@ namespace Survival.Interface.Game
 			}
 			for (int i = 0; i < groups.Length; i++)
 			{
-				if (groups[i] != null)
-				{
-					groups[i].SetActive(i == index);
-				}
+				groups[i].SetActive(i == index);
 			}
 		}
 

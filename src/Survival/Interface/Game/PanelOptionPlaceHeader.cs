@@ -12,10 +12,7 @@ namespace Survival.Interface.Game
 
 		public void Show(string craftPlace)
 		{
-			if (textPlace != null)
-			{
-				textPlace.text = Localization.GetText(craftPlace);
-			}
+			textPlace.text = Localization.GetText(craftPlace);
 			gameObject.SetActive(true);
 		}
 

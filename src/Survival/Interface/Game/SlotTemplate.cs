@@ -5,7 +5,7 @@ namespace Survival.Interface.Game
 {
 	/// <summary>
 	/// Base of the item slots: a toggle with an icon, a count text, a durability bar and an
-	/// equipped mark. Every part except the toggle and the icon is optional.
+	/// equipped mark. Count, bar and mark are optional; an unset toggle is found on the object.
 	/// </summary>
 	public class SlotTemplate : MonoBehaviour
 	{
@@ -37,11 +37,8 @@ namespace Survival.Interface.Game
 
 		public void SetSprite(Sprite sprite)
 		{
-			if (imgIcon != null)
-			{
-				imgIcon.sprite = sprite;
-				imgIcon.enabled = true;
-			}
+			imgIcon.sprite = sprite;
+			imgIcon.enabled = true;
 		}
 
 		/// <summary>Shows the durability bar at value out of max, instead of the count.</summary>
@@ -82,11 +79,8 @@ namespace Survival.Interface.Game
 		/// <summary>Empties the slot: no icon, count, durability or mark.</summary>
 		public virtual void HideIcon()
 		{
-			if (imgIcon != null)
-			{
-				imgIcon.sprite = null;
-				imgIcon.enabled = false;
-			}
+			imgIcon.sprite = null;
+			imgIcon.enabled = false;
 			SetCount(false);
 			SetDurabilityVisible(false);
 			SetIsEqiped(false);

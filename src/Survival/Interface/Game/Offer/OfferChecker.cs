@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,11 +11,6 @@ namespace Survival.Interface.Game.Offer
 		public static OfferChecker Instance;
 
 		public List<Offer> Offers = new List<Offer>();
-
-		private void Awake()
-		{
-			Instance = this;
-		}
 
 		/// <summary>Makes this the offers' checker once the UI has loaded.</summary>
 		public void Init()
@@ -36,14 +30,10 @@ namespace Survival.Interface.Game.Offer
 		public void CheckCard(Offer offer, int index, out ShopTemplateActionsItems[] items,
 			out ShopTemplateActionsMoney[] money, out ShopTemplateActionsPet[] pet)
 		{
-			OfferRewards rewards = null;
-			if (offer != null && offer.Card != null && index >= 0 && index < offer.Card.Rewards.Length)
-			{
-				rewards = offer.Card.Rewards[index];
-			}
-			items = rewards != null ? rewards.Items : new ShopTemplateActionsItems[0];
-			money = rewards != null ? rewards.Money : new ShopTemplateActionsMoney[0];
-			pet = rewards != null ? rewards.Pet : new ShopTemplateActionsPet[0];
+			OfferRewards rewards = index < offer.Card.Rewards.Length ? offer.Card.Rewards[index] : new OfferRewards();
+			items = rewards.Items;
+			money = rewards.Money;
+			pet = rewards.Pet;
 		}
 	}
 }

@@ -22,7 +22,6 @@ namespace Survival.Interface.Game.Offer
 		/// <summary>Opens on the named offer, or on the first one when the name is empty.</summary>
 		public void Show(string offerName)
 		{
-			Instance = this;
 			OfferChecker checker = OfferChecker.Instance;
 			_offer = string.IsNullOrEmpty(offerName)
 				? (checker.Offers.Count > 0 ? checker.Offers[0] : null)

@@ -32,51 +32,42 @@ namespace Survival.Interface.Game.Offer
 			ShopTemplateActionsPet[] pet, Currency paidWith, ActionEntityWhereFromShop from)
 		{
 			_shown = 0;
-			if (items != null)
+			foreach (ShopTemplateActionsItems i in items)
 			{
-				foreach (ShopTemplateActionsItems i in items)
-				{
-					MyPlayer.instance.AddItem(PlayerItemsColection.ItemFoSave(i.name, i.amount), false);
-					ItemTemplate info = ParseObjects.instance.items.GetTemplate(i.name);
-					AddEntry(info != null ? info.GetIcon() : null, i.amount);
-				}
+				MyPlayer.instance.AddItem(PlayerItemsColection.ItemFoSave(i.name, i.amount), false);
+				ItemTemplate info = ParseObjects.instance.items.GetTemplate(i.name);
+				AddEntry(info != null ? info.GetIcon() : null, i.amount);
 			}
 
-			if (money != null)
+			foreach (ShopTemplateActionsMoney m in money)
 			{
-				foreach (ShopTemplateActionsMoney m in money)
+				if (m.currency == Currency.GOLD)
 				{
-					if (m.currency == Currency.GOLD)
-					{
-						Balance.golds += m.amount;
-					}
-					else if (m.currency == Currency.SAPPHIRE)
-					{
-						Balance.crystalEgg += m.amount;
-					}
-					AddEntry(MyLoad.GetIcon(m.currency), m.amount);
+					Balance.golds += m.amount;
 				}
+				else if (m.currency == Currency.SAPPHIRE)
+				{
+					Balance.crystalEgg += m.amount;
+				}
+				AddEntry(MyLoad.GetIcon(m.currency), m.amount);
 			}
 
-			if (pet != null)
+			foreach (ShopTemplateActionsPet p in pet)
 			{
-				foreach (ShopTemplateActionsPet p in pet)
+				NPCTemplate npc = ParseObjects.instance.npcs.GetTemplateByName(p.name);
+				if (npc == null)
 				{
-					NPCTemplate npc = ParseObjects.instance.npcs.GetTemplateByName(p.name);
-					if (npc == null)
-					{
-						continue;
-					}
-					if (MyPlayer.instance.petCollection.isTame(npc.name))
-					{
-						MyPlayer.instance.petCollection.BuyColor(npc.name, p.color);
-					}
-					else
-					{
-						MyPlayer.instance.petCollection.BuyPet(npc, p.color);
-					}
-					AddEntry(npc.GetIcon(), 1);
+					continue;
 				}
+				if (MyPlayer.instance.petCollection.isTame(npc.name))
+				{
+					MyPlayer.instance.petCollection.BuyColor(npc.name, p.color);
+				}
+				else
+				{
+					MyPlayer.instance.petCollection.BuyPet(npc, p.color);
+				}
+				AddEntry(npc.GetIcon(), 1);
 			}
 
 			for (int i = _shown; i < _entries.Count; i++)

@@ -29,10 +29,7 @@ namespace Survival.Interface.Game.Pet
 		/// <summary>Drops the shown pet's timer (revived by hand).</summary>
 		public void DeleteTimer()
 		{
-			if (_npc != null && timerChecker != null)
-			{
-				timerChecker.DeleteTimer(_npc.name);
-			}
+			timerChecker.DeleteTimer(_npc.name);
 		}
 
 		private void Update()
@@ -42,7 +39,7 @@ namespace Survival.Interface.Game.Pet
 
 		private void UpdateTime()
 		{
-			if (_npc == null || timerChecker == null || textTime == null)
+			if (_npc == null)
 			{
 				return;
 			}

@@ -15,11 +15,6 @@ namespace Survival.Interface.Game.Sales
 
 		public List<CategoryBonusSaleParams> BonusCategories = new List<CategoryBonusSaleParams>();
 
-		private void Awake()
-		{
-			Instance = this;
-		}
-
 		/// <summary>Starts the sale once the UI has loaded.</summary>
 		public void Init()
 		{

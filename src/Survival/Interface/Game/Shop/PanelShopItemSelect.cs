@@ -61,11 +61,8 @@ namespace Survival.Interface.Game.Shop
 			imgIcon.sprite = template.GetIcon();
 			textName.text = template.GetName();
 			textDescription.text = template.GetItemDescription();
-			int cost = (int)template.cost, amount;
-			if (SalesChecker.Instance != null)
-			{
-				SalesChecker.Instance.GetCurrentCostAmount(template, out cost, out amount);
-			}
+			int cost, amount;
+			SalesChecker.Instance.GetCurrentCostAmount(template, out cost, out amount);
 			textCost.text = cost.ToString();
 			if (template.items.Length > 1)
 			{
