@@ -3,8 +3,10 @@
 //   toggle PATH on|off    a tap on the Toggle at PATH if it is not already so
 //   slide PATH VALUE      Slider.value            pick PATH INDEX     Dropdown.value
 //   type PATH TEXT        InputField.text (TEXT: the rest of the line; "" for empty)
-//   press PATH / release PATH   pointer down / up (mouse button 0 and a touch held between them)
-//   drag PATH X Y         begin drag, drag to (X, Y), one frame, end drag
+//   press PATH / release PATH   pointer down / up (mouse button 0 and a touch held between them); released over
+//                         another object, the finger entered it: it gets pointer enter (and exit as the finger
+//                         lifts), the pressed object pointer up, as in Unity's event system
+//   drag PATH X Y         begin drag, drag to (X, Y), one frame, end drag; while pressed, the drag ends at release
 //   wait SECONDS          frames of simulated time       show [PATH]   the screen (ScreenText)
 // PATH: names from a root down, "Canvas/PanelMenu/BtnNew"; quote it if a name has spaces and a value follows.
 // Controls must be active in the hierarchy; tap, toggle, slide, type and pick need them interactable too.
@@ -91,12 +93,17 @@ namespace Example
             if (field) field.text = text;
         }
 
+        /// <summary>The object the held finger went down on, and the one it drags (with its event).</summary>
+        static GameObject pressed, dragged;
+        static PointerEventData dragEvent;
+
         static void Press(string path)
         {
             var go = Active(path);
             if (!go) return;
             EngineHost.SetMouseButton(0, true);
             Player.FingerDown(EngineHost.MousePosition);
+            pressed = go;
             var (_, handlers) = Handlers<IPointerDownHandler>(go);
             var e = Pointer();
             foreach (var h in handlers) Call(() => h.OnPointerDown(e));
@@ -106,11 +113,18 @@ namespace Example
         {
             EngineHost.SetMouseButton(0, false);
             Player.FingerUp();
-            var go = Active(path);
-            if (!go) return;
-            var (_, handlers) = Handlers<IPointerUpHandler>(go);
+            var over = Active(path);
+            var down = pressed && pressed.activeInHierarchy ? pressed : over;
             var e = Pointer();
-            foreach (var h in handlers) Call(() => h.OnPointerUp(e));
+            if (over && over != down) foreach (var h in Handlers<IPointerEnterHandler>(over).Item2) Call(() => h.OnPointerEnter(e));
+            if (down) foreach (var h in Handlers<IPointerUpHandler>(down).Item2) Call(() => h.OnPointerUp(e));
+            if (dragged)
+            {
+                dragEvent.delta = Vector2.zero;
+                foreach (var h in Enabled<IEndDragHandler>(dragged)) Call(() => h.OnEndDrag(dragEvent));
+            }
+            if (over && over != down) foreach (var h in Handlers<IPointerExitHandler>(over).Item2) Call(() => h.OnPointerExit(e));
+            pressed = dragged = null;
         }
 
         static void Drag(string path, Vector2 to)
@@ -119,17 +133,28 @@ namespace Example
             if (!go) return;
             var (target, _) = Handlers<IDragHandler>(go);
             Vector2 from = EngineHost.MousePosition;
-            var e = new PointerEventData { position = from };
-            if (target) foreach (var h in Enabled<IBeginDragHandler>(target)) Call(() => h.OnBeginDrag(e));
+            if (target && dragged != target)
+            {
+                dragged = target;
+                dragEvent = new PointerEventData { position = from };
+                foreach (var h in Enabled<IBeginDragHandler>(target)) Call(() => h.OnBeginDrag(dragEvent));
+            }
             EngineHost.MousePosition = to;
             Player.FingerMove(to);
-            e.position = to;
-            e.delta = to - from;
-            if (target) foreach (var h in Enabled<IDragHandler>(target)) Call(() => h.OnDrag(e));
+            if (target)
+            {
+                dragEvent.position = to;
+                dragEvent.delta = to - from;
+                foreach (var h in Enabled<IDragHandler>(target)) Call(() => h.OnDrag(dragEvent));
+            }
             Player.Step();
-            e.delta = Vector2.zero;
-            if (target) foreach (var h in Enabled<IEndDragHandler>(target)) Call(() => h.OnEndDrag(e));
             if (!target) Console.WriteLine(path + " has nothing to drag");
+            else if (!pressed)
+            {
+                dragEvent.delta = Vector2.zero;
+                foreach (var h in Enabled<IEndDragHandler>(target)) Call(() => h.OnEndDrag(dragEvent));
+                dragged = null;
+            }
         }
 
         // Finding what the finger reaches

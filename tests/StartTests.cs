@@ -1,78 +1,10 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>
-/// Jobs 1 to 6 played from the start as a player would: the host (example.dll) as a child process on a data
-/// folder of the test's own, typed input on stdin, the screen (`show`) and the log read back from stdout.
-/// </summary>
-public class StartTests : IDisposable
+/// <summary>Jobs 1 to 6 (HostTests).</summary>
+public class StartTests : HostTests
 {
-	private const string Start = "tap Canvas\nwait 1\n";
-	private const string NewGame = "tap Menu/PanelMenu/BtnNew\n";
-	private const string Settings = "tap Controller/HUD/BtnSettings\n";
-	private const string SaveExit = Settings + "tap Option/PanelOption/Settings/BtnSaveExit\n";
-	private const string Inventory = "tap Controller/HUD/BtnInventory\nshow Option/PanelOption/Inventory/Content\ntap Option/PanelOption/BtnClose\n";
-
-	private readonly string _data = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"));
-
-	public void Dispose()
-	{
-		if (Directory.Exists(_data))
-		{
-			Directory.Delete(_data, true);
-		}
-	}
-
-	/// <summary>A new game in an empty slot on the Google build (cloud question first), intro move waited out.</summary>
-	private static string Create(int slot, bool tutorial, bool cloud = false)
-	{
-		return NewGame + "tap Menu/PanelNewGame/Slot_" + slot + "\ntap Menu/PanelNewGame/PanelCloudSave/Btn" + (cloud ? "Yes" : "No")
-			+ "\ntap Menu/PanelNewGame/TutorialWindow/Btn" + (tutorial ? "Yes" : "No") + "\nwait 2.5\n";
-	}
-
-	private string Play(string input, string market = "google")
-	{
-		var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
-		{
-			RedirectStandardInput = true,
-			RedirectStandardOutput = true,
-			UseShellExecute = false
-		};
-		foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "example.dll"), "--data", _data, "--market", market })
-		{
-			info.ArgumentList.Add(arg);
-		}
-		using Process p = Process.Start(info);
-		var output = p.StandardOutput.ReadToEndAsync();
-		p.StandardInput.Write(input);
-		p.StandardInput.Close();
-		if (!p.WaitForExit(60000))
-		{
-			p.Kill(true);
-			Assert.Fail("the host did not finish in 60 s:\n" + output.Result);
-		}
-		Assert.DoesNotContain("Exception:", output.Result);
-		return output.Result;
-	}
-
-	/// <summary>The screen printed by the n-th `show` command (0-based).</summary>
-	private static string Screen(string output, int n)
-	{
-		string[] parts = Regex.Split(output, @"^> ", RegexOptions.Multiline);
-		int seen = -1;
-		foreach (string part in parts)
-		{
-			if (part.StartsWith("show") && ++seen == n)
-			{
-				return part;
-			}
-		}
-		throw new ArgumentException("no show #" + n + " in:\n" + output);
-	}
-
 	[Fact]
 	public void Job1_StartShowsTheMenuAsTheSlotAllows()
 	{

@@ -1,9 +1,13 @@
-// "UI_Controller": SceneController with the in-game HUD (hidden in the menu), the camera's touch area, the
-// panels its Awake sets up, and the cave effect.
+// "UI_Controller": SceneController with the in-game HUD (the menu hides it; quick food, stand-ins for the
+// player's walk up to a gate or a box), the camera's touch area, the item notices, the panels its Awake sets up
+// (the loot window among them), the admin panel and the cave effect.
 using Survival.Interface.Game;
 using Survival.Interface.Game.Die;
+using Survival.Interface.Game.NewItem;
 using Survival.Interface.Game.PlayerChest;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Example
 {
@@ -21,15 +25,74 @@ namespace Example
             Make.Button(h, "BtnSettings", "Settings", () => SceneOption.instance.panelOption.ShowGroup(OptionTabs.Settings));
             // Walking into the region's gate, as its trigger's event does.
             Make.Button(h, "BtnGate", "Gate", () => SceneLoading.instance.LoadScene(IslandScene.GateTarget(SceneIsland.instance.Region), SceneLoading.spawnMode.GATE));
-            hud.gameObject.SetActive(false);
+            // Walking up to a box on the ground, as its trigger does.
+            Make.Button(h, "BtnBox", "Box", () => SceneController.instance.panelLoot.Show(SceneIsland.instance.saveManager.GetBox(SceneIsland.instance.player.position)));
+            Food(h);
+            Make.Button(h, "BtnAdmin", "Admin", AdminPanel.Build(canvas).Show);
+            Notices(canvas);
 
             Make.Object<SceneController>("SceneController")
                 .Set("panelOnPointerEvent", touch).Set("panelController", hud)
                 .Set("panelDie", Make.Ui<PanelDie>("PanelDie", canvas))
                 .Set("panelPlayerChest", Make.Ui<PanelPlayerChest>("PanelPlayerChest", canvas))
-                .Set("panelLoot", Make.Ui<PanelLoot>("PanelLoot", canvas))
+                .Set("panelLoot", Loot(canvas))
                 .Set("panelSavePosition", Make.Ui<PanelSavePosition>("PanelSavePosition", canvas))
                 .Set("caveEffect", cave);
+        }
+
+        /// <summary>The food button (held: the picker, one icon per food of the game's data) and its count.</summary>
+        static void Food(Transform hud)
+        {
+            var food = Make.Ui<PanelFood>("PanelFood", hud);
+            var button = Make.Image(food.transform, "BtnFood", "UI/food_empty");
+            button.gameObject.On(EventTriggerType.PointerDown, food.FoodBtnDown).On(EventTriggerType.PointerUp, food.FoodBtnUp);
+            var back = Make.Ui("TextBack", button.transform);
+            back.SetActive(false);
+            var picker = Make.Ui("Picker", food.transform);
+            var icons = System.Array.ConvertAll(new[] { "Apple", "Berries", "Meat" }, name =>
+            {
+                var image = Make.Image(picker.transform, name, "icon/" + name);
+                var icon = image.gameObject.AddComponent<FoodIcons>();
+                image.gameObject.On(EventTriggerType.PointerEnter, icon.FoodIconEnter).On(EventTriggerType.PointerExit, icon.FoodIconExit);
+                var select = Make.Image(image.transform, "Select", "UI/select").gameObject;
+                select.SetActive(false);
+                return icon.Set("FoodName", name).Set("FoodImage", image).Set("textFoodCount", Make.Text(image.transform, "Count", "")).Set("Select", select);
+            });
+            picker.SetActive(false);
+            food.Set("panelFood", picker).Set("imgCurrentFood", button).Set("textBack", back)
+                .Set("txtCurrentCount", Make.Text(back.transform, "Count", "")).Set("emptySprite", button.sprite).Set("AllFoodIcons", icons);
+        }
+
+        /// <summary>The notices of item and currency changes: a template the panel clones under itself.</summary>
+        static void Notices(Transform canvas)
+        {
+            var panel = Make.Ui<PanelNewItem>("PanelNewItem", canvas);
+            var notice = Make.Ui<PanelNewItemSlotTemplate>("Notice", panel.transform);
+            var t = notice.transform;
+            var deleted = Make.Image(t, "Deleted", "UI/delete").gameObject;
+            notice.Set("panelNewItem", panel).Set("imgIcon", Make.Image(t, "Icon")).Set("textCount", Make.Text(t, "Count", "")).Set("imgDelete", deleted);
+            notice.gameObject.SetActive(false);
+            panel.Set("template", notice.gameObject);
+        }
+
+        /// <summary>The loot window: entries that toggle on their own, and Close.</summary>
+        static PanelLoot Loot(Transform canvas)
+        {
+            var loot = Make.Ui<PanelLoot>("PanelLoot", canvas);
+            var icons = new LootItemIconTemplate[6];
+            for (int i = 0; i < icons.Length; i++)
+            {
+                var toggle = Make.Ui("Loot_" + i, loot.transform).AddComponent<Toggle>();
+                var t = toggle.transform;
+                var icon = toggle.gameObject.AddComponent<LootItemIconTemplate>();
+                toggle.onValueChanged.AddListener(icon.OnValueChange);
+                var selected = Make.Image(t, "Selected", "UI/select").gameObject;
+                selected.SetActive(false);
+                icons[i] = icon.Set("panelLoot", loot).Set("Selected", selected).Set("Icon", Make.Image(t, "Icon"))
+                    .Set("Durability", Make.Slider(t, "Durability")).Set("Count", Make.Text(t, "Count", ""));
+            }
+            Make.Button(loot.transform, "BtnClose", "Close", () => loot.gameObject.SetActive(false));
+            return loot.Set("icons", icons);
         }
     }
 }

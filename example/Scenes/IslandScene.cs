@@ -44,6 +44,8 @@ namespace Example
                 .Set("cameraController", cameraController)
                 .Set("saveManager", Make.Object("SaveManager", null, typeof(SaveManager)))
                 .Set("averageFPS", Make.Object("AverageFPS", null, typeof(AverageFPS)))
+                .Set("weatherUpdater", Make.Object<WeatherUpdateer>("WeatherUpdater"))
+                .Set("consoleObj", Hidden("Console")).Set("fpsObj", Hidden("FPS"))
                 .Set("spawnBuildingController", buildings)
                 .Set("spawnResourceController", Make.Object<SpawnResourceController>("Resources").Set("spawnControllerType", UniqueObjectType.Resource))
                 .Set("spawnAnimalController", Make.Object<SpawnAnimalController>("Animals").Set("spawnControllerType", UniqueObjectType.Animal));
@@ -76,6 +78,13 @@ namespace Example
                 gear.Set(bone, slot.transform);
             }
             return player;
+        }
+
+        static GameObject Hidden(string name)
+        {
+            var go = Make.Object(name);
+            go.SetActive(false);
+            return go;
         }
 
         static Transform Point(string name, Transform parent, Vector3 at)

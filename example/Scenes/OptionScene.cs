@@ -1,7 +1,8 @@
-// "UI_Option": the options screen (a tab toggle and a group per OptionTabs entry) with the inventory and the
-// settings, the shop's parts that SceneOption's Awake sets up, and the sales checker started once the UI has loaded.
+// "UI_Option": the options screen (a tab toggle and a group per OptionTabs entry) with the inventory, the
+// player's equipment and statistics, the settings, the shop's parts that SceneOption's Awake sets up, and the sales checker started once the UI has loaded.
 using Survival.Interface.Game;
 using Survival.Interface.Game.Inventory;
+using Survival.Interface.Game.Player;
 using Survival.Interface.Game.Sales;
 using Survival.Interface.Game.Settings;
 using Survival.Interface.Game.Shop;
@@ -37,6 +38,7 @@ namespace Example
             var salePanel = Make.Ui("PanelSale", sale.transform);
             sale.Set("panelSale", salePanel).Set("textSale", Make.Text(salePanel.transform, "Text", ""));
             shop.Set("shopGold", Make.Ui<PanelShopGold>("ShopGold", shop.transform)).Set("SalesAddon", sale);
+            PlayerTab(groups[(int)OptionTabs.Player]);
             var checker = Make.Object<SalesChecker>("SalesChecker");
             checker.gameObject.SetActive(false);
 
@@ -54,6 +56,8 @@ namespace Example
             var content = Make.Ui("Content", go.transform);
             var template = Make.Ui("SlotTemplate", go.transform);
             var toggle = template.AddComponent<Toggle>();
+            toggle.group = content.AddComponent<ToggleGroup>();
+            toggle.group.allowSwitchOff = true;
             var slot = template.AddComponent<PanelInventoySlotTemplate>();
             toggle.onValueChanged.AddListener(slot.BtnClick);
             var equipped = Make.Image(template.transform, "Equipped", "UI/equipped").gameObject;
@@ -69,6 +73,61 @@ namespace Example
             var inventory = go.AddComponent<PanelInventory>();
             slot.Set("panelInventory", inventory);
             return inventory.Set("panelContentRectTransform", content).Set("panelTemplateRectTransform", template).Set("panelInfo", info);
+        }
+
+        /// <summary>The equipment slots (one toggle each, one on at a time), the items that fit the chosen slot with
+        /// the empty entry that unequips, and the statistics page shown while no slot is chosen.</summary>
+        static PanelPlayer PlayerTab(GameObject go)
+        {
+            var p = go.AddComponent<PanelPlayer>();
+            var t = go.transform;
+            var slots = Make.Ui("Slots", t).AddComponent<ToggleGroup>();
+            slots.allowSwitchOff = true;
+            var list = Make.Ui("List", t);
+            var entries = list.AddComponent<ToggleGroup>();
+            var empty = Slot<PanelPlayerSlotTemplate>(list.transform, "Empty", entries, "Empty");
+            empty.GetComponent<Toggle>().onValueChanged.AddListener(empty.BtnClick);
+            empty.Set("panelPlayer", p);
+            var template = Slot<PanelPlayerSlotTemplate>(t, "SlotTemplate", entries, null);
+            template.GetComponent<Toggle>().onValueChanged.AddListener(template.BtnClick);
+            template.Set("panelPlayer", p).gameObject.SetActive(false);
+            var equip = new[] { EquipedSlot.RightArm, EquipedSlot.LeftArm, EquipedSlot.Quiver, EquipedSlot.Head, EquipedSlot.Head2,
+                EquipedSlot.Body, EquipedSlot.HightLeg, EquipedSlot.BottomLeg };
+            var equipSlots = System.Array.ConvertAll(equip, e =>
+            {
+                var slot = Slot<PanelPlayerEquipSlotTemplate>(slots.transform, e.ToString(), slots, e.ToString());
+                slot.GetComponent<Toggle>().onValueChanged.AddListener(slot.BtnClick);
+                var back = Make.Image(slot.transform, "Back", "UI/slot_back").gameObject;
+                back.SetActive(false);
+                return slot.Set("panelPlayer", p).Set("slotName", e).Set("showCount", e == EquipedSlot.Quiver).Set("backImage", back);
+            });
+            var info = Make.Ui("Statistics", t);
+            var names = new Text[7];
+            var counts = new Text[7];
+            for (int i = 0; i < 7; i++)
+            {
+                names[i] = Make.Text(info.transform, "Name_" + i, "");
+                counts[i] = Make.Text(names[i].transform, "Value", "");
+            }
+            return p.Set("panelList", list).Set("panelInfo", info).Set("textInfoName", names).Set("textInfoCount", counts)
+                .Set("emptySlot", empty).Set("EquipSlot", equipSlots)
+                .Set("panelContentRectTransform", Make.Ui("Content", list.transform)).Set("panelTemplateRectTransform", template);
+        }
+
+        /// <summary>An item slot: a toggle in group with its label (if any), an icon, a count and a durability bar
+        /// (both hidden).</summary>
+        static T Slot<T>(Transform parent, string name, ToggleGroup group, string label) where T : SlotTemplate
+        {
+            var toggle = label != null ? Make.Toggle(parent, name, label) : Make.Ui(name, parent).AddComponent<Toggle>();
+            toggle.group = group;
+            var t = toggle.transform;
+            var icon = Make.Image(t, "Icon");
+            var count = Make.Text(t, "Count", "");
+            var durability = Make.Slider(t, "Durability");
+            count.gameObject.SetActive(false);
+            durability.gameObject.SetActive(false);
+            return toggle.gameObject.AddComponent<T>().Set("_thisToogle", toggle).Set("imgIcon", icon)
+                .Set("textCount", count).Set("sliderDurability", durability);
         }
 
         /// <summary>The settings the panel shows again when it opens, Save and exit, and the cloud link.</summary>

@@ -240,10 +240,14 @@ public class MyPlayer
 	}
 
 	/// <summary>
-	/// Drops the whole inventory; nothing in the world keeps dropped items, so they are gone.
+	/// Drops the whole inventory into a box on the ground where the player stands.
 	/// </summary>
 	public void DropAll()
 	{
+		if (items.Items.Count > 0)
+		{
+			SceneIsland.instance.saveManager.AddBox(new List<PlayerItemsTemplate>(items.Items), SceneIsland.instance.player.position);
+		}
 		DeleteItems();
 	}
 
@@ -285,8 +289,10 @@ public class MyPlayer
 
 		if (info.slot == EquipedSlot.BothArm)
 		{
-			TakeOff(items.GetItemInSlot(EquipedSlot.RightArm), animation);
-			TakeOff(items.GetItemInSlot(EquipedSlot.LeftArm), animation);
+			// The hide animation puts away one item: with both hands full, the left one goes at once.
+			PlayerItemsTemplate right = items.GetItemInSlot(EquipedSlot.RightArm);
+			TakeOff(right, animation);
+			TakeOff(items.GetItemInSlot(EquipedSlot.LeftArm), animation, right != null);
 		}
 		else if (info.slot == EquipedSlot.RightArm || info.slot == EquipedSlot.LeftArm)
 		{
@@ -376,7 +382,7 @@ public class MyPlayer
 		Events.instance.Raise(new EventItemDelete { item = stack });
 	}
 
-	private void TakeOff(PlayerItemsTemplate item, bool animation)
+	private void TakeOff(PlayerItemsTemplate item, bool animation, bool atOnce = false)
 	{
 		if (item == null || !item.isEquipped)
 		{
@@ -384,6 +390,11 @@ public class MyPlayer
 		}
 		item.isEquipped = false;
 		ChangeItemStats(item.itemInfo, -1f);
+		if (atOnce)
+		{
+			Events.instance.Raise(new EventItemEqipNoAniamtion { item = item });
+			return;
+		}
 		RaiseEquip(item, animation);
 	}
 

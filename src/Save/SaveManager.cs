@@ -22,6 +22,9 @@ public class SaveManager : MonoBehaviour
 	private SaveBuildings _buildings = new SaveBuildings();
 	private SaveChest _chests;
 
+	/// <summary>How near the player must stand to open a box.</summary>
+	private const float BOX_REACH = 3f;
+
 	/// <summary>
 	/// Resets the player to the starting state of a new game.
 	/// </summary>
@@ -67,6 +70,7 @@ public class SaveManager : MonoBehaviour
 		temp.bedPosition = player.bedPosition;
 		temp.bedRegion = player.bedRegion;
 		temp.PlayerPet = new SavePlayerPet(player.pet);
+		temp.fast_food = PanelFood.instance.GetCurrentFoodName();
 
 		SaveLoad data = new SaveLoad
 		{
@@ -165,6 +169,7 @@ public class SaveManager : MonoBehaviour
 		ParseObjects.instance.Temp = temp = data.temp;
 		player.bedPosition = temp.bedPosition;
 		player.bedRegion = temp.bedRegion;
+		PanelFood.instance.SetCurrentFoodByName(temp.fast_food);
 
 		Vector3 position = data.position.playerPosition;
 		if (temp.playerRegion == region && position != Vector3.zero)
@@ -201,6 +206,34 @@ public class SaveManager : MonoBehaviour
 	{
 		SaveGame();
 		done();
+	}
+
+	/// <summary>Leaves a box with the stacks on the ground of this region, saved with its buildings.</summary>
+	public void AddBox(List<PlayerItemsTemplate> items, Vector3 position)
+	{
+		int id = 1;
+		foreach (int key in _buildings.boxes.Keys)
+		{
+			id = Mathf.Max(id, key + 1);
+		}
+		_buildings.boxes[id] = new DropBox { id = id, position = position, items = items };
+	}
+
+	/// <summary>The box of this region within reach of position (the nearest), or null.</summary>
+	public DropBox GetBox(Vector3 position)
+	{
+		DropBox nearest = null;
+		float best = BOX_REACH;
+		foreach (DropBox box in _buildings.boxes.Values)
+		{
+			float distance = Vector3.Distance(box.position, position);
+			if (distance <= best)
+			{
+				best = distance;
+				nearest = box;
+			}
+		}
+		return nearest;
 	}
 
 	/// <summary>

@@ -15,6 +15,30 @@ public class PanelLoot : MonoBehaviour
 		gameObject.SetActive(false);
 	}
 
+	/// <summary>
+	/// Opens the window on a box: one entry per stack (as many as there are entries), none
+	/// selected; no box leaves it closed.
+	/// </summary>
+	public void Show(DropBox box)
+	{
+		if (box == null)
+		{
+			return;
+		}
+		gameObject.SetActive(true);
+		for (int i = 0; i < icons.Length; i++)
+		{
+			PlayerItemsTemplate item = i < box.items.Count ? box.items[i] : null;
+			icons[i].gameObject.SetActive(item != null && item.itemInfo != null);
+			if (icons[i].gameObject.activeSelf)
+			{
+				icons[i].Durability.gameObject.SetActive(false);
+				icons[i].SetItem(item.itemInfo.GetIcon(), item.itemDurability, item.itemInfo.durability, item.itemCount, i);
+				icons[i].SetOff();
+			}
+		}
+	}
+
 	/// <summary>The entry at position was toggled: its selection follows its toggle.</summary>
 	public void CheckSlots(int position)
 	{

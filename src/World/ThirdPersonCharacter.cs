@@ -21,6 +21,7 @@ public class ThirdPersonCharacter : MonoBehaviour
 	private Animator m_Animator;
 	private EquipmentManager equipment;
 	private Coroutine switching;
+	private bool hiding;
 
 	private void Awake()
 	{
@@ -63,9 +64,16 @@ public class ThirdPersonCharacter : MonoBehaviour
 		m_Animator.SetInteger("WeaponType", held != null ? (int)held.itemInfo.type : (int)WeaponType.None);
 	}
 
-	/// <summary>A new request restarts the animation, as a new state does in the animator.</summary>
+	/// <summary>
+	/// A new request restarts the animation, as a new state does in the animator; a take asked for
+	/// while a hide still runs follows that hide, as the animator's next state.
+	/// </summary>
 	private void StartSwitch(bool hide, float time)
 	{
+		if (switching != null && hiding && !hide)
+		{
+			return;
+		}
 		if (switching != null)
 		{
 			StopCoroutine(switching);
@@ -75,10 +83,12 @@ public class ThirdPersonCharacter : MonoBehaviour
 
 	private IEnumerator Switch(bool hide, float time)
 	{
+		hiding = hide;
 		if (hide)
 		{
 			m_Animator.CrossFade("HideWeapon", time);
 			yield return new WaitForSeconds(time);
+			hiding = false;
 			equipment.HideWeaponEvent();
 			equipment.SwitchWeaponEnd();
 		}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Canvas, UnityEngine.UI (Text, Image, Button, Toggle, ToggleGroup, Slider, Dropdown, InputField) and UnityEngine.EventSystems.
+// Stand-in for the Unity engine: Canvas, UnityEngine.UI (Text, Image, Button, Toggle, ToggleGroup, Slider, Dropdown, InputField) and UnityEngine.EventSystems (pointer events, EventTrigger).
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -77,13 +77,15 @@ namespace UnityEngine.UI
         public void OnPointerClick(PointerEventData eventData)
         {
             if (!Usable) return;
-            if (on && grp) return;
+            if (on && grp && !grp.allowSwitchOff) return;
             isOn = !on;
         }
     }
 
     public class ToggleGroup : Behaviour
     {
+        public bool allowSwitchOff;
+
         internal void NotifyOn(Toggle t)
         {
             foreach (var o in FindObjectsOfType<Toggle>()) if (o != t && o.group == this && o.enabled) o.isOn = false;
@@ -155,7 +157,9 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-    public class PointerEventData
+    public class BaseEventData { }
+
+    public class PointerEventData : BaseEventData
     {
         public Vector2 position;
         public Vector2 delta;
@@ -164,7 +168,36 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerEnterHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
+
+    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp }
+
+    /// <summary>Calls the entries of the pointer event that reaches the object, as a scene wires them.</summary>
+    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler
+    {
+        [Serializable] public class TriggerEvent : UnityEvent<BaseEventData> { }
+
+        [Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        void Execute(EventTriggerType id, BaseEventData e)
+        {
+            foreach (var t in triggers) if (t.eventID == id) t.callback.Invoke(e);
+        }
+
+        public void OnPointerEnter(PointerEventData e) => Execute(EventTriggerType.PointerEnter, e);
+        public void OnPointerExit(PointerEventData e) => Execute(EventTriggerType.PointerExit, e);
+        public void OnPointerDown(PointerEventData e) => Execute(EventTriggerType.PointerDown, e);
+        public void OnPointerUp(PointerEventData e) => Execute(EventTriggerType.PointerUp, e);
+    }
 }
