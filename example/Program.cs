@@ -1,5 +1,5 @@
 // The host: plays the Unity player on the stand-in engine. Loads the first scene, steps the frame loop, reads one
-// command a line from standard input (see Commands.cs; blank lines and lines starting with # are skipped), steps a
+// command a line from standard input (or, for a test in its own process, from the reader it gives Run) (see Commands.cs; blank lines and lines starting with # are skipped), steps a
 // player's pause after each (Player.AfterCommand), quits at `quit` or at the end of the input (OnApplicationQuit).
 using System;
 using System.Globalization;
@@ -13,7 +13,10 @@ namespace Example
     {
         const string Usage = "usage: example [--data DIR] [--market google|ios] [--frame SECONDS]";
 
-        public static int Main(string[] args)
+        public static int Main(string[] args) => Run(args, Console.In, Console.IsInputRedirected);
+
+        /// <summary>Plays with the given arguments on input; piped input is echoed.</summary>
+        public static int Run(string[] args, TextReader input, bool piped)
         {
             string data = Path.Combine(AppContext.BaseDirectory, "data"), market = "google";
             float frame = 0.02f;
@@ -42,9 +45,8 @@ namespace Example
             Player.Step();
 
             // Piped input is echoed as "> command"; at a terminal the prompt "> " comes before the typed line.
-            bool piped = Console.IsInputRedirected;
             string line;
-            while (Prompt(piped) && (line = Console.ReadLine()) != null)
+            while (Prompt(piped) && (line = input.ReadLine()) != null)
             {
                 line = line.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;

@@ -19,6 +19,7 @@ public class SceneController : MonoBehaviour
 	public PanelPlayerChest panelPlayerChest;
 	public PanelLoot panelLoot;
 	public PanelSavePosition panelSavePosition;
+	public PanelBigSystemMsg panelBigSystemMsg;
 	public TargetUI targetUI;
 	public PanelUnderwater UnderwaterPanel;
 
@@ -44,6 +45,7 @@ public class SceneController : MonoBehaviour
 		panelPlayerChest.Init();
 		panelLoot.Init();
 		panelSavePosition.Init();
+		panelBigSystemMsg.Init();
 	}
 
 	private void OnDisable()

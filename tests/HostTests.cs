@@ -69,6 +69,11 @@ public abstract class HostTests : IDisposable
 	/// <summary>The screen printed by the n-th `show` command (0-based).</summary>
 	protected static string Screen(string output, int n)
 	{
+		return ScreenOf(output, n);
+	}
+
+	public static string ScreenOf(string output, int n)
+	{
 		string[] parts = Regex.Split(output, @"^> ", RegexOptions.Multiline);
 		int seen = -1;
 		foreach (string part in parts)

@@ -12,7 +12,7 @@ using Xunit;
 /// </summary>
 public class DataFolder : IDisposable
 {
-	private readonly string folder = Path.Combine(Path.GetTempPath(), "data-tests-" + Environment.ProcessId);
+	public readonly string folder = Path.Combine(Path.GetTempPath(), "data-tests-" + Environment.ProcessId);
 
 	public DataFolder()
 	{

@@ -1,5 +1,5 @@
 // "UI_Controller": SceneController with the in-game HUD (the menu hides it; quick food, stand-ins for the
-// player's walk up to a gate or a box), the camera's touch area, the item notices, the panels its Awake sets up
+// player's walk up to a gate, a workbench or a box, into water), the camera's touch area, the item notices, the panels its Awake sets up
 // (the loot window among them), the admin panel and the cave effect.
 using Survival.Interface.Game;
 using Survival.Interface.Game.Die;
@@ -25,6 +25,14 @@ namespace Example
             Make.Button(h, "BtnSettings", "Settings", () => SceneOption.instance.panelOption.ShowGroup(OptionTabs.Settings));
             // Walking into the region's gate, as its trigger's event does.
             Make.Button(h, "BtnGate", "Gate", () => SceneLoading.instance.LoadScene(IslandScene.GateTarget(SceneIsland.instance.Region), SceneLoading.spawnMode.GATE));
+            // Walking up to a workbench, as its trigger does: the craft tab on the station's recipes.
+            Make.Button(h, "BtnWorkbench", "Workbench", () =>
+            {
+                SceneOption.instance.panelOption.ShowGroup(OptionTabs.Craft);
+                SceneOption.instance.panelCraft.SetCraftPlace("Workbench");
+            });
+            // Wading into water and out again, as the water's trigger does.
+            Make.Button(h, "BtnWater", "Water", () => UserControlPerson.instance.m_Character.inWater ^= true);
             // Walking up to a box on the ground, as its trigger does.
             Make.Button(h, "BtnBox", "Box", () => SceneController.instance.panelLoot.Show(SceneIsland.instance.saveManager.GetBox(SceneIsland.instance.player.position)));
             Food(h);
@@ -37,6 +45,7 @@ namespace Example
                 .Set("panelPlayerChest", Make.Ui<PanelPlayerChest>("PanelPlayerChest", canvas))
                 .Set("panelLoot", Loot(canvas))
                 .Set("panelSavePosition", Make.Ui<PanelSavePosition>("PanelSavePosition", canvas))
+                .Set("panelBigSystemMsg", Message(canvas))
                 .Set("caveEffect", cave);
         }
 
@@ -73,6 +82,16 @@ namespace Example
             notice.Set("panelNewItem", panel).Set("imgIcon", Make.Image(t, "Icon")).Set("textCount", Make.Text(t, "Count", "")).Set("imgDelete", deleted);
             notice.gameObject.SetActive(false);
             panel.Set("template", notice.gameObject);
+        }
+
+        /// <summary>The system message: its text and Close.</summary>
+        static PanelBigSystemMsg Message(Transform canvas)
+        {
+            var message = Make.Ui<PanelBigSystemMsg>("PanelBigSystemMsg", canvas);
+            message.Set("textMsg", Make.Text(message.transform, "Text", ""));
+            Make.Button(message.transform, "BtnClose", "Close", message.Hide);
+            message.gameObject.SetActive(false);
+            return message;
         }
 
         /// <summary>The loot window: entries that toggle on their own, and Close.</summary>

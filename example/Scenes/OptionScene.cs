@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 namespace Example
 {
-    public static class OptionScene
+    public static partial class OptionScene
     {
         public static void Build()
         {
@@ -30,22 +30,28 @@ namespace Example
                 groups[i] = Make.Ui(names[i], o);
                 groups[i].SetActive(false);
             }
-            Make.Button(o, "BtnClose", "Close", option.Close);
-            option.Set("toggleGroup", toggles).Set("groups", groups);
+            var close = Make.Button(o, "BtnClose", "Close", option.Close);
+            var header = Make.Ui<PanelOptionPlaceHeader>("PlaceHeader", o);
+            header.Set("textPlace", Make.Text(header.transform, "Text", "")).gameObject.SetActive(false);
+            option.Set("toggleGroup", toggles).Set("groups", groups).Set("TogglesMenu", tabs).Set("PlaceHeader", header);
 
-            var shop = groups[(int)OptionTabs.Shop].AddComponent<PanelShop>();
+            var gold = Make.Ui<PanelShopGold>("ShopGold", groups[(int)OptionTabs.Shop].transform);
+            var shop = Shop(groups[(int)OptionTabs.Shop], gold);
             var sale = Make.Ui<SalesPanelAddon>("SalesAddon", shop.transform);
             var salePanel = Make.Ui("PanelSale", sale.transform);
             sale.Set("panelSale", salePanel).Set("textSale", Make.Text(salePanel.transform, "Text", ""));
-            shop.Set("shopGold", Make.Ui<PanelShopGold>("ShopGold", shop.transform)).Set("SalesAddon", sale);
+            shop.Set("shopGold", gold.Set("SalesAddon", sale)).Set("SalesAddon", sale);
             PlayerTab(groups[(int)OptionTabs.Player]);
-            var checker = Make.Object<SalesChecker>("SalesChecker");
+            // The running sale: gold packs give half as much again.
+            var checker = Make.Object<SalesChecker>("SalesChecker").Set("BonusCategories",
+                new System.Collections.Generic.List<CategoryBonusSaleParams> { new CategoryBonusSaleParams { SaleCategory = ShopCategory.GOLD, SaleQuantityCoef = 1.5f } });
             checker.gameObject.SetActive(false);
 
             Make.Object<SceneOption>("SceneOption")
                 .Set("panelOption", option)
                 .Set("panelInventory", Inventory(groups[(int)OptionTabs.Inventory]))
                 .Set("panelShop", shop)
+                .Set("panelCraft", Craft(groups[(int)OptionTabs.Craft], close))
                 .Set("panelSettings", Settings(groups[(int)OptionTabs.Settings]))
                 .Set("Checker", checker);
         }

@@ -1,5 +1,6 @@
 // The smaller UI scenes: "UI_Tutorial" (SceneTutorial and its controller, shown once play begins), "UI_Offer"
-// (SceneOffer: reward panel, offer checker), "UI_News" (SceneNews) and "UI_RewardedChest", the last one loaded.
+// (SceneOffer: reward panel, the offer window and the offers, offer checker), "UI_News" (SceneNews) and "UI_RewardedChest", the last one loaded.
+using System.Collections.Generic;
 using Survival.Interface.Game.Offer;
 using Survival.Interface.Game.Tutorial;
 using UnityEngine;
@@ -24,10 +25,28 @@ namespace Example
             var canvas = Make.Canvas("Offer").transform;
             var reward = Make.Ui<RewardPanel>("RewardPanel", canvas);
             reward.Set("content", Make.Ui("Content", reward.transform));
-            var checker = Make.Object<OfferChecker>("OfferChecker");
+            Make.Button(reward.transform, "BtnOk", "OK", () => reward.gameObject.SetActive(false));
+            var entry = Make.Ui<RewardItemInfo>("RewardItemInfo", canvas);
+            entry.Set("imgIcon", Make.Image(entry.transform, "Icon")).Set("textCount", Make.Text(entry.transform, "Count", "")).gameObject.SetActive(false);
+            var offer = Make.Ui<PanelOfferBuy>("PanelOffer", canvas);
+            offer.Set("textName", Make.Text(offer.transform, "Name", ""));
+            Make.Button(offer.transform, "BtnBuy", "Buy", offer.Buy);
+            Make.Button(offer.transform, "BtnClose", "Close", () => offer.gameObject.SetActive(false));
+            offer.gameObject.SetActive(false);
+            Make.Button(canvas, "BtnOffer", "Offer", () => offer.Show(string.Empty));
+            // The offers on sale: a starter pack of a bow, arrows and gold that also ends the ads.
+            var checker = Make.Object<OfferChecker>("OfferChecker").Set("Offers", new List<Offer> { new Offer
+            {
+                Name = "offer_starter", IsNoAds = true,
+                ValuableRewards = new OfferRewards
+                {
+                    Items = new[] { new ShopTemplateActionsItems("Bow", 1), new ShopTemplateActionsItems("Arrow", 20) },
+                    Money = new[] { new ShopTemplateActionsMoney("gold", Currency.GOLD, 300) }
+                }
+            } });
             checker.gameObject.SetActive(false);
             Make.Object<SceneOffer>("SceneOffer")
-                .Set("RewardPanel", reward).Set("Checker", checker);
+                .Set("RewardPanel", reward).Set("Checker", checker).Set("PanelOffer", offer).Set("RewardItemInfo", entry);
         }
 
         public static void News()

@@ -122,7 +122,7 @@ namespace Survival.Interface.Game.Shop
                 Analytics.BuyInapp(template.name);
                 Analytics.AppsFlyerLogPurchases(MyIAP.instance.GetInfo(template.name), "Shop", template.name);
 
-                List<ShopTemplateActionsMoney> money = template.money.ToList();
+                List<ShopTemplateActionsMoney> money = template.money.Select(m => new ShopTemplateActionsMoney(m.name, m.currency, m.amount, m.Bonus)).ToList();
 
                 foreach (ShopTemplateActionsMoney m in money)
                 {
@@ -132,8 +132,6 @@ namespace Survival.Interface.Game.Shop
                     // coefficient 1.5 gives 150.
                     if (m.currency == Currency.GOLD && CheckBonus(ShopCategory.GOLD, out p))
                     {
-                        // This writes to the template's own money entries if ToList copies only
-                        // references, so the bonus could add up over repeated purchases.
                         m.amount = Mathf.FloorToInt(m.amount * p.SaleQuantityCoef);
                     }
 
