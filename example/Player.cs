@@ -11,8 +11,9 @@ namespace Example
     {
         public static float FrameLength = 0.02f;
 
-        /// <summary>While waiting, real time runs at least this share of the simulated time (0.02 s frame: 5 ms).</summary>
-        const double RealTimeShare = 0.25;
+        /// <summary>While waiting, real time runs at least this share of the simulated time (0.02 s frame: 5 ms), up to
+        /// MaxRealWait in all: enough for the background work of a long wait's start.</summary>
+        const double RealTimeShare = 0.25, MaxRealWait = 2;
 
         /// <summary>Simulated time after each command, a player's pause between two actions (at least one frame):
         /// long enough for a scene that a tap asks for to be built before the next command.</summary>
@@ -44,7 +45,7 @@ namespace Example
             for (int i = 1; i <= frames; i++)
             {
                 Step();
-                var behind = TimeSpan.FromSeconds(i * FrameLength * RealTimeShare) - clock.Elapsed;
+                var behind = TimeSpan.FromSeconds(Math.Min(i * FrameLength * RealTimeShare, MaxRealWait)) - clock.Elapsed;
                 if (behind > TimeSpan.Zero) Thread.Sleep(behind);
             }
         }

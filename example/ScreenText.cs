@@ -3,7 +3,8 @@
 //   Title "Survival"        a Text
 //   Icon [image coin]       an Image with a sprite (and "fill 0.5" below 1); images without a sprite are left out
 //   BtnNew [button]         [button not interactable], [toggle on], [slider 0.5], [input "Bob"], [dropdown 1 "High"]
-//   Player at (1, 0, 2)     a world object (no RectTransform) away from its parent: its world position
+//   Player at (1, 0, 2)     a world object (no RectTransform) away from its parent: its world position, and
+//                           "turned (0, 135, 0)" (its Euler angles) when turned from its parent
 // Inactive objects are not on screen and are left out with their children.
 using System;
 using System.Collections.Generic;
@@ -51,6 +52,8 @@ namespace Example
             var tr = go.transform;
             if (tr is not RectTransform && tr.localPosition != Vector3.zero)
                 parts.Add("at (" + F(tr.position.x) + ", " + F(tr.position.y) + ", " + F(tr.position.z) + ")");
+            if (tr is not RectTransform && tr.localRotation.eulerAngles != Vector3.zero)
+                parts.Add("turned (" + F(tr.rotation.eulerAngles.x) + ", " + F(tr.rotation.eulerAngles.y) + ", " + F(tr.rotation.eulerAngles.z) + ")");
             foreach (var c in go.GetComponents<Behaviour>())
             {
                 if (!c.enabled) continue;

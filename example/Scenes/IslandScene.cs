@@ -1,9 +1,11 @@
-// The regions "Island_1" and "Island_2" (a cave), the details scene of Island_1, and the player prefab.
-// A region holds SceneIsland with its spawn and gate points, camera rig, save manager and spawn controllers,
-// and SceneLoadManager, which on a start from the menu loads the region's world scenes, then the UI scenes.
+// The regions "Island_1" and "Island_2" (a cave), the details scene of Island_1, the player and animal prefabs.
+// A region holds SceneIsland with its spawn and gate points, camera rig, save manager, spawn controllers, the
+// object pool and the called pet's manager, and SceneLoadManager, which on a start from the menu loads the
+// region's world scenes, then the UI scenes.
 using System.Collections.Generic;
 using MSystem.Rendering;
 using UnityEngine;
+using UnityEngine.AI;
 
 namespace Example
 {
@@ -34,6 +36,7 @@ namespace Example
                     cameraStartRotation = new Vector3(0, 180, 0),
                     cameraStartPos = new Vector3(0, 4, -8), cameraEndPos = new Vector3(0, 1.3f, -2.7f)
                 });
+            Make.Object<PullObjects>("PullObjects");
             var buildings = Make.Object<SpawnBuildingController>("Buildings");
             buildings.Set("parent", buildings.transform);
             island.Set("Region", region)
@@ -45,6 +48,7 @@ namespace Example
                 .Set("saveManager", Make.Object("SaveManager", null, typeof(SaveManager)))
                 .Set("averageFPS", Make.Object("AverageFPS", null, typeof(AverageFPS)))
                 .Set("weatherUpdater", Make.Object<WeatherUpdateer>("WeatherUpdater"))
+                .Set("tameManager", Make.Object<TameManager>("TameManager"))
                 .Set("consoleObj", Hidden("Console")).Set("fpsObj", Hidden("FPS"))
                 .Set("spawnBuildingController", buildings)
                 .Set("spawnResourceController", Make.Object<SpawnResourceController>("Resources").Set("spawnControllerType", UniqueObjectType.Resource))
@@ -78,6 +82,15 @@ namespace Example
                 gear.Set(bone, slot.transform);
             }
             return player;
+        }
+
+        /// <summary>An animal as its prefab holds it: a wild animal (NPC controller) that can be made a pet.</summary>
+        public static GameObject Animal(string name, int typeId)
+        {
+            var animal = Make.Object(name, null, typeof(Animator), typeof(NavMeshAgent), typeof(NPCAnimalController));
+            animal.AddComponent<AnimalObject>().Set("typeId", typeId);
+            animal.AddComponent<AnimalComponentManager>().Set("autoTarget", Make.Object<AnimalsAutoTarget>("AutoTarget", animal.transform));
+            return animal;
         }
 
         static GameObject Hidden(string name)

@@ -1,5 +1,5 @@
 // "UI_Option": the options screen (a tab toggle and a group per OptionTabs entry) with the inventory, the
-// player's equipment and statistics, the settings, the shop's parts that SceneOption's Awake sets up, and the sales checker started once the UI has loaded.
+// player's equipment and statistics, crafting, the pets, the shop, the settings, the shop's parts that SceneOption's Awake sets up, and the sales checker started once the UI has loaded.
 using Survival.Interface.Game;
 using Survival.Interface.Game.Inventory;
 using Survival.Interface.Game.Player;
@@ -52,6 +52,7 @@ namespace Example
                 .Set("panelInventory", Inventory(groups[(int)OptionTabs.Inventory]))
                 .Set("panelShop", shop)
                 .Set("panelCraft", Craft(groups[(int)OptionTabs.Craft], close))
+                .Set("panelPet", PetTab(groups[(int)OptionTabs.Pet]))
                 .Set("panelSettings", Settings(groups[(int)OptionTabs.Settings]))
                 .Set("Checker", checker);
         }

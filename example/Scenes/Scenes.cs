@@ -26,6 +26,12 @@ namespace Example
 
             // Prefabs (a builder that returns the prefab's root; kept out of every scene):
             EngineHost.RegisterPrefab("Prefabs/Player", IslandScene.Player);
+            // The tameable animals (npcs data): in the world (pooled) and as the pet panel's preview model.
+            foreach (var (name, id) in new[] { ("Dodo", 1), ("Galimim", 2) })
+            {
+                EngineHost.RegisterPrefab("prefab/Dinos/" + name, () => IslandScene.Animal(name, id));
+                EngineHost.RegisterPrefab("prefab/NPC_UI/" + name, () => Make.Object(name));
+            }
         }
     }
 }

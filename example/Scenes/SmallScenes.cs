@@ -1,6 +1,8 @@
 // The smaller UI scenes: "UI_Tutorial" (SceneTutorial and its controller, shown once play begins), "UI_Offer"
-// (SceneOffer: reward panel, the offer window and the offers, offer checker), "UI_News" (SceneNews) and "UI_RewardedChest", the last one loaded.
+// (SceneOffer: reward panel, the offer window and the offers, offer checker), "UI_News" (SceneNews) and
+// "UI_RewardedChest" (the roulette), the last one loaded.
 using System.Collections.Generic;
+using Survival.Interface.Game;
 using Survival.Interface.Game.Offer;
 using Survival.Interface.Game.Tutorial;
 using UnityEngine;
@@ -58,9 +60,15 @@ namespace Example
             Make.Object<SceneNews>("SceneNews").Set("NewsPanel", news);
         }
 
+        /// <summary>The roulette: a page for gold (0) and one for sapphires (1), opened by the pet panel.</summary>
         public static void RewardedChest()
         {
-            Make.Canvas("RewardedChest");
+            var canvas = Make.Canvas("RewardedChest").transform;
+            var roulette = Make.Ui<PanelRoulette>("PanelRoulette", canvas);
+            roulette.Set("roulettes", new[] { Make.Text(roulette.transform, "Gold", "Gold roulette").gameObject, Make.Text(roulette.transform, "Sapphire", "Sapphire roulette").gameObject });
+            Make.Button(roulette.transform, "BtnClose", "Close", () => roulette.gameObject.SetActive(false));
+            roulette.gameObject.SetActive(false);
+            Make.Object<SceneRoulette>("SceneRoulette").Set("panelRoulette", roulette);
         }
     }
 }

@@ -1,6 +1,8 @@
-// Stand-in for the Zenject plug-in: a scene context that runs its installers into a container of bindings.
+// Stand-in for the Zenject plug-in: a scene context that runs its installers into a container of bindings and fills
+// the [Inject] fields of the objects in the loaded scenes from it (one context over the additive UI scenes).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 namespace Zenject
@@ -11,7 +13,18 @@ namespace Zenject
 
         /// <summary>Binds the instance to its type (the type written at the call), replacing an earlier binding.</summary>
         public void BindInstance<T>(T instance) => bindings[typeof(T)] = instance;
+
+        /// <summary>Sets the target's [Inject] fields whose type is bound.</summary>
+        internal void Inject(object target)
+        {
+            for (var t = target.GetType(); t != null; t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.IsDefined(typeof(InjectAttribute)) && bindings.TryGetValue(f.FieldType, out var value)) f.SetValue(target, value);
+        }
     }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public class InjectAttribute : Attribute { }
 
     public abstract class MonoInstaller : MonoBehaviour
     {
@@ -28,7 +41,8 @@ namespace Zenject
 
     public abstract class MonoInstaller<TDerived> : MonoInstaller where TDerived : MonoInstaller<TDerived> { }
 
-    /// <summary>The scene's context: Run creates its container and runs the installers the scene put in Installers, once.</summary>
+    /// <summary>The scene's context: Run creates its container, runs the installers the scene put in Installers and
+    /// injects, once.</summary>
     public class SceneContext : MonoBehaviour
     {
         public List<MonoInstaller> Installers = new List<MonoInstaller>();
@@ -41,6 +55,9 @@ namespace Zenject
             container = new DiContainer();
             foreach (MonoInstaller installer in Installers)
                 installer.InstallInto(container);
+            foreach (GameObject root in EngineHost.RootObjects())
+                foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
+                    container.Inject(mb);
         }
     }
 }

@@ -1,7 +1,11 @@
-// Stand-in for the network time server: it serves this machine's clock in UTC.
+// Stand-in for the network time server: it serves the machine's clock in UTC as it was at the start, moved on by the
+// simulated time (the engine's clock), so that game timers run out in simulated time.
 using System;
+using UnityEngine;
 
 public static class TimeServer
 {
-    public static DateTime UtcNow() => DateTime.UtcNow;
+    static readonly DateTime start = DateTime.UtcNow;
+
+    public static DateTime UtcNow() => start.AddSeconds(Time.realtimeSinceStartup);
 }

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Zenject;
 
 namespace Survival.Interface.Game.Pet
 {
@@ -9,6 +10,8 @@ namespace Survival.Interface.Game.Pet
 	/// </summary>
 	public class PanelPetResTimerPanel : MonoBehaviour
 	{
+		/// <summary>The menu's checker, bound by PetInstaller.</summary>
+		[Inject]
 		public PetTimerChecker timerChecker;
 		public Text textTime;
 

@@ -196,12 +196,43 @@ namespace Survival.Interface.Game.Pet
             }
         }
 
+        /// <summary>
+        /// Marks the chosen colour; the pet can be called only in a colour it owns, so an unbought
+        /// colour offers its price instead of the call button.
+        /// </summary>
         private void UpdateColor()
         {
+            foreach (PanelPetTameColor swatch in this.childObject)
+            {
+                swatch.UpdateColor(this.color);
+            }
+
+            this.UpdateSelectPet();
+            if (!MyPlayer.instance.petCollection.isBuyColor(npc.name, this.color))
+            {
+                this.btnSelectPet.SetActive(false);
+            }
         }
 
+        /// <summary>
+        /// A swatch per colour of the pet, with the price of those not bought yet.
+        /// </summary>
         private void UpdateColorBtn()
         {
+            NPCTemplateTameColor[] colors = npc.tame != null ? npc.tame.colors : new NPCTemplateTameColor[0];
+            for (int i = 0; i < this.childObject.Count || i < colors.Length; i++)
+            {
+                if (i < colors.Length)
+                {
+                    this.GetChild(i).Set(npc, i, this.color);
+                }
+                else
+                {
+                    this.childObject[i].Hide();
+                }
+            }
+
+            this.UpdateColor();
         }
 
         private void HideColorImage()
@@ -222,6 +253,7 @@ namespace Survival.Interface.Game.Pet
         /// </summary>
         public void SetColor(NPCColorEnum color)
         {
+            this.color = color;
             if (this.CurrentNpc == null || npc.name != this.CurrentNpc.name)
             {
                 GameObject npcPrefab = this.GetNpcPrefab(npc.name);
@@ -238,8 +270,9 @@ namespace Survival.Interface.Game.Pet
                 }
 
                 this.CurrentNpc = npcPrefab;
-                this.UpdateColorBtn();
             }
+
+            this.UpdateColorBtn();
         }
 
         /// <summary>
@@ -356,6 +389,7 @@ namespace Survival.Interface.Game.Pet
             if (colorCost > Balance.golds)
             {
                 SceneOption.instance.panelShop.SetSelectType(ShopItemType.GOLD);
+                SceneOption.instance.panelOption.ShowGroup(OptionTabs.Shop);
                 return;
             }
 
