@@ -11,7 +11,7 @@ namespace Example
 {
     public static class Program
     {
-        const string Usage = "usage: example [--data DIR] [--market google|ios] [--frame SECONDS]";
+        const string Usage = "usage: example [--data DIR] [--market google|ios] [--frame SECONDS] [--no-banner-server]";
 
         public static int Main(string[] args) => Run(args, Console.In, Console.IsInputRedirected);
 
@@ -20,6 +20,7 @@ namespace Example
         {
             string data = Path.Combine(AppContext.BaseDirectory, "data"), market = "google";
             float frame = 0.02f;
+            bool bannerServer = true;
             for (int i = 0; i < args.Length; i++)
             {
                 string value = i + 1 < args.Length ? args[i + 1] : null;
@@ -27,6 +28,7 @@ namespace Example
                 {
                     case "--data" when value != null: data = value; i++; break;
                     case "--market" when value == "google" || value == "ios": market = value; i++; break;
+                    case "--no-banner-server": bannerServer = false; break;
                     case "--frame" when float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out frame) && frame > 0: i++; break;
                     default: Console.Error.WriteLine(Usage); return 2;
                 }
@@ -37,8 +39,9 @@ namespace Example
             Console.WriteLine("example: market " + market + (BuildSettings.isDebug ? ", debug build" : ", release build"));
             Console.WriteLine("example: data " + Path.GetFullPath(data) + ", frame " + frame.ToString(CultureInfo.InvariantCulture) + " s");
 
-            // The banner ad server's stand-in, reached under its public name.
+            // The banner ad server's stand-in, reached under its public name (stopped at once: a server not there).
             EngineHost.MapHost(BannerServer.Host, BannerServer.Start());
+            if (!bannerServer) BannerServer.Stop();
             Scenes.RegisterAll();
             Player.FrameLength = frame;
             SceneManager.LoadScene("Logo");

@@ -1,8 +1,9 @@
-// The screen as text (`show [PATH]`): every active object under PATH (or every root, under its scene's name in
-// brackets) indented by depth, then what its enabled UI components show:
+// The screen as text (`show [PATH]`): every active object under PATH (or, after "(fog)" or "(no fog)", every root,
+// under its scene's name in brackets) indented by depth, then what its enabled UI components show:
 //   Title "Survival"        a Text
 //   Icon [image coin]       an Image with a sprite (and "fill 0.5" below 1); images without a sprite are left out
 //   BtnNew [button]         [button not interactable], [toggle on], [slider 0.5], [input "Bob"], [dropdown 1 "High"]
+//   Music [audio 0.5]       a sound source at its volume
 //   Player at (1, 0, 2)     a world object (no RectTransform) away from its parent: its world position, and
 //                           "turned (0, 135, 0)" (its Euler angles) when turned from its parent
 // Inactive objects are not on screen and are left out with their children.
@@ -23,6 +24,7 @@ namespace Example
             if (path == null)
             {
                 string scene = null;
+                Console.WriteLine(RenderSettings.fog ? "(fog)" : "(no fog)");
                 foreach (var root in EngineHost.RootObjects())
                 {
                     if (!root.activeSelf) continue;
@@ -53,7 +55,7 @@ namespace Example
             if (tr is not RectTransform && tr.localPosition != Vector3.zero)
                 parts.Add("at (" + F(tr.position.x) + ", " + F(tr.position.y) + ", " + F(tr.position.z) + ")");
             if (tr is not RectTransform && tr.localRotation.eulerAngles != Vector3.zero)
-                parts.Add("turned (" + F(tr.rotation.eulerAngles.x) + ", " + F(tr.rotation.eulerAngles.y) + ", " + F(tr.rotation.eulerAngles.z) + ")");
+                parts.Add("turned (" + Angle(tr.rotation.eulerAngles.x) + ", " + Angle(tr.rotation.eulerAngles.y) + ", " + Angle(tr.rotation.eulerAngles.z) + ")");
             foreach (var c in go.GetComponents<Behaviour>())
             {
                 if (!c.enabled) continue;
@@ -64,6 +66,7 @@ namespace Example
                     case Button b: parts.Add(Control("button", b)); break;
                     case Toggle t: parts.Add(Control("toggle " + (t.isOn ? "on" : "off"), t)); break;
                     case Slider s: parts.Add(Control("slider " + F(s.value), s)); break;
+                    case AudioSource a: parts.Add("[audio " + F(a.volume) + "]"); break;
                     case InputField f: parts.Add(Control("input " + Quote(f.text), f)); break;
                     case Dropdown d:
                         string shown = d.value < d.options.Count ? " " + Quote(d.options[d.value].text) : "";
@@ -83,5 +86,8 @@ namespace Example
         }
 
         static string F(float v) => v.ToString("0.###", CultureInfo.InvariantCulture);
+
+        /// <summary>An angle from 0 up to 360, to three decimals.</summary>
+        static string Angle(float v) => F((float)(Math.Round(v, 3) % 360 + 360) % 360);
     }
 }

@@ -37,6 +37,18 @@ public class ThirdPersonCameraController : MonoBehaviour
     protected virtual void Awake()
     {
         ResetRotationSpace();
+        rotationSensitivity = MyGameManager.cameraSesitivity;
+        Events.instance.AddListener<EventSetCameraSesitivity>(SetSensitivity);
+    }
+
+    private void OnDestroy()
+    {
+        Events.instance.RemoveListener<EventSetCameraSesitivity>(SetSensitivity);
+    }
+
+    private void SetSensitivity(EventSetCameraSesitivity arg)
+    {
+        rotationSensitivity = arg.value;
     }
 
     public void SetCameraOffset(Vector3 offset)

@@ -41,7 +41,8 @@ public abstract class HostTests : IDisposable
 			+ "\ntap Controller/PanelAdmin/Back/BtnAddItem\ntap Controller/PanelAdmin/Back/BtnClose\n";
 	}
 
-	protected string Play(string input, string market = "google")
+	/// <summary>Plays the input on the host (host: the path of its example.dll, the test's build by default).</summary>
+	protected string Play(string input, string market = "google", string host = null, params string[] options)
 	{
 		var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
 		{
@@ -49,9 +50,13 @@ public abstract class HostTests : IDisposable
 			RedirectStandardOutput = true,
 			UseShellExecute = false
 		};
-		foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "example.dll"), "--data", _data, "--market", market })
+		foreach (string arg in new[] { host ?? Path.Combine(AppContext.BaseDirectory, "example.dll"), "--data", _data, "--market", market })
 		{
 			info.ArgumentList.Add(arg);
+		}
+		foreach (string option in options)
+		{
+			info.ArgumentList.Add(option);
 		}
 		using Process p = Process.Start(info);
 		var output = p.StandardOutput.ReadToEndAsync();

@@ -1,5 +1,5 @@
 // The admin panel of the "UI_Controller" scene (debug builds): its controls under Back, each wired to the
-// PanelAdmin method its name says; the HUD's BtnAdmin shows it. It starts active with Back hidden, so that in a
+// PanelAdmin method its name says, and the quest rows; the HUD's BtnAdmin shows it. It starts active with Back hidden, so that in a
 // release build PanelAdmin's Start removes it.
 using System;
 using UnityEngine;
@@ -78,6 +78,13 @@ namespace Example
                 .Set("ToggleNoAdsAB", Toggle("ToggleNoAdsAB", admin.ToggleNoAdsABOnValueChanged));
             Make.Button(b, "BtnTestPush", "BtnTestPush", admin.GenerateTestPush);
             Make.Button(b, "BtnTestEvent", "BtnTestEvent", admin.GenerateTestEvent);
+            // A row per quest, each holding its quest (prefab instances placed in the panel).
+            foreach (var quest in new[] { "Quest_Rope", "Quest_Bonfire" })
+            {
+                var row = Make.Ui<PanelAdminQuestPrefab>(quest, b);
+                row.Set("QuestNameText", Make.Text(row.transform, "Name", "")).Set("QuestToggle", Make.Toggle(row.transform, "Toggle", "Done"))
+                    .Set("Incendent", new Survival.Incendent.Incendent { Name = quest });
+            }
             Make.Button(b, "BtnClose", "Close", admin.Hide);
             back.SetActive(false);
             return admin;

@@ -1,7 +1,10 @@
-// "UI_Controller": SceneController with the in-game HUD (the menu hides it; quick food, stand-ins for the
-// player's walk up to a gate, a workbench or a box, into water), the camera's touch area, the item notices, the panels its Awake sets up
-// (the loot window among them), the admin panel and the cave effect.
+// "UI_Controller": SceneController with the in-game HUD (the menu hides it): quick food, a blinking hint, share,
+// admin, and stand-ins for the player's walk up to a gate, a workbench, a box on the ground, into water, and for
+// putting up the bag's building; the camera's touch area, the item notices, the panels its Awake sets up (death,
+// after-resurrect, loot, bed, system message, building), the share dialog, the admin panel and the cave effect.
 using Survival.Interface.Game;
+using Survival.Interface.Game.AfterResurrect;
+using Survival.Interface.Game.Building;
 using Survival.Interface.Game.Die;
 using Survival.Interface.Game.NewItem;
 using Survival.Interface.Game.PlayerChest;
@@ -21,7 +24,7 @@ namespace Example
             var hud = Make.Ui<PanelController>("HUD", canvas);
             var h = hud.transform;
             // Inventory and Settings open SceneOption's panel on their tab.
-            Make.Button(h, "BtnInventory", "Inventory", () => SceneOption.instance.panelOption.ShowGroup(OptionTabs.Inventory));
+            var inventory = Make.Button(h, "BtnInventory", "Inventory", () => SceneOption.instance.panelOption.ShowGroup(OptionTabs.Inventory));
             Make.Button(h, "BtnSettings", "Settings", () => SceneOption.instance.panelOption.ShowGroup(OptionTabs.Settings));
             // Walking into the region's gate, as its trigger's event does.
             Make.Button(h, "BtnGate", "Gate", () => SceneLoading.instance.LoadScene(IslandScene.GateTarget(SceneIsland.instance.Region), SceneLoading.spawnMode.GATE));
@@ -35,18 +38,52 @@ namespace Example
             Make.Button(h, "BtnWater", "Water", () => UserControlPerson.instance.m_Character.inWater ^= true);
             // Walking up to a box on the ground, as its trigger does.
             Make.Button(h, "BtnBox", "Box", () => SceneController.instance.panelLoot.Show(SceneIsland.instance.saveManager.GetBox(SceneIsland.instance.player.position)));
+            // Putting up the bag's building where the player stands, as the build mode's place button does.
+            var building = Make.Ui<PanelBuilding>("PanelBuilding", canvas);
+            Make.Button(h, "BtnBuild", "Build", building.Place);
             Food(h);
+            // The inventory button's hint blinks: on 1 s, off 5 s.
+            var hint = Make.Image(inventory.transform, "Hint", "UI/glow").gameObject;
+            Make.Object<SatActiveObjectFromTime>("HintBlink", h).Set("target", hint);
+            var share = Share(canvas);
+            Make.Button(h, "BtnShare", "Share", share.Show);
             Make.Button(h, "BtnAdmin", "Admin", AdminPanel.Build(canvas).Show);
             Notices(canvas);
 
+            var die = Make.Ui<PanelDie>("PanelDie", canvas);
+            Make.Text(die.transform, "Text", "You died");
+            Make.Button(die.transform, "BtnRespawn", "Respawn", die.Respawn);
+            var after = Make.Ui<PanelAfterResurrect>("PanelAfterResurrect", canvas);
+            Make.Text(after.transform, "Text", "Your things stay in a box where you fell.");
+            after.Set("toggleNotShow", Make.Toggle(after.transform, "ToggleNotShow", "Don't show again"));
+            Make.Button(after.transform, "BtnClose", "OK", after.Hide);
+            after.gameObject.SetActive(false);
+            var bed = Make.Ui<PanelSavePosition>("PanelSavePosition", canvas);
+            Make.Text(bed.transform, "Text", "Sleep here and come back here after a fall?");
+            Make.Button(bed.transform, "BtnYes", "Yes", bed.SavePosition);
+            Make.Button(bed.transform, "BtnNo", "No", bed.Hide);
             Make.Object<SceneController>("SceneController")
                 .Set("panelOnPointerEvent", touch).Set("panelController", hud)
-                .Set("panelDie", Make.Ui<PanelDie>("PanelDie", canvas))
+                .Set("panelDie", die).Set("panelAfterResurrect", after)
                 .Set("panelPlayerChest", Make.Ui<PanelPlayerChest>("PanelPlayerChest", canvas))
                 .Set("panelLoot", Loot(canvas))
-                .Set("panelSavePosition", Make.Ui<PanelSavePosition>("PanelSavePosition", canvas))
+                .Set("panelSavePosition", bed)
                 .Set("panelBigSystemMsg", Message(canvas))
+                .Set("panelBuilding", building).Set("buildScript", Make.Object<BuildScript>("BuildScript"))
                 .Set("caveEffect", cave);
+        }
+
+        /// <summary>The share dialog: the day count, share, share a screenshot, close.</summary>
+        static PanelShare Share(Transform canvas)
+        {
+            var share = Make.Ui<PanelShare>("PanelShare", canvas);
+            var s = share.transform;
+            share.Set("Main", Make.Text(s, "Text", "")).Set("GameName", "Survival Island").Set("GameUrl", "https://apps.example/survival");
+            Make.Button(s, "BtnShare", "Share", share.Buttonshare);
+            Make.Button(s, "BtnScreenshot", "Screenshot", share.StartShareScreenShot);
+            Make.Button(s, "BtnClose", "Close", share.CloseWindow);
+            share.gameObject.SetActive(false);
+            return share;
         }
 
         /// <summary>The food button (held: the picker, one icon per food of the game's data) and its count.</summary>

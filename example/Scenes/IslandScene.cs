@@ -37,6 +37,12 @@ namespace Example
                     cameraStartPos = new Vector3(0, 4, -8), cameraEndPos = new Vector3(0, 1.3f, -2.7f)
                 });
             Make.Object<PullObjects>("PullObjects");
+            var animals = Make.Object<SpawnAnimalController>("Animals").Set("spawnControllerType", UniqueObjectType.Animal);
+            // A wild dodo grazes near the spawn point.
+            var dodo = Animal("Dodo", 1);
+            dodo.transform.SetParent(animals.transform, false);
+            dodo.transform.position = spawn + new Vector3(2, 0, 0);
+            dodo.GetComponent<AnimalObject>().uniqueId = 101;
             var buildings = Make.Object<SpawnBuildingController>("Buildings");
             buildings.Set("parent", buildings.transform);
             island.Set("Region", region)
@@ -52,7 +58,8 @@ namespace Example
                 .Set("consoleObj", Hidden("Console")).Set("fpsObj", Hidden("FPS"))
                 .Set("spawnBuildingController", buildings)
                 .Set("spawnResourceController", Make.Object<SpawnResourceController>("Resources").Set("spawnControllerType", UniqueObjectType.Resource))
-                .Set("spawnAnimalController", Make.Object<SpawnAnimalController>("Animals").Set("spawnControllerType", UniqueObjectType.Animal));
+                .Set("spawnAnimalController", animals);
+            Make.Object<TOD_Sky>("Sky");
             Make.Object<SceneLoadManager>("SceneLoadManager")
                 .Set("SceneList", new List<string>(worldScenes))
                 .Set("UiSceneList", new List<string>(UiScenes));
@@ -90,6 +97,9 @@ namespace Example
             var animal = Make.Object(name, null, typeof(Animator), typeof(NavMeshAgent), typeof(NPCAnimalController));
             animal.AddComponent<AnimalObject>().Set("typeId", typeId);
             animal.AddComponent<AnimalComponentManager>().Set("autoTarget", Make.Object<AnimalsAutoTarget>("AutoTarget", animal.transform));
+            var tame = Make.Object<AnimalsBtnTame>("BtnTame", animal.transform);
+            tame.transform.localPosition = new Vector3(0, 2, 0);
+            tame.gameObject.SetActive(false);
             return animal;
         }
 

@@ -137,7 +137,8 @@ namespace Example
                 .Set("textCount", count).Set("sliderDurability", durability);
         }
 
-        /// <summary>The settings the panel shows again when it opens, Save and exit, and the cloud link.</summary>
+        /// <summary>The settings the panel shows again when it opens (each control writes its own), the social links,
+        /// move to bed, Save and exit, and the cloud link.</summary>
         static PanelSettings Settings(GameObject go)
         {
             var s = go.AddComponent<PanelSettings>();
@@ -145,17 +146,30 @@ namespace Example
             var cloud = Make.Ui("PanelCloud", t);
             var quality = Make.Slider(t, "SliderQuality", 0, QualitySettings.names.Length - 1, 1);
             quality.wholeNumbers = true;
-            var lang = Make.Button(t, "BtnLanguage").GetComponent<Image>();
+            var lang = Make.Button(t, "BtnLanguage", null, s.SwitchLang).GetComponent<Image>();
+            var hardcore = Make.Toggle(t, "ToggleHardcore", "Hardcore");
+            hardcore.gameObject.On(UnityEngine.EventSystems.EventTriggerType.PointerClick, s.SetDifficult);
+            var distance = Make.Slider(t, "SliderAutoDistance");
             s.Set("sliderMusic", Make.Slider(t, "SliderMusic")).Set("sliderSound", Make.Slider(t, "SliderSound"))
                 .Set("sliderSensitivity", Make.Slider(t, "SliderSensitivity"))
                 .Set("toggleFog", Make.Toggle(t, "ToggleFog", "Fog")).Set("toggleAutoTarget", Make.Toggle(t, "ToggleAutoTarget", "Auto target"))
-                .Set("sliderAutoDistance", Make.Slider(t, "SliderAutoDistance"))
-                .Set("toggleHardcore", Make.Toggle(t, "ToggleHardcore", "Hardcore"))
+                .Set("sliderAutoDistance", distance).Set("fillAutoDistance", Make.Image(distance.transform, "Fill"))
+                .Set("toggleHardcore", hardcore)
                 .Set("QualitySlider", quality).Set("QualityText", Make.Text(t, "QualityText", ""))
                 .Set("imglang", lang).Set("langLocaliz", System.Array.ConvertAll(System.Enum.GetNames(typeof(Language)), n => Resources.Load<Sprite>("Flags/" + n)))
                 .Set("panelCloud", cloud);
+            s.sliderMusic.onValueChanged.AddListener(s.SliderMusic);
+            s.sliderSound.onValueChanged.AddListener(s.SliderSound);
+            s.sliderSensitivity.onValueChanged.AddListener(s.SliderSensitivity);
+            s.toggleFog.onValueChanged.AddListener(s.ToggleFog);
+            s.toggleAutoTarget.onValueChanged.AddListener(s.ToggleAutoTarget);
+            distance.onValueChanged.AddListener(s.SliderAutoDistance);
             quality.onValueChanged.AddListener(s.ChangeQualityLevel);
             Make.Toggle(cloud.transform, "ToggleCloud", "Cloud save").onValueChanged.AddListener(s.ToggleCloud);
+            Make.Button(t, "BtnVK", "VK", s.FollowVK);
+            Make.Button(t, "BtnFacebook", "Facebook", s.FollowFB);
+            Make.Button(t, "BtnYoutube", "YouTube", s.FollowYoutube);
+            Make.Button(t, "BtnMoveToBed", "Move to bed", s.MoveToBed);
             Make.Button(t, "BtnSaveExit", "Save and exit", s.SaveAndExit);
             return s;
         }

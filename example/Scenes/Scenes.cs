@@ -32,6 +32,9 @@ namespace Example
                 EngineHost.RegisterPrefab("prefab/Dinos/" + name, () => IslandScene.Animal(name, id));
                 EngineHost.RegisterPrefab("prefab/NPC_UI/" + name, () => Make.Object(name));
             }
+            // The buildings that building items put up.
+            foreach (var name in new[] { "Bonfire", "Bed" })
+                EngineHost.RegisterPrefab("prefab/Buildings/" + name, () => Make.Object(name, null, typeof(Survival.Building.BuildBlock)));
         }
     }
 }

@@ -1,11 +1,12 @@
 // The smaller UI scenes: "UI_Tutorial" (SceneTutorial and its controller, shown once play begins), "UI_Offer"
 // (SceneOffer: reward panel, the offer window and the offers, offer checker), "UI_News" (SceneNews) and
-// "UI_RewardedChest" (the roulette), the last one loaded.
+// "UI_RewardedChest" (the roulette and the rewarded-ad chest), the last one loaded.
 using System.Collections.Generic;
 using Survival.Interface.Game;
 using Survival.Interface.Game.Offer;
 using Survival.Interface.Game.Tutorial;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Example
 {
@@ -56,8 +57,10 @@ namespace Example
             var canvas = Make.Canvas("News").transform;
             var news = Make.Ui<PanelNews>("PanelNews", canvas);
             news.Set("textNews", Make.Text(news.transform, "Text", "")).Set("notLookedIndicator", Make.Image(canvas, "NewsIndicator", "UI/dot").gameObject);
+            Make.Button(news.transform, "BtnClose", "Close", () => news.gameObject.SetActive(false));
             news.gameObject.SetActive(false);
-            Make.Object<SceneNews>("SceneNews").Set("NewsPanel", news);
+            var scene = Make.Object<SceneNews>("SceneNews").Set("NewsPanel", news);
+            Make.Button(canvas, "BtnNews", "News", () => news.gameObject.SetActive(true)).OnClick(scene.SaveNews);
         }
 
         /// <summary>The roulette: a page for gold (0) and one for sapphires (1), opened by the pet panel.</summary>
@@ -69,6 +72,15 @@ namespace Example
             Make.Button(roulette.transform, "BtnClose", "Close", () => roulette.gameObject.SetActive(false));
             roulette.gameObject.SetActive(false);
             Make.Object<SceneRoulette>("SceneRoulette").Set("panelRoulette", roulette);
+
+            // The rewarded-ad chest's button: "Watch" while an ad can be played, the wait counting down after one.
+            var chest = Make.Object<SceneRewardedChest>("SceneRewardedChest");
+            var button = Make.Button(canvas, "BtnRewardedAd", null, chest.ShowAd);
+            var watch = Make.Text(button.transform, "Watch", "Watch an ad").gameObject;
+            var time = Make.Text(button.transform, "Time", "");
+            var ads = button.gameObject.AddComponent<AdsRewardBtn>().Set("btn", button).Set("imgIcon", button.GetComponent<Image>()).Set("textTime", time)
+                .Set("ItemForTimer", new[] { time.gameObject }).Set("ItemForActive", new[] { watch });
+            chest.Set("adsRewardBtn", ads);
         }
     }
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The background music player.
+/// The background music player: one looping source kept through scene loads, playing at the
+/// music volume.
 /// </summary>
 public class MyMusic
 {
@@ -19,8 +20,29 @@ public class MyMusic
 		}
 	}
 
-	/// <summary>Music volume, 0..1.</summary>
-	public static float volume = 1f;
+	private static float _volume = 1f;
+
+	private readonly AudioSource _source;
+
+	private MyMusic()
+	{
+		GameObject obj = new GameObject("Music");
+		Object.DontDestroyOnLoad(obj);
+		_source = obj.AddComponent<AudioSource>();
+		_source.loop = true;
+		_source.volume = _volume;
+	}
+
+	/// <summary>Music volume, 0..1, of the music playing.</summary>
+	public static float volume
+	{
+		get { return _volume; }
+		set
+		{
+			_volume = value;
+			instance._source.volume = value;
+		}
+	}
 
 	/// <summary>
 	/// Stops the music sources of the loaded scenes before the region is unloaded.

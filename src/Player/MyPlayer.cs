@@ -85,6 +85,7 @@ public class MyPlayer
 
 	/// <summary>
 	/// Changes HP by value, kept between 0 and MAX_HP; isDamage marks a hit taken from the world.
+	/// At 0 the player dies: the death screen shows.
 	/// </summary>
 	public void AddHP(float value, bool isDamage)
 	{
@@ -93,6 +94,10 @@ public class MyPlayer
 		if (isDamage && value < 0f)
 		{
 			statistic.GetDamage -= value;
+		}
+		if (hp <= 0f)
+		{
+			SceneController.instance.panelDie.Show();
 		}
 	}
 

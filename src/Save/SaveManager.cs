@@ -208,6 +208,23 @@ public class SaveManager : MonoBehaviour
 		done();
 	}
 
+	/// <summary>
+	/// Puts a building up at position in this region, saved with its buildings, and counts it.
+	/// </summary>
+	public BuildBlock AddBuilding(string name, int buildType, Vector3 position)
+	{
+		int id = 1;
+		foreach (int key in _buildings.buildings.Keys)
+		{
+			id = Mathf.Max(id, key + 1);
+		}
+		BuildingTemplate building = new BuildingTemplate { uniqueId = id, name = name, buildType = buildType, position = position, rotation = Quaternion.identity };
+		_buildings.buildings[id] = building;
+		MyPlayer.instance.statistic.Builds++;
+		Events.instance.Raise(new EventBuildingSpawn { building = building });
+		return SceneIsland.instance.spawnBuildingController.GetBuildBlock(id);
+	}
+
 	/// <summary>Leaves a box with the stacks on the ground of this region, saved with its buildings.</summary>
 	public void AddBox(List<PlayerItemsTemplate> items, Vector3 position)
 	{

@@ -1,5 +1,6 @@
 /// <summary>
-/// The ad network: interstitials at placements, unless switched off or ads are off for the player.
+/// The ad network: interstitials at placements, unless switched off or ads are off for the player,
+/// and rewarded ads.
 /// </summary>
 public static class MyAppodeal
 {
@@ -18,5 +19,11 @@ public static class MyAppodeal
 			return;
 		}
 		AdNetwork.ShowInterstitial(placement);
+	}
+
+	/// <summary>A rewarded ad, which the player asks for, at the placement.</summary>
+	public static void showRewarded(string placement)
+	{
+		AdNetwork.ShowRewarded(placement);
 	}
 }

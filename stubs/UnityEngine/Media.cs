@@ -188,10 +188,13 @@ namespace UnityEngine
     }
 
     // No audio device: nothing is heard.
+    /// <summary>Plays nothing: a one-shot sound is logged with its clip and volume.</summary>
     public class AudioSource : Behaviour
     {
         public bool loop;
+        public float volume = 1f;
         public void Stop() { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale) =>
+            Console.WriteLine("Sound: " + (clip ? clip.name : "none") + " at " + (volume * volumeScale).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
     }
 }

@@ -174,10 +174,10 @@ namespace UnityEngine.EventSystems
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
 
-    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp }
+    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
 
     /// <summary>Calls the entries of the pointer event that reaches the object, as a scene wires them.</summary>
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler
+    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
     {
         [Serializable] public class TriggerEvent : UnityEvent<BaseEventData> { }
 
@@ -199,5 +199,6 @@ namespace UnityEngine.EventSystems
         public void OnPointerExit(PointerEventData e) => Execute(EventTriggerType.PointerExit, e);
         public void OnPointerDown(PointerEventData e) => Execute(EventTriggerType.PointerDown, e);
         public void OnPointerUp(PointerEventData e) => Execute(EventTriggerType.PointerUp, e);
+        public void OnPointerClick(PointerEventData e) => Execute(EventTriggerType.PointerClick, e);
     }
 }

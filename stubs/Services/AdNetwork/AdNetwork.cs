@@ -4,4 +4,5 @@ using UnityEngine;
 public static class AdNetwork
 {
     public static void ShowInterstitial(string placement) => Debug.Log("Ad: interstitial at " + placement);
+    public static void ShowRewarded(string placement) => Debug.Log("Ad: rewarded at " + placement);
 }

@@ -1,4 +1,5 @@
-// Stand-in for the banner ad server that QuariToBannerDownloader posts to: an HTTP server on 127.0.0.1 holding a few banners.
+// Stand-in for the banner ad server that QuariToBannerDownloader posts to: an HTTP server on 127.0.0.1 holding a few
+// banners; it logs each request it answers.
 using System;
 using System.IO;
 using System.Linq;
@@ -64,6 +65,7 @@ public static class BannerServer
     static void Answer(HttpListenerContext c)
     {
         string path = c.Request.Url.AbsolutePath;
+        Console.WriteLine("BannerServer: " + c.Request.HttpMethod + " " + path);
         byte[] body = null;
         if (c.Request.HttpMethod == "POST" && path == "/")
         {

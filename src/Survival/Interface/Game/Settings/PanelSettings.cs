@@ -205,9 +205,7 @@ namespace Survival.Interface.Game.Settings
                 toggleFog.isOn = MyGameManager.fog;
             }
 
-            // Scene fog stays off whatever the toggle holds; only the stored flag follows the
-            // toggle.
-            RenderSettings.fog = false;
+            RenderSettings.fog = MyGameManager.fog;
         }
         #endregion
 
