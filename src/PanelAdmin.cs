@@ -488,10 +488,11 @@ public class PanelAdmin : MonoBehaviour
 	{
 		textPosition.text = UserControlPerson.instance.transform.position.ToString();
 		positionDropDown.ClearOptions();
-		// Saved teleport points live in PlayerPrefs under ARRAY_NAME; the dropdown shows only
-		// these saved points.
+		// The built-in points come first, then those saved in PlayerPrefs under ARRAY_NAME, as
+		// BtnTeleportPosition and BtnDeletePosition index them.
 		Vector3[] posEnemies = PlayerPrefsX.GetVector3Array(ARRAY_NAME);
-		List<Vector3> list = new List<Vector3>(posEnemies);
+		List<Vector3> list = new List<Vector3>(points);
+		list.AddRange(posEnemies);
 		foreach (Vector3 vector3 in list)
 		{
 			// Заполняем

@@ -21,7 +21,9 @@ public class SettingsTests : HostTests
 			+ "tap " + Panel + "ToggleHardcore\ntap " + Panel + "BtnLanguage\ntap " + Panel + "BtnYoutube\ntap Option/PanelOption/BtnClose\n"
 			+ "press Controller/TouchArea\ndrag Controller/TouchArea 10 0\nrelease Controller/TouchArea\nshow CameraRig\nshow Music\nshow\n"
 			+ Admin + "type " + Back + "Gold 5\ntap " + Back + "BtnSetGold\ntap " + Back + "BtnTeleportPosition\ntap " + Back + "BtnClose\n"
-			+ Settings + "tap " + Panel + "BtnMoveToBed\nshow Players\nshow Option/PanelOption/Settings\ntap " + Panel + "BtnSaveExit\n");
+			+ Settings + "tap " + Panel + "BtnMoveToBed\nshow Players\nshow Option/PanelOption/Settings\n" + Admin + "tap " + Back + "BtnTeleportPosition\ntap " + Back + "BtnClose\n"
+			+ AddItem(18, 1) + "tap Controller/HUD/BtnBuild\ntap Controller/PanelSavePosition/BtnYes\n" + Admin + "pick " + Back + "PositionDropDown 1\n"
+			+ "tap " + Back + "BtnTeleportPosition\ntap " + Back + "BtnClose\n" + Settings + "tap " + Panel + "BtnMoveToBed\nshow Players\ntap " + Panel + "BtnSaveExit\n");
 		Assert.Contains("OpenURL: https://www.youtube.com/", output);
 		Assert.Contains("Analytics: set_difficult HARD", output);
 		Assert.Contains("CameraRig at (100, 0, 100) turned (0, 10, 0)", Screen(output, 0));
@@ -32,6 +34,7 @@ public class SettingsTests : HostTests
 		const string Kept = @"BtnLanguage \[image Russian\][\s\S]*ToggleHardcore \[toggle on\][\s\S]*SliderAutoDistance \[slider 1\][\s\S]*SliderMusic \[slider 0.3\]\s+"
 			+ @"SliderSound \[slider 0.5\]\s+SliderSensitivity \[slider 0\]\s+ToggleFog \[toggle off\][\s\S]*ToggleAutoTarget \[toggle off\][\s\S]*QualityText ""Среднее""";
 		Assert.Matches(Kept, Screen(output, 4));
+		Assert.Contains("Player(Clone) at (20, 0, 180)", Screen(output, 5));
 
 		output = Play(Start + Continue + Settings + "show Option/PanelOption/Settings\ntap Option/PanelOption/Tabs/TabPlayer\nshow Option/PanelOption/Player/Statistics\n");
 		Assert.Matches(Kept, Screen(output, 0));
