@@ -8,6 +8,7 @@
 //                         lifts), the pressed object pointer up, as in Unity's event system
 //   drag PATH X Y         begin drag, drag to (X, Y), one frame, end drag; while pressed, the drag ends at release
 //   wait SECONDS          frames of simulated time       show [PATH]   the screen (ScreenText)
+//   menu PATH ITEM        the editor's context menu: runs the [ContextMenu(ITEM)] method of a component at PATH
 // PATH: names from a root down, "Canvas/PanelMenu/BtnNew"; quote it if a name has spaces and a value follows.
 // Controls must be active in the hierarchy; tap, toggle, slide, type and pick need them interactable too.
 using System;
@@ -21,7 +22,7 @@ namespace Example
 {
     public static class Commands
     {
-        const string Known = "tap, toggle, slide, type, pick, press, release, drag, wait, show, quit";
+        const string Known = "tap, toggle, slide, type, pick, press, release, drag, wait, show, menu, quit";
 
         public static void Run(string line)
         {
@@ -43,6 +44,7 @@ namespace Example
                 case "drag" when t.Count > 2 && Num(t[t.Count - 2], out x) && Num(last, out y): Drag(PathOf(t, 2), new Vector2(x, y)); break;
                 case "wait" when t.Count == 1 && Num(last, out x) && x >= 0: Player.Wait(x); break;
                 case "show": ScreenText.Show(t.Count == 0 ? null : PathOf(t, 0)); break;
+                case "menu" when t.Count > 1: Menu(PathOf(t, 1), last); break;
                 default: Console.WriteLine("unknown or incomplete command: " + line + " (" + Known + ")"); break;
             }
         }
@@ -155,6 +157,17 @@ namespace Example
                 foreach (var h in Enabled<IEndDragHandler>(target)) Call(() => h.OnEndDrag(dragEvent));
                 dragged = null;
             }
+        }
+
+        static void Menu(string path, string item)
+        {
+            var go = EngineHost.Find(path);
+            if (!go) { Console.WriteLine("no object " + path); return; }
+            foreach (var c in go.GetComponents<MonoBehaviour>())
+                foreach (var m in c.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                    foreach (ContextMenu a in m.GetCustomAttributes(typeof(ContextMenu), true))
+                        if (a.menuItem == item && m.GetParameters().Length == 0) { Call(() => m.Invoke(c, null)); return; }
+            Console.WriteLine(path + " has no context menu item " + item);
         }
 
         // Finding what the finger reaches

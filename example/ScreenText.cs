@@ -1,9 +1,10 @@
-// The screen as text (`show [PATH]`): every active object under PATH (or, after "(fog)" or "(no fog)", every root,
-// under its scene's name in brackets) indented by depth, then what its enabled UI components show:
+// The screen as text (`show [PATH]`): every active object under PATH (or, after "(fog)" or "(no fog)" and the skybox's
+// two front textures and their blend, every root, under its scene's name in brackets) indented by depth, then what
+// its enabled components show:
 //   Title "Survival"        a Text
 //   Icon [image coin]       an Image with a sprite (and "fill 0.5" below 1); images without a sprite are left out
 //   BtnNew [button]         [button not interactable], [toggle on], [slider 0.5], [input "Bob"], [dropdown 1 "High"]
-//   Music [audio 0.5]       a sound source at its volume
+//   Music [audio 0.5]       a sound source at its volume; Dodo [animator State 3, WalkSpeed 1]: an animator's values
 //   Player at (1, 0, 2)     a world object (no RectTransform) away from its parent: its world position, and
 //                           "turned (0, 135, 0)" (its Euler angles) when turned from its parent
 // Inactive objects are not on screen and are left out with their children.
@@ -24,7 +25,9 @@ namespace Example
             if (path == null)
             {
                 string scene = null;
-                Console.WriteLine(RenderSettings.fog ? "(fog)" : "(no fog)");
+                var sky = RenderSettings.skybox;
+                Console.WriteLine((RenderSettings.fog ? "(fog)" : "(no fog)") + (sky == null ? "" : " (sky " + sky.GetTexture("_FrontTex")?.name
+                    + " to " + sky.GetTexture("_FrontTex1")?.name + ", blend " + F(sky.GetFloat("_Blend")) + ")"));
                 foreach (var root in EngineHost.RootObjects())
                 {
                     if (!root.activeSelf) continue;
@@ -67,6 +70,13 @@ namespace Example
                     case Toggle t: parts.Add(Control("toggle " + (t.isOn ? "on" : "off"), t)); break;
                     case Slider s: parts.Add(Control("slider " + F(s.value), s)); break;
                     case AudioSource a: parts.Add("[audio " + F(a.volume) + "]"); break;
+                    case Animator an:
+                        var values = new List<string>();
+                        foreach (var p in an.parameters)
+                            values.Add(p.name + " " + (p.type == AnimatorControllerParameterType.Int ? an.GetInteger(p.name).ToString() : F(an.GetFloat(p.name))));
+                        values.Sort(StringComparer.Ordinal);
+                        if (values.Count > 0) parts.Add("[animator " + string.Join(", ", values) + "]");
+                        break;
                     case InputField f: parts.Add(Control("input " + Quote(f.text), f)); break;
                     case Dropdown d:
                         string shown = d.value < d.options.Count ? " " + Quote(d.options[d.value].text) : "";

@@ -51,6 +51,7 @@ public class SkyboxSwap : MonoBehaviour
     private float _dayStart = 7f;
     private float _eveningStart = 17f;
     private float _nightStart = 19f;
+    private float _lastHour;
     /// <summary>
     /// Initialisation method.
     /// Gets current day moment and sets starting skybox.
@@ -61,6 +62,7 @@ public class SkyboxSwap : MonoBehaviour
         // Sets the sky instantly at start, so no 30 second fade plays on load.
         var timeOfDay = UpdateTimeOfDay();
         SetTimeOfDay(timeOfDay, true);
+        _lastHour = TOD_Sky.Instance.Cycle.Hour;
         // The second texture slot always holds the evening set; only the first slot is swapped at
         // runtime.
         SetMaterialEveningTexture(EveningTextures);
@@ -71,6 +73,13 @@ public class SkyboxSwap : MonoBehaviour
     /// </summary>
     public void Update()
     {
+        // The hour going back means the sky's clock passed midnight: a new day on the island.
+        if (TOD_Sky.Instance.Cycle.Hour < _lastHour)
+        {
+            MyPlayer.instance.statistic.daysCount++;
+        }
+        _lastHour = TOD_Sky.Instance.Cycle.Hour;
+
         var timeOfDay = UpdateTimeOfDay();
 
         // Acts only when the period changes, so a fade is not restarted every frame.

@@ -63,7 +63,7 @@ public class SettingsTests : HostTests
 		Assert.Contains("Ad: rewarded at RewardedChest", output);
 		Assert.Matches(@"BtnRewardedAd \[button not interactable\]\s+Time ""04:5\d""", Screen(output, 6));
 		Assert.Matches(@"BtnRewardedAd \[button\]\s+Watch ""Watch an ad""", Screen(output, 7));
-		Assert.Matches(@"BtnTame at \(102, 2, 100\) turned \(11.768, 216.5\d*, 0\)", Screen(output, 8));
+		Assert.Contains("BtnTame at (100, 2, 103) turned (7.001, 180, 0)", Screen(output, 8));
 		int on = 0;
 		for (int i = 9; i < 21; i++)
 		{
@@ -109,7 +109,7 @@ public class SettingsTests : HostTests
 		Assert.Contains("FPS", Screen(output, 1));
 		Assert.Contains("Dodo at (101.5, 0, 100)", Screen(output, 2));
 		string admin = Screen(output, 3);
-		Assert.Matches(@"BagSize \[input ""3""\][\s\S]*Time \[input ""18.5""\][\s\S]*ToggleRainNow \[toggle on\]", admin);
+		Assert.Matches(@"BagSize \[input ""3""\][\s\S]*Time \[input ""18\.5\d*""\][\s\S]*ToggleRainNow \[toggle on\]", admin);
 		Assert.Matches(@"ToggleSkillFireboll \[toggle on\][\s\S]*SliderEnergy \[slider 1\][\s\S]*ToggleNoAds \[toggle on\]", admin);
 		Assert.Contains("Notification 10 at", output);
 		Assert.Contains("Analytics: test_event", output);

@@ -1,6 +1,6 @@
 // "UI_Controller": SceneController with the in-game HUD (the menu hides it): quick food, a blinking hint, share,
-// admin, and stand-ins for the player's walk up to a gate, a workbench, a box on the ground, into water, and for
-// putting up the bag's building; the camera's touch area, the item notices, the panels its Awake sets up (death,
+// admin, and stand-ins for the player's walk up to a gate, a workbench, a box on the ground, into water, for a hit,
+// a bow shot, the fireball skill, walking, and putting up the bag's building; the camera's touch area, the item notices, the panels its Awake sets up (death,
 // after-resurrect, loot, bed, system message, building), the share dialog, the admin panel and the cave effect.
 using Survival.Interface.Game;
 using Survival.Interface.Game.AfterResurrect;
@@ -38,6 +38,15 @@ namespace Example
             Make.Button(h, "BtnWater", "Water", () => UserControlPerson.instance.m_Character.inWater ^= true);
             // Walking up to a box on the ground, as its trigger does.
             Make.Button(h, "BtnBox", "Box", () => SceneController.instance.panelLoot.Show(SceneIsland.instance.saveManager.GetBox(SceneIsland.instance.player.position)));
+            // The player's hands and feet: a hit on the target in reach, the bow drawn while pressed and shot when
+            // released (as the animation's events do), the fireball skill, and walking ahead while pressed.
+            Make.Button(h, "BtnHit", "Hit", () => MyPlayer.instance.Attack(SceneIsland.instance.playerAutoTarget.GetTarget(),
+                (int)MyPlayer.instance.stats.GetStatValue(StatEnum.ATTACK), string.Empty, string.Empty));
+            Make.Button(h, "BtnShoot", "Shoot").gameObject
+                .On(EventTriggerType.PointerDown, () => ShootController.instance.ShootStart()).On(EventTriggerType.PointerUp, () => ShootController.instance.ShootEvent());
+            Make.Button(h, "BtnFireball", "Fireball", () => MyPlayer.instance.skills.Use(SkillsEnum.Fireboll));
+            Make.Button(h, "BtnWalk", "Walk").gameObject.On(EventTriggerType.PointerDown, () => UserControlPerson.instance.m_Character.isMovig = true)
+                .On(EventTriggerType.PointerUp, () => UserControlPerson.instance.m_Character.isMovig = false);
             // Putting up the bag's building where the player stands, as the build mode's place button does.
             var building = Make.Ui<PanelBuilding>("PanelBuilding", canvas);
             Make.Button(h, "BtnBuild", "Build", building.Place);

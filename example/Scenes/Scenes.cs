@@ -32,6 +32,14 @@ namespace Example
                 EngineHost.RegisterPrefab("prefab/Dinos/" + name, () => IslandScene.Animal(name, id));
                 EngineHost.RegisterPrefab("prefab/NPC_UI/" + name, () => Make.Object(name));
             }
+            // The projectiles (an arrow, the fireball skill with its explosion) and the scenery the editor helpers place.
+            EngineHost.RegisterPrefab("prefab/Bullet/Arrow", () => Make.Object<Survival.Items.Bullet>("Arrow").gameObject);
+            EngineHost.RegisterPrefab("prefab/Bullet/Fireboll", () =>
+            {
+                var ball = Make.Object<Fireboll>("Fireboll").Set("power", 30f);
+                return ball.Set("Explosion", Make.Object("Explosion", ball.transform, typeof(ParticleSystem))).gameObject;
+            });
+            foreach (var name in new[] { "palm2", "bush" }) EngineHost.RegisterPrefab("prefab/Static/" + name, () => Make.Object(name));
             // The buildings that building items put up.
             foreach (var name in new[] { "Bonfire", "Bed" })
                 EngineHost.RegisterPrefab("prefab/Buildings/" + name, () => Make.Object(name, null, typeof(Survival.Building.BuildBlock)));

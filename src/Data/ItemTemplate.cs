@@ -44,6 +44,10 @@ public class ItemTemplate
 	[XmlAttribute("defense")]
 	public float defense;
 
+	/// <summary>Game seconds a building of this item stands once put up; 0 for good.</summary>
+	[XmlAttribute("lifetime")]
+	public float lifetime;
+
 	/// <summary>HP restored when used (food, medicine).</summary>
 	[XmlAttribute("hp")]
 	public float hp;

@@ -30,6 +30,7 @@ public class ParseObjects
 	private NPCCollection _npcs;
 	private ResourceCollection _resources;
 	private SceneCollection _scene;
+	private TestCollection _test;
 	private SaveTemp _temp;
 	private SavePlayerStatistic _playerStatistic;
 	private PetResurrectionTimersCollection _timerResPetCollection;
@@ -89,6 +90,19 @@ public class ParseObjects
 				_npcs = NPCCollection.LoadFromTextAsset("Data/npcs");
 			}
 			return _npcs;
+		}
+	}
+
+	/// <summary>The test switches, Resources "Data/test".</summary>
+	public TestCollection test
+	{
+		get
+		{
+			if (_test == null)
+			{
+				_test = TestCollection.LoadFromTextAsset("Data/test");
+			}
+			return _test;
 		}
 	}
 

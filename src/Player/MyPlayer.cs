@@ -102,13 +102,24 @@ public class MyPlayer
 	}
 
 	/// <summary>
-	/// Deals damage to the wild animal hit; a killed animal is counted and leaves the world until
-	/// ANIMAL_RESPAWN_TIME game seconds have passed.
+	/// A hit on target: a resource is used up (test switch ATTACKED_RESOURCE); a wild animal takes
+	/// the damage and fights back, and a killed one is counted and leaves the world until
+	/// ANIMAL_RESPAWN_TIME game seconds have passed (test switch ATTACKED_DINO).
 	/// </summary>
 	public void Attack(Transform target, int damage, string weapon, string effect)
 	{
+		ResourceObject resource = target != null ? target.GetComponent<ResourceObject>() : null;
+		if (resource != null)
+		{
+			if (ParseObjects.instance.test.ATTACKED_RESOURCE)
+			{
+				UseUpResource(resource);
+			}
+			return;
+		}
+
 		AnimalObject animal = target != null ? target.GetComponent<AnimalObject>() : null;
-		if (animal == null || animal.CompareTag("PlayerPet") || damage <= 0)
+		if (animal == null || animal.CompareTag("PlayerPet") || damage <= 0 || !ParseObjects.instance.test.ATTACKED_DINO)
 		{
 			return;
 		}
@@ -120,6 +131,7 @@ public class MyPlayer
 		if (npc != null && taken < npc.stats.max_hp)
 		{
 			_animalDamage[animal.uniqueId] = taken;
+			animal.GetComponent<NPCAnimalController>().Attacked();
 			return;
 		}
 
@@ -130,6 +142,20 @@ public class MyPlayer
 		statistic.KillsDict[animal.typeId] = kills + 1;
 		animals.despawned.Add(new ResourceDespawed(animal.uniqueId, statistic.time + ANIMAL_RESPAWN_TIME));
 		Events.instance.Raise(new EventAnimalDespawn { objectUniqueId = animal.uniqueId });
+	}
+
+	/// <summary>
+	/// The resource is gathered and leaves the world until its respawn time (data "resources")
+	/// has passed.
+	/// </summary>
+	private void UseUpResource(ResourceObject resource)
+	{
+		ResourceTemplate template = ParseObjects.instance.resources.GetResource(resource.typeId);
+		int gathered;
+		statistic.ResourcesDict.TryGetValue(resource.typeId, out gathered);
+		statistic.ResourcesDict[resource.typeId] = gathered + 1;
+		resources.despawned.Add(new ResourceDespawed(resource.uniqueId, statistic.time + (long)(template != null ? template.respawn_time : 0f)));
+		Events.instance.Raise(new EventResourceDespawn { objectUniqueId = resource.uniqueId });
 	}
 
 	#endregion
@@ -205,13 +231,13 @@ public class MyPlayer
 	}
 
 	/// <summary>
-	/// Takes count units of the named item, unequipped stacks first. A stack taken whole leaves
-	/// the inventory with its itemCount unchanged (EventItemDelete); a partly taken one raises
-	/// EventItemUpdateCount.
+	/// Takes count units of the named item, the equipped stack first (a shot takes its arrow from
+	/// the quiver). A stack taken whole leaves the inventory with its itemCount unchanged
+	/// (EventItemDelete); a partly taken one raises EventItemUpdateCount.
 	/// </summary>
 	public void DeleteItem(string itemName, int count)
 	{
-		foreach (bool equipped in new[] { false, true })
+		foreach (bool equipped in new[] { true, false })
 		{
 			for (int i = items.Items.Count - 1; i >= 0 && count > 0; i--)
 			{
@@ -339,11 +365,13 @@ public class MyPlayer
 		DeleteItem(item.itemName, 1);
 	}
 
-	/// <summary>Wears the equipped bow by one shot; a worn-out bow is gone.</summary>
+	/// <summary>
+	/// Wears the equipped bow by one shot (test switch DURABILITY_ITEM); a worn-out bow is gone.
+	/// </summary>
 	public void UpdateDurabilityShoot()
 	{
 		PlayerItemsTemplate bow = items.GetItemInSlot(EquipedSlot.BothArm);
-		if (bow == null || bow.itemInfo.type != WeaponType.Bow || bow.itemInfo.durability <= 0f)
+		if (bow == null || bow.itemInfo.type != WeaponType.Bow || bow.itemInfo.durability <= 0f || !ParseObjects.instance.test.DURABILITY_ITEM)
 		{
 			return;
 		}

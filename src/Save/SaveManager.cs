@@ -209,20 +209,42 @@ public class SaveManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Puts a building up at position in this region, saved with its buildings, and counts it.
+	/// Puts the item's building up at position in this region, saved with its buildings, counted,
+	/// and due to fall apart when its lifetime is over.
 	/// </summary>
-	public BuildBlock AddBuilding(string name, int buildType, Vector3 position)
+	public BuildBlock AddBuilding(ItemTemplate item, Vector3 position)
 	{
 		int id = 1;
 		foreach (int key in _buildings.buildings.Keys)
 		{
 			id = Mathf.Max(id, key + 1);
 		}
-		BuildingTemplate building = new BuildingTemplate { uniqueId = id, name = name, buildType = buildType, position = position, rotation = Quaternion.identity };
+		BuildingTemplate building = new BuildingTemplate { uniqueId = id, name = item.itemName, buildType = item.itemId, position = position, rotation = Quaternion.identity };
 		_buildings.buildings[id] = building;
-		MyPlayer.instance.statistic.Builds++;
+		MyPlayer player = MyPlayer.instance;
+		player.statistic.Builds++;
+		if (item.lifetime > 0f)
+		{
+			player.buildings.despawned.Add(new ResourceDespawed(id, player.statistic.time + (long)item.lifetime));
+		}
 		Events.instance.Raise(new EventBuildingSpawn { building = building });
 		return SceneIsland.instance.spawnBuildingController.GetBuildBlock(id);
+	}
+
+	/// <summary>A building that fell apart is no longer saved.</summary>
+	private void Awake()
+	{
+		Events.instance.AddListener<EventBuildingDespawn>(BuildingDespawnListener);
+	}
+
+	private void OnDestroy()
+	{
+		Events.instance.RemoveListener<EventBuildingDespawn>(BuildingDespawnListener);
+	}
+
+	private void BuildingDespawnListener(EventBuildingDespawn arg)
+	{
+		_buildings.buildings.Remove(arg.id);
 	}
 
 	/// <summary>Leaves a box with the stacks on the ground of this region, saved with its buildings.</summary>

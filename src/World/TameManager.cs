@@ -4,7 +4,7 @@ using UnityEngine;
 /// Taming of wild animals in the region: a wild animal that can be tamed shows its tame button
 /// while the player is within reach. And the called pet in the world: when the player calls a pet
 /// (MyPlayer.pet) its animal, taken from the pool, appears beside the player as a pet; when the
-/// pet is dismissed or dies it goes back to the pool.
+/// pet is dismissed or dies it is a wild animal again and goes back to the pool.
 /// </summary>
 public class TameManager : MonoBehaviour
 {
@@ -57,6 +57,7 @@ public class TameManager : MonoBehaviour
 
 		if (_pet)
 		{
+			_pet.GetComponent<AnimalComponentManager>().SetNPC();
 			PullObjects.Return(_pet);
 			_pet = null;
 		}

@@ -29,6 +29,18 @@ public class ThirdPersonCharacter : MonoBehaviour
 		equipment = GetComponentInChildren<EquipmentManager>();
 	}
 
+	/// <summary>Walking speed, metres a second.</summary>
+	private const float WALK_SPEED = 2f;
+
+	/// <summary>While moving, the character walks the way it faces.</summary>
+	private void Update()
+	{
+		if (isMovig)
+		{
+			transform.position += transform.forward * WALK_SPEED * Time.deltaTime;
+		}
+	}
+
 	/// <summary>Plays the hide animation for the item being taken off, then the take one.</summary>
 	public void Hide(PlayerItemsTemplate item)
 	{

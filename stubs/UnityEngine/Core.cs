@@ -80,6 +80,7 @@ namespace UnityEngine
     public static class RenderSettings
     {
         public static bool fog { get; set; } = true;
+        public static Material skybox { get; set; }
     }
 
     public static class PlayerPrefs

@@ -53,6 +53,18 @@ namespace UnityEngine
             return ms.ToArray();
         }
 
+        public void SetPixel(int x, int y, Color color)
+        {
+            int i = (Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)) * 4;
+            rgba[i] = (byte)(color.r * 255);
+            rgba[i + 1] = (byte)(color.g * 255);
+            rgba[i + 2] = (byte)(color.b * 255);
+            rgba[i + 3] = (byte)(color.a * 255);
+        }
+
+        // Pixels are read where they are kept: nothing to upload.
+        public void Apply() { }
+
         public Color GetPixel(int x, int y)
         {
             x = Mathf.Clamp(x, 0, width - 1);
@@ -141,11 +153,26 @@ namespace UnityEngine
 
         public float speed = 1f;
 
+        static readonly Dictionary<int, string> names = new Dictionary<int, string>();
+
         public static int StringToHash(string name)
         {
             uint h = 2166136261;
             foreach (char c in name) h = (h ^ c) * 16777619;
+            names[(int)h] = name;
             return (int)h;
+        }
+
+        /// <summary>The parameters set so far (a controller's are all that it declares).</summary>
+        public AnimatorControllerParameter[] parameters
+        {
+            get
+            {
+                var list = new List<AnimatorControllerParameter>();
+                foreach (var id in ints.Keys) list.Add(new AnimatorControllerParameter { name = names[id], type = AnimatorControllerParameterType.Int });
+                foreach (var id in floats.Keys) list.Add(new AnimatorControllerParameter { name = names[id], type = AnimatorControllerParameterType.Float });
+                return list.ToArray();
+            }
         }
 
         public void SetFloat(string name, float value) => floats[StringToHash(name)] = value;
@@ -173,6 +200,14 @@ namespace UnityEngine
             if (nextState == null || Time.time >= transitionEnd) return new AnimatorClipInfo[0];
             return new[] { new AnimatorClipInfo { clip = new AnimationClip { name = nextState, length = 1f } } };
         }
+    }
+
+    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4 }
+
+    public class AnimatorControllerParameter
+    {
+        public string name;
+        public AnimatorControllerParameterType type;
     }
 
     public sealed class LODGroup : Component { }

@@ -8,7 +8,7 @@ public enum TOD_WeatherType { Clear, Rain, Storm, Fog }
 
 public class TOD_CycleParameters
 {
-    /// <summary>Hour of the day, 0 to 24. It moves only when set: the plug-in's clock component is not part of the game.</summary>
+    /// <summary>Hour of the day, 0 to 24, moved by a TOD_Time clock in the scene or set.</summary>
     public float Hour = 12f;
 }
 
@@ -24,6 +24,18 @@ public class TOD_Sky : MonoBehaviour
     void OnDestroy()
     {
         if (ReferenceEquals(Instance, this)) Instance = null;
+    }
+}
+
+/// <summary>The sky's clock: on the sky's object, it moves the hour on in (scaled) time, a day every DayLengthInMinutes.</summary>
+public class TOD_Time : MonoBehaviour
+{
+    public float DayLengthInMinutes = 30f;
+
+    void Update()
+    {
+        var cycle = GetComponent<TOD_Sky>().Cycle;
+        cycle.Hour = (cycle.Hour + Time.deltaTime * 24f / (DayLengthInMinutes * 60f)) % 24f;
     }
 }
 

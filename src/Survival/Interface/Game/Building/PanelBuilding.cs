@@ -18,7 +18,7 @@ namespace Survival.Interface.Game.Building
 
 			ItemTemplate info = item.itemInfo;
 			MyPlayer.instance.DeleteItem(info.itemName, 1);
-			Survival.Building.BuildBlock block = SceneIsland.instance.saveManager.AddBuilding(info.itemName, info.itemId, SceneIsland.instance.player.position);
+			Survival.Building.BuildBlock block = SceneIsland.instance.saveManager.AddBuilding(info, SceneIsland.instance.player.position);
 			if (block != null && info.itemName == "Bed")
 			{
 				SceneController.instance.panelSavePosition.Show(block);
