@@ -41,10 +41,10 @@ public class WorldTests : HostTests
 			+ "tap Option/PanelOption/BtnClose\nwait 1\npress Controller/HUD/BtnShoot\nshow Players/Player(Clone)/ArrowHand\nrelease Controller/HUD/BtnShoot\n"
 			+ Inventory + Admin + "toggle " + Back + "ToggleSkillFireboll on\ntap " + Back + "BtnClose\ntap Controller/HUD/BtnFireball\nshow PullObjects\n"
 			+ "tap Controller/HUD/BtnFireball\n");
-		Assert.Equal(1, Regex.Matches(output, "Sound: AttackBow").Count);
+		Assert.Single(Regex.Matches(output, "Sound: AttackBow"));
 		Assert.Contains("ArrowHand\n  Arrow", Screen(output, 0).Replace("\r", ""));
 		Assert.Matches(@"Icon \[image Bow\]\s+Durability \[slider 0.983\]\s+Item_4 \[toggle off\]\s+Equipped \[image equipped\]\s+Icon \[image Arrow\]\s+Count ""30""\s+Item_5 \[toggle off not", Screen(output, 1));
-		Assert.Equal(1, Regex.Matches(output, "popali: Dodo").Count);
+		Assert.Single(Regex.Matches(output, "popali: Dodo"));
 		Assert.Matches(@"_Arrow\s+_Fireboll", Screen(output, 2));
 	}
 
