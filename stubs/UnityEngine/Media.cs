@@ -62,9 +62,6 @@ namespace UnityEngine
             rgba[i + 3] = (byte)(color.a * 255);
         }
 
-        // Pixels are read where they are kept: nothing to upload.
-        public void Apply() { }
-
         public Color GetPixel(int x, int y)
         {
             x = Mathf.Clamp(x, 0, width - 1);
@@ -202,7 +199,7 @@ namespace UnityEngine
         }
     }
 
-    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4 }
+    public enum AnimatorControllerParameterType { Float = 1, Int = 3 }
 
     public class AnimatorControllerParameter
     {
