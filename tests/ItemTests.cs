@@ -53,11 +53,13 @@ public class ItemTests : HostTests
 		string admin = "Controller/PanelAdmin/Back/";
 		string output = Play(Start + Create(1, false) + Admin + "pick " + admin + "ItemDropDown 4\n" + string.Concat(System.Linq.Enumerable.Repeat("tap " + admin + "BtnAddItem\n", 4))
 			+ "show Controller/PanelNewItem\nwait 2\nshow Controller/PanelNewItem\ntype " + admin + "Gold 250\ntap " + admin + "BtnSetGold\nshow Controller/PanelNewItem\n"
+			+ "wait 2\ntype " + admin + "Gold 30\ntap " + admin + "BtnSetGold\nshow Controller/PanelNewItem\n"
 			+ "wait 2\ntap " + admin + "BtnRemoveAll\nshow Controller/PanelNewItem\n");
 		Assert.Equal(3, Regex.Matches(Screen(output, 0), @"Notice\(Clone\)\s+Icon \[image Apple\]\s+Count ""20""").Count);
 		Assert.DoesNotContain("Notice", Screen(output, 1));
-		Assert.Matches(@"Icon \[image GOLD\]\s+Count ""-250""", Screen(output, 2));
-		Assert.Equal(3, Regex.Matches(Screen(output, 3), @"Deleted \[image delete\]").Count);
+		Assert.Matches(@"Icon \[image GOLD\]\s+Count ""250""", Screen(output, 2));
+		Assert.Matches(@"Icon \[image GOLD\]\s+Count ""-220""", Screen(output, 3));
+		Assert.Equal(3, Regex.Matches(Screen(output, 4), @"Deleted \[image delete\]").Count);
 	}
 
 	/// <summary>A food with none left can't be picked; eating the last unit moves to another food, then clears.</summary>
@@ -82,13 +84,15 @@ public class ItemTests : HostTests
 	public void Job11_LootWindowOnADroppedBox()
 	{
 		string loot = "Controller/PanelLoot";
-		string output = Play(Start + Create(1, false) + "tap Controller/HUD/BtnBox\nshow " + loot + "\n" + Admin + "tap Controller/PanelAdmin/Back/BtnDropAll\n"
-			+ "tap Controller/PanelAdmin/Back/BtnClose\ntap Controller/HUD/BtnBox\ntap " + loot + "/Loot_1\ntap " + loot + "/Loot_2\ntap " + loot + "/Loot_2\nshow " + loot
+		string output = Play(Start + Create(1, false) + AddItem(10, 1) + AddItem(11, 20) + AddItem(5, 3) + AddItem(6, 4)
+			+ "tap Controller/HUD/BtnBox\nshow " + loot + "\n" + Admin + "tap Controller/PanelAdmin/Back/BtnDropAll\n"
+			+ "tap Controller/PanelAdmin/Back/BtnClose\ntap Controller/HUD/BtnBox\ntap " + loot + "/Loot_1\ntap " + loot + "/Loot_2\ntap " + loot + "/Loot_2\ntap " + loot + "/Loot_6\nshow " + loot
 			+ "\ntap " + loot + "/BtnClose\n" + Admin + "tap Controller/PanelAdmin/Back/BtnTeleportPosition\ntap Controller/PanelAdmin/Back/BtnClose\n"
 			+ "tap Controller/HUD/BtnBox\nshow " + loot + "\n");
 		Assert.Contains("Controller/PanelLoot is inactive", Screen(output, 0));
 		Assert.Matches(@"Loot_0 \[toggle off\]\s+Icon \[image Stone_Axe\]\s+Durability \[slider 1\]\s+Count ""1""\s+"
-			+ @"Loot_1 \[toggle on\]\s+Selected \[image select\]\s+Icon \[image Apple\]\s+Count ""5""\s+Loot_2 \[toggle off\]\s+Icon \[image Wood\]\s+Count ""5""\s+BtnClose", Screen(output, 1));
+			+ @"Loot_1 \[toggle on\]\s+Selected \[image select\]\s+Icon \[image Apple\]\s+Count ""5""\s+Loot_2 \[toggle off\]\s+Icon \[image Wood\]\s+Count ""5""", Screen(output, 1));
+		Assert.Matches(@"Loot_6 \[toggle on\]\s+Selected \[image select\]\s+Icon \[image Meat\]\s+Count ""4""", Screen(output, 1));
 		Assert.Contains("Controller/PanelLoot is inactive", Screen(output, 2));
 	}
 }

@@ -10,14 +10,14 @@ public class WorldTests : HostTests
 	private const string Shoot = "press Controller/HUD/BtnShoot\nrelease Controller/HUD/BtnShoot\n";
 	private const string Walk = "press Controller/HUD/BtnWalk\nwait 2\nrelease Controller/HUD/BtnWalk\n";
 
-	/// <summary>A gathered resource stays away through save and load until its time is up, then comes back;
+	/// <summary>A gathered resource stays away through save, restart and load until its time is up, then comes back;
 	/// buildings go when their lifetime is over (the bed's registration with it); the pool reuses what comes back.</summary>
 	[Fact]
 	public void Job22_WorldObjectsDespawnAndRespawn()
 	{
-		string output = Play(Start + Create(1, false) + "tap Controller/HUD/BtnHit\n" + AddItem(17, 1) + "tap Controller/HUD/BtnBuild\n" + AddItem(18, 1)
-			+ Admin + "tap " + Back + "BtnTeleportPosition\ntap " + Back + "BtnClose\ntap Controller/HUD/BtnBuild\ntap Controller/PanelSavePosition/BtnYes\n" + SaveExit
-			+ "tap Menu/PanelMenu/BtnContinue\nwait 2.5\nshow Resources\nshow Buildings\nwait 310\nshow Resources\nshow Buildings\nwait 920\nshow Buildings\n"
+		Play(Start + Create(1, false) + "tap Controller/HUD/BtnHit\n" + AddItem(17, 1) + "tap Controller/HUD/BtnBuild\n" + AddItem(18, 1)
+			+ Admin + "tap " + Back + "BtnTeleportPosition\ntap " + Back + "BtnClose\ntap Controller/HUD/BtnBuild\ntap Controller/PanelSavePosition/BtnYes\n" + SaveExit);
+		string output = Play(Start + "tap Menu/PanelMenu/BtnContinue\nwait 2.5\nshow Resources\nshow Buildings\nwait 310\nshow Resources\nshow Buildings\nwait 920\nshow Buildings\n"
 			+ Settings + "tap Option/PanelOption/Settings/BtnMoveToBed\nshow Players\ntap Option/PanelOption/BtnClose\n" + AddItem(17, 1) + "tap Controller/HUD/BtnBuild\n"
 			+ "show Buildings\nmenu PullObjects \"Print Stat\"\n");
 		Assert.Matches(@"Resources\s+Rock at \(94, 0, 100\)\s+Bush", Screen(output, 0));
@@ -30,22 +30,23 @@ public class WorldTests : HostTests
 		Assert.Matches(@"Bonfire 1\s+Bed 1", output);
 	}
 
-	/// <summary>A shot draws, fires and wears the bow and uses an arrow of the quiver's stack, whose end equips the
-	/// next stack; no arrows, no shot; the fireball flies and hits.</summary>
+	/// <summary>A shot draws, fires and wears the bow and uses an arrow of the quiver's stack, which stays equipped
+	/// until its end equips the next stack; no arrows, no shot; the fireball flies and hits.</summary>
 	[Fact]
 	public void Job23_ShootingArrowsAndTheFireball()
 	{
 		string player = "Option/PanelOption/Player/";
-		string output = Play(Start + Create(1, false) + AddItem(10, 1) + "wait 1\n" + Shoot + AddItem(11, 30) + AddItem(11, 1)
+		string output = Play(Start + Create(1, false) + AddItem(10, 1) + "wait 1\n" + Shoot + AddItem(11, 30) + AddItem(11, 3)
 			+ "tap Controller/HUD/BtnInventory\ntap Option/PanelOption/Tabs/TabPlayer\ntap " + player + "Slots/Quiver\ntap " + player + "List/Content/Item_1\n"
 			+ "tap Option/PanelOption/BtnClose\nwait 1\npress Controller/HUD/BtnShoot\nshow Players/Player(Clone)/ArrowHand\nrelease Controller/HUD/BtnShoot\n"
-			+ Inventory + Admin + "toggle " + Back + "ToggleSkillFireboll on\ntap " + Back + "BtnClose\ntap Controller/HUD/BtnFireball\nshow PullObjects\n"
-			+ "tap Controller/HUD/BtnFireball\n");
-		Assert.Single(Regex.Matches(output, "Sound: AttackBow"));
+			+ Admin + "toggle " + Back + "ToggleSkillFireboll on\ntap " + Back + "BtnClose\ntap Controller/HUD/BtnFireball\nshow PullObjects\n"
+			+ "tap Controller/HUD/BtnFireball\n" + Shoot + Inventory + Shoot + Inventory);
+		Assert.Equal(3, Regex.Matches(output, "Sound: AttackBow").Count);
 		Assert.Contains("ArrowHand\n  Arrow", Screen(output, 0).Replace("\r", ""));
-		Assert.Matches(@"Icon \[image Bow\]\s+Durability \[slider 0.983\]\s+Item_4 \[toggle off\]\s+Equipped \[image equipped\]\s+Icon \[image Arrow\]\s+Count ""30""\s+Item_5 \[toggle off not", Screen(output, 1));
+		Assert.Matches(@"Item_4 \[toggle off\]\s+Icon \[image Arrow\]\s+Count ""30""\s+Item_5 \[toggle off\]\s+Equipped \[image equipped\]\s+Icon \[image Arrow\]\s+Count ""1""", Screen(output, 2));
+		Assert.Matches(@"Icon \[image Bow\]\s+Durability \[slider 0.95\]\s+Item_4 \[toggle off\]\s+Equipped \[image equipped\]\s+Icon \[image Arrow\]\s+Count ""30""\s+Item_5 \[toggle off not", Screen(output, 3));
 		Assert.Single(Regex.Matches(output, "popali: Dodo"));
-		Assert.Matches(@"_Arrow\s+_Fireboll", Screen(output, 2));
+		Assert.Matches(@"_Arrow\s+_Fireboll", Screen(output, 1));
 	}
 
 	/// <summary>A drag orbits the camera with its pitch held between its limits; walking turns it behind the character.</summary>

@@ -58,7 +58,7 @@ public class EventUpdateAimCircle : GameEvent
 public class EventUpdateBalance : GameEvent
 {
 	public Currency currency;
-	/// <summary>New balance minus old balance.</summary>
+	/// <summary>Old balance minus new balance.</summary>
 	public int delta;
 }
 

@@ -84,10 +84,10 @@ public class PlayerItemsColection
 		return Items.Find(i => i.itemInfo != null && i.itemInfo.type == type && i.itemCount > 0);
 	}
 
-	/// <summary>The first stack of the named item, or null.</summary>
+	/// <summary>The equipped stack of the named item while it holds units, else the first one, or null.</summary>
 	public PlayerItemsTemplate GetItemWithName(string itemName)
 	{
-		return Items.Find(i => i.itemName == itemName && i.itemCount > 0);
+		return Items.Find(i => i.itemName == itemName && i.itemCount > 0 && i.isEquipped) ?? Items.Find(i => i.itemName == itemName && i.itemCount > 0);
 	}
 
 	/// <summary>

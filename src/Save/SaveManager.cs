@@ -167,7 +167,7 @@ public class SaveManager : MonoBehaviour
 		player.petCollection = data.pets.PetCollection.GetCollection();
 		_chests = data.chests;
 		ParseObjects.instance.Temp = temp = data.temp;
-		player.bedPosition = temp.bedPosition;
+		player.bedPosition = player.bedRegisterPosition = temp.bedPosition;
 		player.bedRegion = temp.bedRegion;
 		PanelFood.instance.SetCurrentFoodByName(temp.fast_food);
 

@@ -34,7 +34,7 @@ public static class Balance
 		get { return (int)Data.Golds; }
 		set
 		{
-			int delta = value - golds;
+			int delta = golds - value;
 			Data.Golds = value;
 			Changed(Currency.GOLD, delta);
 		}
@@ -45,7 +45,7 @@ public static class Balance
 		get { return (int)Data.CrystalEggs; }
 		set
 		{
-			int delta = value - crystalEgg;
+			int delta = crystalEgg - value;
 			Data.CrystalEggs = value;
 			Changed(Currency.SAPPHIRE, delta);
 		}

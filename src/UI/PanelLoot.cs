@@ -16,8 +16,8 @@ public class PanelLoot : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens the window on a box: one entry per stack (as many as there are entries), none
-	/// selected; no box leaves it closed.
+	/// Opens the window on a box: one entry per stack (clones of the first past the built ones),
+	/// none selected; no box leaves it closed.
 	/// </summary>
 	public void Show(DropBox box)
 	{
@@ -26,6 +26,14 @@ public class PanelLoot : MonoBehaviour
 			return;
 		}
 		gameObject.SetActive(true);
+		for (int i = icons.Length; i < box.items.Count; i++)
+		{
+			LootItemIconTemplate icon = Instantiate(icons[0]);
+			icon.name = "Loot_" + i;
+			icon.transform.SetParent(icons[0].transform.parent);
+			System.Array.Resize(ref icons, i + 1);
+			icons[i] = icon;
+		}
 		for (int i = 0; i < icons.Length; i++)
 		{
 			PlayerItemsTemplate item = i < box.items.Count ? box.items[i] : null;
