@@ -76,24 +76,23 @@ public class SavePlayerStatistic
     }
 
     /// <summary>
-    /// Copies from ParseObjects.instance, not from the fields of this object, and leaves Difficult
-    /// out.
+    /// Copies the fields of this object and leaves Difficult out.
     /// </summary>
     public PlayerStatistic GetStatistic()
     {
         var stats = new PlayerStatistic()
         {
-            time = ParseObjects.instance.PlayerStatistic.time,
-            daysCount = ParseObjects.instance.PlayerStatistic.daysCount,
-            Deads = ParseObjects.instance.PlayerStatistic.Deads,
-            Kills = ParseObjects.instance.PlayerStatistic.Kills,
-            Builds = ParseObjects.instance.PlayerStatistic.Builds,
-            CraftItem = ParseObjects.instance.PlayerStatistic.CraftItem,
-            GetDamage = ParseObjects.instance.PlayerStatistic.GetDamage,
-            ShootCount = ParseObjects.instance.PlayerStatistic.ShootCount,
-            KillsDict = ParseObjects.instance.PlayerStatistic.KillsDict,
-            CreateDict = ParseObjects.instance.PlayerStatistic.CreateDict,
-            ResourcesDict = ParseObjects.instance.PlayerStatistic.ResourcesDict
+            time = this.time,
+            daysCount = this.daysCount,
+            Deads = this.Deads,
+            Kills = this.Kills,
+            Builds = this.Builds,
+            CraftItem = this.CraftItem,
+            GetDamage = this.GetDamage,
+            ShootCount = this.ShootCount,
+            KillsDict = this.KillsDict,
+            CreateDict = this.CreateDict,
+            ResourcesDict = this.ResourcesDict
         };
 
         return stats;

@@ -21,8 +21,8 @@ namespace Survival
 		private static readonly string PrivateKey = SystemInfo.deviceUniqueIdentifier.Replace ("-", string.Empty);
 
 		/// <summary>
-		/// Serializes the rotation step of all background saves, so two threads never move the same
-		/// current and backup files at once.
+		/// Serializes all background saves, the temp write and the rotation, so two threads never
+		/// write the same temp file or move the same current and backup files at once.
 		/// </summary>
 		private static object _lock = new object ();
 
@@ -106,7 +106,7 @@ namespace Survival
 			threadStart += delegate()
 			{ MoveTempSave (serializer, tempSavePath, path, pathOldData, encrypt); };
 
-			Thread thread = new Thread (threadStart);
+			Thread thread = new Thread (() => { lock (_lock) threadStart (); });
 			thread.IsBackground = true;
 			thread.Start ();
 		}
