@@ -353,9 +353,8 @@ public class PanelAdmin : MonoBehaviour
 	{
 		string txt = timeInputField.text;
 		txt = txt.Replace(",", ".");
-		// Commas are turned into dots so "13,5" parses as 13.5 under float.Parse's current culture
-		// when it uses a dot separator.
-		float count = float.Parse(txt);
+		// Commas are turned into dots so "13,5" parses as 13.5 whatever the device's culture.
+		float count = float.Parse(txt, System.Globalization.CultureInfo.InvariantCulture);
         if (TOD_Sky.Instance)
         {
             TOD_Sky.Instance.Cycle.Hour = count;

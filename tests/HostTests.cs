@@ -19,6 +19,9 @@ public abstract class HostTests : IDisposable
 
 	protected readonly string _data = Path.Combine(Path.GetTempPath(), "host-tests-" + Guid.NewGuid().ToString("N"));
 
+	/// <summary>The culture the host runs under (LC_ALL), the machine's when null.</summary>
+	protected string _culture;
+
 	public void Dispose()
 	{
 		if (Directory.Exists(_data))
@@ -53,6 +56,10 @@ public abstract class HostTests : IDisposable
 		foreach (string arg in new[] { host ?? Path.Combine(AppContext.BaseDirectory, "example.dll"), "--data", _data, "--market", market })
 		{
 			info.ArgumentList.Add(arg);
+		}
+		if (_culture != null)
+		{
+			info.Environment["LC_ALL"] = _culture;
 		}
 		foreach (string option in options)
 		{

@@ -116,6 +116,11 @@ public class SettingsTests : HostTests
 		Assert.DoesNotContain("Ad: interstitial", output);
 		Assert.Contains("Quest_Bonfire", Uri.UnescapeDataString(File.ReadAllText(Path.Combine(_data, "playerprefs.txt"))));
 
+		_culture = "de_DE.UTF-8";
+		output = Play(Start + Create(3, false) + Admin + "type " + Back + "Time 13,5\ntap " + Back + "BtnSetTime\ntap " + Back + "BtnClose\n" + Admin + "show " + Back + "Time\n");
+		Assert.Matches(@"Time \[input ""13,5\d*""\]", Screen(output, 0));
+		_culture = null;
+
 		output = Play(Start + Create(2, false) + "show Controller\ntap Controller/HUD/BtnAdmin\nshow Controller\n", "google", ReleaseHost());
 		Assert.StartsWith("example: market google, release build", output);
 		Assert.DoesNotContain("PanelAdmin", Screen(output, 0) + Screen(output, 1));

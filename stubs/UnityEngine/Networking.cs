@@ -12,7 +12,7 @@ namespace UnityEngine
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
     }
 
-    public sealed class WWW
+    public sealed class WWW : IDisposable
     {
         internal static readonly Dictionary<string, string> hostMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
@@ -55,6 +55,9 @@ namespace UnityEngine
             }
             return ub.Uri;
         }
+
+        /// <summary>Nothing native to release here: the response is managed memory.</summary>
+        public void Dispose() { }
 
         public bool isDone => done;
         public string error => done ? err : null;

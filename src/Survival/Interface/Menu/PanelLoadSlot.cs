@@ -63,7 +63,7 @@ namespace Survival.Interface.Menu
         }
 
         IEnumerator LoadIcon(string url) {
-            WWW www = new WWW(url);
+            using WWW www = new WWW(url);
             while (!www.isDone) {
                 yield return www;
             }

@@ -127,14 +127,14 @@ namespace Survival.Interface.Menu
         }
 
         /// <summary>
-        /// An empty slot goes straight to creation. An occupied slot first asks for confirmation
-        /// before it is overwritten.
+        /// An empty slot goes straight to the tutorial choice. An occupied slot first asks for
+        /// confirmation before it is overwritten.
         /// </summary>
         public void NewGame(int id, bool isNew)
         {
             SaveController.CurrentSlot = id;
             if(isNew)
-                CreateNewGame();
+                TutorialShow();
             else
                 PanelAcceptShow();
         }

@@ -118,8 +118,8 @@ namespace Survival.Interface.Game.Craft
 			}
 
 			UseToggle = true;
-			page = p;
 			ToogleOnValueChanged();
+			page = p;
 			ShowPage();
 		}
 

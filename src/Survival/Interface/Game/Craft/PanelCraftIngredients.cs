@@ -89,7 +89,10 @@ namespace Survival.Interface.Game.Craft
                             {
                                 bool enoughIngridients = MyPlayer.instance.items.CheckCraft(selectRecipe, multiply);
                                 if (enoughIngridients)
-                                    StartCoroutine(SceneOption.instance.panelCraft.craftIngredients.CraftAnimation(1, inf:true));
+                                {
+                                    StopCraftAnimation();
+                                    _lastRoutine = StartCoroutine(SceneOption.instance.panelCraft.craftIngredients.CraftAnimation(1, inf:true));
+                                }
                             }
                         }
                         else
@@ -115,7 +118,10 @@ namespace Survival.Interface.Game.Craft
                             {
                                 bool enoughIngridients = MyPlayer.instance.items.CheckCraft(selectRecipe, multiply);
                                 if (enoughIngridients)
-                                    StartCoroutine(SceneOption.instance.panelCraft.craftIngredients.CraftAnimation(1, inf: true));
+                                {
+                                    StopCraftAnimation();
+                                    _lastRoutine = StartCoroutine(SceneOption.instance.panelCraft.craftIngredients.CraftAnimation(1, inf: true));
+                                }
                             }
                         }
                         else

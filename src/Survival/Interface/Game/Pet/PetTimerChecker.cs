@@ -13,6 +13,7 @@ namespace Survival.Interface.Game.Pet
     public class PetTimerChecker : MonoBehaviour
     {
         public PetResurrectionTimersCollection Timers;
+        private IDisposable _checkTimers;
 
         /// <summary>
         /// Reuses the stored collection, or creates one. The three slot lists are allocated only
@@ -136,7 +137,7 @@ namespace Survival.Interface.Game.Pet
         {
             LoarTimers();
             // MainThreadIgnoreTimeScale keeps the check ticking while Time.timeScale is 0.
-            Observable.Interval(TimeSpan.FromSeconds(1), Scheduler.MainThreadIgnoreTimeScale)
+            _checkTimers = Observable.Interval(TimeSpan.FromSeconds(1), Scheduler.MainThreadIgnoreTimeScale)
                 .Subscribe(x => { CheckTimers();});
         }
 
@@ -147,6 +148,12 @@ namespace Survival.Interface.Game.Pet
 
         private void OnDisable()
         {
+            Events.instance.RemoveListener<EventTamePetDie>(AddTimer);
+        }
+
+        private void OnDestroy()
+        {
+            _checkTimers.Dispose();
         }
 
         /// <summary>

@@ -20,8 +20,7 @@ namespace Survival.Interface.Game.Player
 
         public void SetTemplate(PlayerItemsTemplate val)
         {
-            // The second check reads the previous myItem, not val; val.itemInfo must be non-null.
-            if (val == null || (this.myItem != null && this.myItem.itemInfo == null))
+            if (val == null || val.itemInfo == null)
             {
                 this.HideIcon();
                 return;

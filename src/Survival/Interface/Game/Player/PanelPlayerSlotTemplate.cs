@@ -15,7 +15,7 @@ namespace Survival.Interface.Game.Player
 
         public void SetTemplate(PlayerItemsTemplate val)
         {
-            if (val == null || (this.myItem != null && this.myItem.itemInfo == null))
+            if (val == null || val.itemInfo == null)
             {
                 this.HideIcon();
                 return;
