@@ -94,7 +94,7 @@ public class ShopCollection
     }
 
     /// <summary>
-    /// minCount is not read, so this gives the same result as GetTemplateWithItem.
+    /// The first ITEM template that adds at least minCount of the item in one of its entries.
     /// </summary>
     public ShopTemplate GetTemplateWithItemCount(string item_name, int minCount)
     {
@@ -106,7 +106,7 @@ public class ShopCollection
             int countItems = items[i].items.Length;
             for (int j = 0; j < countItems; j++)
             {
-                if(items[i].items[j].name.CompareTo(item_name) == 0)
+                if(items[i].items[j].name.CompareTo(item_name) == 0 && items[i].items[j].amount >= minCount)
                 {
                     return items[i];
                 }

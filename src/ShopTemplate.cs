@@ -92,7 +92,8 @@ public class ShopTemplate
         {
             ItemTemplate tmpInfoItem = ParseObjects.instance.items.GetTemplate(items[0].name);
 
-            // No null check here, unlike GetIcon, so an unknown item name throws.
+            if (tmpInfoItem == null) return null;
+
             return tmpInfoItem.GetNameLocalization();
         }
         else
@@ -106,6 +107,7 @@ public class ShopTemplate
         if (items.Length == 1)
         {
             ItemTemplate tmpInfoItem = ParseObjects.instance.items.GetTemplate(items[0].name);
+            if (tmpInfoItem == null) return null;
 
             return tmpInfoItem.itemName;
         }
@@ -120,6 +122,7 @@ public class ShopTemplate
         if (items.Length == 1)
         {
             ItemTemplate tmpInfoItem = ParseObjects.instance.items.GetTemplate(items[0].name);
+            if (tmpInfoItem == null) return null;
 
             return tmpInfoItem.GetDescriptionLocalization();
         }

@@ -86,10 +86,13 @@ public class SettingsTests : HostTests
 		Assert.Contains("Banner clicked\nOpenURL: https://apps.example/racing", output.Replace("\r", ""));
 		Assert.DoesNotContain("BannerCanvas", Screen(output, 2));
 
-		output = Play(Start + "show QuariTo\n");
+		string cache = Path.Combine(_data, "persistent/data/cachedBanners.xml");
+		File.WriteAllText(cache, File.ReadAllText(cache).Replace("apps.example/racing", "apps.example/old"));
+		output = Play(Start + "show QuariTo\ntap " + Banner + "SmallImageBack/SmallImage\ntap " + Banner + "BigImageBack/BigImage\n");
 		Assert.Contains("BannerServer: POST /", output);
 		Assert.DoesNotContain("BannerServer: GET", output);
 		Assert.Contains("SmallImage [image] [button]", Screen(output, 0));
+		Assert.Contains("OpenURL: https://apps.example/racing", output);
 
 		output = Play(Start + "show QuariTo\n", "google", null, "--no-banner-server");
 		Assert.Contains("Banner failed to load", output);

@@ -30,11 +30,13 @@ namespace PelteTra.Unity.Api
             // An empty error string counts as success, the same as null.
             if (www.error != null && www.error != string.Empty)
             {
+                www.Dispose();
                 callback(null);
                 yield break;
             }
 
             BBObject data = JsonUtility.FromJson<BBObject>(www.text);
+            www.Dispose();
 
             // A bid of zero or below means no banner to show.
             if (data.bid <= 0)
@@ -44,11 +46,12 @@ namespace PelteTra.Unity.Api
             }
 
             PelteTra.Unity.Common.ImageCacheCollection cachedBanners = ParseObjects.instance.CachedBannerCollection;
-            // Cache hits are matched on image URL, so a changed URL is downloaded again.
+            // Cache hits are matched on image URL, so a changed URL is downloaded again; the link and
+            // bid are the server's current ones.
             PelteTra.Unity.Common.ImageCacheDataModel cached = cachedBanners.CachedBanners.Find(x => x.Data.url == data.url);
             if (cached != null)
             {
-                BannerObject objV = new BannerObject(cached.Data);
+                BannerObject objV = new BannerObject(data);
                 Texture2D tex = LoadCachedImage(cached.Data.url);
                 // Pivot 0.5, 0.5 centres the sprite; the rect covers the whole texture.
                 objV.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
@@ -56,19 +59,21 @@ namespace PelteTra.Unity.Api
             }
             else
             {
-                WWW remoteImg = new WWW(data.url);
+                using WWW remoteImg = new WWW(data.url);
                 //=== Wait For download ===
                 yield return remoteImg;
-                // A failed image download yields no texture and reports failure.
-                if (remoteImg.texture == null)
+                // Read once: each read of texture makes a new one. A download error, or no texture,
+                // reports failure.
+                Texture2D texture = string.IsNullOrEmpty(remoteImg.error) ? remoteImg.texture : null;
+                if (texture == null)
                 {
                     callback(null);
                     yield break;
                 }
                 BannerObject result = new BannerObject(data);
-                result.sprite = Sprite.Create(remoteImg.texture, new Rect(0, 0, remoteImg.texture.width, remoteImg.texture.height), new Vector2(0.5f, 0.5f));
+                result.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
                 // Caches only after a successful download, so a failure is retried next time.
-                SaveCachedImage(data, remoteImg.texture);
+                SaveCachedImage(data, texture);
                 callback(result);
             }
         }

@@ -49,7 +49,7 @@ namespace PelteTra.Unity.Common
             }
 
             var serializer = new XmlSerializer(typeof(ImageCacheCollection), new XmlRootAttribute("cached_banners_collection"));
-            XmlReader textReader = XmlReader.Create(path + "/cachedBanners.xml");
+            using XmlReader textReader = XmlReader.Create(path + "/cachedBanners.xml");
             // Yields null if the root is not a collection.
             ImageCacheCollection FavOffers = serializer.Deserialize(textReader) as ImageCacheCollection;
             textReader.Close();

@@ -99,8 +99,8 @@ namespace Survival.Interface.Game.Shop
 
 
         /// <summary>
-        /// Checks every template item against inventory space; the amount passed in is added once
-        /// here and once more in the call.
+        /// Checks every template item, with the amount passed in added to it, against inventory
+        /// space.
         /// </summary>
         public bool CheckAddItem(ShopTemplate shopTemplate,int addAmount)
         {
@@ -109,7 +109,7 @@ namespace Survival.Interface.Game.Shop
                 string name = shopTemplate.items[i].name;
                 int amount = shopTemplate.items[i].amount + addAmount;
 
-                if (!MyPlayer.instance.CheckAddItem(name, amount + addAmount))
+                if (!MyPlayer.instance.CheckAddItem(name, amount))
                 {
                     return false;
                 }
