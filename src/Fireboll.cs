@@ -27,9 +27,9 @@ public class Fireboll : MonoBehaviour
             Disable();
         }
 
-		// Translate uses local space by default, so passing the world forward vector only matches
-		// forward while the ball has no rotation.
-		transform.Translate(transform.forward * Time.deltaTime * speed);
+		// Translate uses local space by default, so the local forward moves the ball along its
+		// world forward.
+		transform.Translate(Vector3.forward * Time.deltaTime * speed);
 
         // Casts twice the frame step ahead with radius 1 so a fast ball does not pass through thin
         // colliders between frames; at speed 10 and 0.02 s it probes 0.4 units.

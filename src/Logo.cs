@@ -41,7 +41,6 @@ public class Logo : MonoBehaviour
 
 	private void LoadScene()
 	{
-		// The NextScene field is not used; the target is always "SceneLoader".
-		SceneManager.LoadScene("SceneLoader");
+		SceneManager.LoadScene(NextScene);
 	}
 }

@@ -102,11 +102,6 @@ public class ShootController : MonoBehaviour
             return;
         }
 
-        isShoot = true;
-
-        // Throws if no arrow model is named after the quivered item.
-        arrowPlayer.gameObject.SetActive(true);
-
         // Пуля
         bulletObj = PullObjects.Get(quiver.itemInfo.itemName);
         if (bulletObj == null)
@@ -119,6 +114,12 @@ public class ShootController : MonoBehaviour
         {
             return;
         }
+
+        // Armed only with a bullet to fire; without an arrow model named after the quivered item
+        // none shows in the hand.
+        isShoot = true;
+        if (arrowPlayer != null)
+            arrowPlayer.gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -140,7 +141,8 @@ public class ShootController : MonoBehaviour
         string item_id = quiver.itemInfo.itemName;
 
         isShoot = false;
-        arrowPlayer.gameObject.SetActive(false);
+        if (arrowPlayer != null)
+            arrowPlayer.gameObject.SetActive(false);
 
         bulletCmp.StartMove(arrowPoint, item_id);
         MyPlayer.instance.UpdateDurabilityShoot();

@@ -90,29 +90,29 @@ public class SkyboxSwap : MonoBehaviour
     }
 
     /// <summary>
-    /// Every comparison is strict, so an exact boundary hour such as 7.0 or 19.0 matches no branch
-    /// and falls through to Day.
+    /// Each period includes its start hour, so an exact boundary hour such as 7.0 or 19.0 begins
+    /// the next period.
     /// </summary>
     private TimeOfDay UpdateTimeOfDay()
     {
-        if (TOD_Sky.Instance.Cycle.Hour > _morningStart && TOD_Sky.Instance.Cycle.Hour < _dayStart)
+        if (TOD_Sky.Instance.Cycle.Hour >= _morningStart && TOD_Sky.Instance.Cycle.Hour < _dayStart)
         {
             return TimeOfDay.Morning;
         }
-        else if (TOD_Sky.Instance.Cycle.Hour > _dayStart && TOD_Sky.Instance.Cycle.Hour < _eveningStart)
+        else if (TOD_Sky.Instance.Cycle.Hour >= _dayStart && TOD_Sky.Instance.Cycle.Hour < _eveningStart)
         {
             return TimeOfDay.Day;
         }
-        else if (TOD_Sky.Instance.Cycle.Hour > _eveningStart && TOD_Sky.Instance.Cycle.Hour < _nightStart)
+        else if (TOD_Sky.Instance.Cycle.Hour >= _eveningStart && TOD_Sky.Instance.Cycle.Hour < _nightStart)
         {
             return TimeOfDay.Evening;
         }
-        else if (TOD_Sky.Instance.Cycle.Hour > _nightStart && TOD_Sky.Instance.Cycle.Hour < 24 || TOD_Sky.Instance.Cycle.Hour > 0 && TOD_Sky.Instance.Cycle.Hour < _morningStart)
+        else if (TOD_Sky.Instance.Cycle.Hour >= _nightStart && TOD_Sky.Instance.Cycle.Hour < 24 || TOD_Sky.Instance.Cycle.Hour >= 0 && TOD_Sky.Instance.Cycle.Hour < _morningStart)
         {
             return TimeOfDay.Night;
         }
 
-        // Fallback for boundary hours, which can briefly show Day between other periods.
+        // Fallback for an hour outside 0 to 24.
         return TimeOfDay.Day;
     }
 

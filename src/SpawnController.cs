@@ -171,8 +171,9 @@ public class SpawnController : MonoBehaviour
         List<Vector3> pos = new List<Vector3>();
         for (int j = 0; j < objects.Count; j++)
         {
-            // Only active objects count, so hidden or despawned ones give no position.
-            if (objects[j].typeId == typeId && objects[j].gameObject.activeInHierarchy)
+            // Only active objects count, so hidden or despawned ones give no position; destroyed
+            // entries are skipped.
+            if (objects[j] != null && objects[j].typeId == typeId && objects[j].gameObject.activeInHierarchy)
                 pos.Add(objects[j].transform.position);
         }
         return pos;

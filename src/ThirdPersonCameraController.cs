@@ -162,6 +162,6 @@ public class ThirdPersonCameraControllerStartSettings
     {
         cameraMain.transform.DOLocalMove(cameraEndPos, time);
         // The callback fires when the rotation tween ends; the move tween uses the same duration.
-        cameraPivot.transform.DORotate(UserControlPerson.instance.rotation.eulerAngles, time).OnComplete(callback);
+        cameraPivot.transform.DOLocalRotate(UserControlPerson.instance.rotation.eulerAngles + cameraEndRotation, time).OnComplete(callback);
     }
 }

@@ -101,11 +101,16 @@ public class WorldTests : HostTests
 			+ "menu PullObjects PreLoad\nmenu PullObjects \"Print Stat\"\nmenu Resources \"Fill Objects\"\nmenu Resources Check\n");
 		Assert.Contains("Check end. Destroy: 2", output);
 		Assert.Matches(@"Rocks\s+Rock at \(60, 0, 60\)\s+Rock at \(63, 0, 60\)\s+Rock at \(68, 0, 60\)\s*$", Screen(output, 0));
+		float lastColumn = 0, lastRow = 0;
 		foreach (Match m in Regex.Matches(Screen(output, 1), @"(palm2|bush) at \(([\d.]+), 0, ([\d.]+)\)"))
 		{
 			float x = float.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture);
 			Assert.True(m.Groups[1].Value == "palm2" ? x < 130 : x >= 130, m.Value);
+			lastColumn = Math.Max(lastColumn, x);
+			lastRow = Math.Max(lastRow, float.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture));
 		}
+		// The third of three cells a side (past 136.67) is scattered too.
+		Assert.True(lastColumn > 136.7 && lastRow > 136.7, Screen(output, 1));
 		Assert.Contains("palm2", Screen(output, 1));
 		Assert.Contains("bush", Screen(output, 1));
 		Assert.Matches(@"Load item: 1\s+palm2 7", output);

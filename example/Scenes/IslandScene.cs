@@ -118,7 +118,7 @@ namespace Example
             Make.Object<SwapPrefabOnIsland>("Scatter", details.transform)
                 .Set("Templates", new List<PutTemplates> { new PutTemplates { Channel = "R", templates = { Put("palm2") } }, new PutTemplates { Channel = "G", templates = { Put("bush") } } })
                 .Set("newTestParent", Make.Object("Scattered", details.transform)).Set("use_color_map", true).Set("PoligonParent", poligon)
-                .Set("PointLD", Point("PointLD", details.transform, new Vector3(110, 0, 110))).Set("PointRU", Point("PointRU", details.transform, new Vector3(170, 0, 170)));
+                .Set("PointLD", Point("PointLD", details.transform, new Vector3(110, 0, 110))).Set("PointRU", Point("PointRU", details.transform, new Vector3(150, 0, 150)));
         }
 
         /// <summary>The player character as its prefab holds it: controller, movement, and the gear bones with the

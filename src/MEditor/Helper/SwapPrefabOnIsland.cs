@@ -44,11 +44,9 @@ namespace MEditor.Helper
 			}
 
 			Vector3 pointCenter;
-			// Loops stop at cellCount - 1, so with cellCount 3 only a 2×2 block of cells from the
-			// PointLD corner is visited.
-			for (int i = 0; i < cellCount - 1; i++)
+			for (int i = 0; i < cellCount; i++)
 			{
-				for (int j = 0; j < cellCount - 1; j++)
+				for (int j = 0; j < cellCount; j++)
 				{
 					pointCenter.x = pointLD.x + dX * i + dX / 2;
 					pointCenter.z = pointLD.z + dZ * j + dZ / 2;

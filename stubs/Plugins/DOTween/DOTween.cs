@@ -206,8 +206,8 @@ namespace DG.Tweening
             Tweener.To(target, () => target.localPosition, v => target.localPosition = v, endValue, duration,
                 (a, b, f) => a + (b - a) * f);
 
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration) =>
-            Tweener.To(target, () => target.rotation, q => target.rotation = q, Quaternion.Euler(endValue), duration,
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration) =>
+            Tweener.To(target, () => target.localRotation, q => target.localRotation = q, Quaternion.Euler(endValue), duration,
                 Quaternion.Lerp);
 
         public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration) =>
