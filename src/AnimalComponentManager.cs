@@ -28,10 +28,10 @@ public class AnimalComponentManager : MonoBehaviour
     {
         snd = GetComponentInChildren<NPCSound>();
         autoTarget = GetComponentInChildren<AnimalsAutoTarget>();
-        LODGroup lODGroup = GetComponentInChildren<LODGroup>();
-        if (lODGroup)
+        LODGroup lodGroup = GetComponentInChildren<LODGroup>();
+        if (lodGroup)
         {
-            renderers = lODGroup.GetComponentsInChildren<Renderer>();
+            renderers = lodGroup.GetComponentsInChildren<Renderer>();
         }
     }
 

@@ -45,8 +45,7 @@ public class DefaultCollection
 	public static DefaultCollection LoadFromText(string text)
 	{
 		XmlSerializer deserializer = new XmlSerializer(typeof(DefaultCollection), new XmlRootAttribute("default"));
-		var collec = deserializer.Deserialize(new StringReader(text)) as DefaultCollection;
-		return collec;
+		return deserializer.Deserialize(new StringReader(text)) as DefaultCollection;
 	}
 
     /// <summary>

@@ -47,12 +47,10 @@ public class EquipmentManager : MonoBehaviour
     /// </summary>
     public void HideWeaponEvent()
     {
-        string itemName = string.Empty;
-
         if(unequipedItem == null)
             return;
 
-        SwitchWeaponEqipItem(itemName, unequipedItem.itemInfo.slot);
+        SwitchWeaponEqipItem(string.Empty, unequipedItem.itemInfo.slot);
 
         if (unequipedItem.isEquipped)
             PlayerSound.EquipItem(unequipedItem.itemInfo.type);
@@ -318,9 +316,9 @@ public class EquipmentManager : MonoBehaviour
 
         // A Head2 item covers the head, so the head model is only changed while Head2 is empty;
         // the sound still plays.
-        PlayerItemsTemplate mark = MyPlayer.instance.items.GetItemInSlot(EquipedSlot.Head2);
+        PlayerItemsTemplate head2 = MyPlayer.instance.items.GetItemInSlot(EquipedSlot.Head2);
 
-        if(mark == null)
+        if(head2 == null)
         {
             string slotName = item.isEquipped ? item.itemInfo.itemName : string.Empty;
 

@@ -15,7 +15,7 @@ public class FoodIcons : MonoBehaviour
 	public GameObject Select;
 
 	private Color disableColor = new Color(0.57f, 0.57f, 0.57f, 1f);
-	private Color enableColor = new Color(1f,1f,1f,1f);
+	private Color enableColor = Color.white;
 
 	void OnEnable()
 	{

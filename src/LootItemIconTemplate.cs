@@ -41,7 +41,7 @@ public class LootItemIconTemplate : MonoBehaviour
     if (durability > 0)
     {
       Durability.gameObject.SetActive(true);
-      Durability.value = (float)durability / maxDurability;
+      Durability.value = durability / maxDurability;
     }
     Count.text = count.ToString();
   }

@@ -173,16 +173,16 @@ public class PanelAdmin : MonoBehaviour
 
         MyPlayer.instance.AddItem(PlayerItemsColection.ItemFoSave(itemName, count), false);
 
-        PlayerItemsTemplate result1 = MyPlayer.instance.items.GetItemWithName(itemName);
-        if (result1 != null)
+        PlayerItemsTemplate addedItem = MyPlayer.instance.items.GetItemWithName(itemName);
+        if (addedItem != null)
         {
 	        // After adding, an equippable item is put on only when its slot is empty, so existing
 	        // gear is never replaced.
-	        if (result1.itemInfo.is_for_equip)
+	        if (addedItem.itemInfo.is_for_equip)
 	        {
-		        if (!MyPlayer.instance.items.GetItemInSlotEqiped(result1.itemInfo.slot))
+		        if (!MyPlayer.instance.items.GetItemInSlotEqiped(addedItem.itemInfo.slot))
 		        {
-			        MyPlayer.instance.EquipItem(result1, true);
+			        MyPlayer.instance.EquipItem(addedItem, true);
 		        }
 	        }
         }
@@ -261,18 +261,15 @@ public class PanelAdmin : MonoBehaviour
 	private void UpdateSliderStat()
 	{
 		// Sliders work in the 0..1 range: for example HP 50 of MAX_HP 200 gives 0.25.
-		float value = MyPlayer.instance.stats.GetStatValue(StatEnum.HP) / MyPlayer.instance.stats.GetStatValue(StatEnum.MAX_HP);
-		sliderHP.value = value;
+		sliderHP.value = MyPlayer.instance.stats.GetStatValue(StatEnum.HP) / MyPlayer.instance.stats.GetStatValue(StatEnum.MAX_HP);
 		
-		value = MyPlayer.instance.stats.GetStatValue(StatEnum.FOOD) / MyPlayer.instance.stats.GetStatValue(StatEnum.MAX_FOOD);
-		sliderFood.value = value;
+		sliderFood.value = MyPlayer.instance.stats.GetStatValue(StatEnum.FOOD) / MyPlayer.instance.stats.GetStatValue(StatEnum.MAX_FOOD);
 
 		// Pet id 0 means no pet, so the energy slider keeps its old value and its handler ignores
 		// changes.
 		if (MyPlayer.instance.pet.id != 0)
 		{
-			value = MyPlayer.instance.pet.HP / MyPlayer.instance.pet.MAX_HP;
-			sliderEnergy.value = value;
+			sliderEnergy.value = MyPlayer.instance.pet.HP / MyPlayer.instance.pet.MAX_HP;
 		}
 	}
 	
@@ -289,16 +286,14 @@ public class PanelAdmin : MonoBehaviour
 	public void SliderHPOnValueChanged()
 	{
 		// Inverse of UpdateSliderStat: 0.25 with MAX_HP 200 writes HP 50.
-		float value = sliderHP.value * MyPlayer.instance.stats.GetStatValue(StatEnum.MAX_HP);
-		MyPlayer.instance.stats.SetStatValue(StatEnum.HP, value);
+		MyPlayer.instance.stats.SetStatValue(StatEnum.HP, sliderHP.value * MyPlayer.instance.stats.GetStatValue(StatEnum.MAX_HP));
 		// Adding zero after the direct set lets AddHP run its usual update path without changing
 		// the value; AddFood(0) and pet AddHP(0) below follow the same pattern.
 		MyPlayer.instance.AddHP(0, false);
 	}
 	public void SliderFoodOnValueChanged()
 	{
-		float value = sliderFood.value * MyPlayer.instance.stats.GetStatValue(StatEnum.MAX_FOOD);
-		MyPlayer.instance.stats.SetStatValue(StatEnum.FOOD, value);
+		MyPlayer.instance.stats.SetStatValue(StatEnum.FOOD, sliderFood.value * MyPlayer.instance.stats.GetStatValue(StatEnum.MAX_FOOD));
 		MyPlayer.instance.AddFood(0);
 	}
 	
@@ -306,8 +301,7 @@ public class PanelAdmin : MonoBehaviour
 	{
 		if (MyPlayer.instance.pet.id != 0)
 		{
-			float value = sliderEnergy.value * MyPlayer.instance.pet.MAX_HP;
-			MyPlayer.instance.pet.HP = value;
+			MyPlayer.instance.pet.HP = sliderEnergy.value * MyPlayer.instance.pet.MAX_HP;
 			MyPlayer.instance.pet.AddHP(0);
 		}
 	}
@@ -320,14 +314,12 @@ public class PanelAdmin : MonoBehaviour
 
 	public void BtnSetGold()
 	{
-        int count = int.Parse(goldInputField.text);
-		Balance.golds = count;
+		Balance.golds = int.Parse(goldInputField.text);
 	}
 
 	public void BtnSetEgg()
 	{
-		int count = int.Parse(eggInputField.text);
-		Balance.crystalEgg = count;
+		Balance.crystalEgg = int.Parse(eggInputField.text);
 	}
 
     private void UpdateBag()
@@ -337,8 +329,7 @@ public class PanelAdmin : MonoBehaviour
 
     public void BtnBagSize()
     {
-        int count = int.Parse(bagSizeInputField.text);
-        MyPlayer.instance.bag.size = count;
+        MyPlayer.instance.bag.size = int.Parse(bagSizeInputField.text);
     }
 
 	private void UpdateTime()
@@ -354,10 +345,10 @@ public class PanelAdmin : MonoBehaviour
 		string txt = timeInputField.text;
 		txt = txt.Replace(",", ".");
 		// Commas are turned into dots so "13,5" parses as 13.5 whatever the device's culture.
-		float count = float.Parse(txt, System.Globalization.CultureInfo.InvariantCulture);
+		float hour = float.Parse(txt, System.Globalization.CultureInfo.InvariantCulture);
         if (TOD_Sky.Instance)
         {
-            TOD_Sky.Instance.Cycle.Hour = count;
+            TOD_Sky.Instance.Cycle.Hour = hour;
         }
 	}
 
@@ -489,9 +480,9 @@ public class PanelAdmin : MonoBehaviour
 		positionDropDown.ClearOptions();
 		// The built-in points come first, then those saved in PlayerPrefs under ARRAY_NAME, as
 		// BtnTeleportPosition and BtnDeletePosition index them.
-		Vector3[] posEnemies = PlayerPrefsX.GetVector3Array(ARRAY_NAME);
+		Vector3[] savedPositions = PlayerPrefsX.GetVector3Array(ARRAY_NAME);
 		List<Vector3> list = new List<Vector3>(points);
-		list.AddRange(posEnemies);
+		list.AddRange(savedPositions);
 		foreach (Vector3 vector3 in list)
 		{
 			// Заполняем
@@ -507,8 +498,8 @@ public class PanelAdmin : MonoBehaviour
 
 	public void BtnAddPosition()
 	{
-		Vector3[] posEnemies = PlayerPrefsX.GetVector3Array(ARRAY_NAME);
-		List<Vector3> list = new List<Vector3>(posEnemies);
+		Vector3[] savedPositions = PlayerPrefsX.GetVector3Array(ARRAY_NAME);
+		List<Vector3> list = new List<Vector3>(savedPositions);
 		list.Add(UserControlPerson.instance.transform.position);
 		PlayerPrefsX.SetVector3Array(ARRAY_NAME, list.ToArray());
 		FillPositionDropDown();
@@ -523,8 +514,8 @@ public class PanelAdmin : MonoBehaviour
 		if (index >= points.Length)
 		{
 			index = index - points.Length;
-			Vector3[] posEnemies = PlayerPrefsX.GetVector3Array(ARRAY_NAME);
-			List<Vector3> list = new List<Vector3>(posEnemies);
+			Vector3[] savedPositions = PlayerPrefsX.GetVector3Array(ARRAY_NAME);
+			List<Vector3> list = new List<Vector3>(savedPositions);
 			list.RemoveAt(index);
 			PlayerPrefsX.SetVector3Array(ARRAY_NAME, list.ToArray());
 		}
@@ -545,8 +536,8 @@ public class PanelAdmin : MonoBehaviour
 		else
 		{
 			index = index - points.Length;
-			Vector3[] posEnemies = PlayerPrefsX.GetVector3Array(ARRAY_NAME);
-			vector3 = posEnemies[index];
+			Vector3[] savedPositions = PlayerPrefsX.GetVector3Array(ARRAY_NAME);
+			vector3 = savedPositions[index];
 		}
 
 		UserControlPerson.instance.position = vector3;

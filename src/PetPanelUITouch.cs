@@ -69,7 +69,7 @@ public class PetPanelUITouch : MonoBehaviour, IPointerDownHandler, IPointerUpHan
     public void OnPointerUp(PointerEventData eventData)
     {
         onPointerDown = false;
-        lastPosition = new Vector2(0, 0);
+        lastPosition = Vector2.zero;
 
         touchId = -1;
     }

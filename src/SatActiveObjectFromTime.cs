@@ -49,7 +49,7 @@ public class SatActiveObjectFromTime : MonoBehaviour
 
     IEnumerator SwichActive()
     {
-        while (1 == 1)
+        while (true)
         {
             if (isActive == false)
             {

@@ -23,10 +23,9 @@ public class SaveGameDifficult
 
 	public GameDifficult GetGameDifficult()
     {
-		GameDifficult gameDifficult = new GameDifficult
+		return new GameDifficult
 		{
 			difficult = this.difficult
 		};
-		return gameDifficult;
 	}
 }

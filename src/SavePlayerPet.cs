@@ -31,7 +31,7 @@ public class SavePlayerPet
 
 	public PlayerPet GetPet()
     {
-		PlayerPet pet = new PlayerPet
+		return new PlayerPet
 		{
 			position = position,
 			rotation = UnityEngine.Quaternion.identity,
@@ -43,6 +43,5 @@ public class SavePlayerPet
 
 			template = (id != 0) ? ParseObjects.instance.npcs.GetTemplateById(this.id) : null
 		};
-		return pet;
 	}
 }

@@ -80,7 +80,7 @@ public class SavePlayerStatistic
     /// </summary>
     public PlayerStatistic GetStatistic()
     {
-        var stats = new PlayerStatistic()
+        return new PlayerStatistic()
         {
             time = this.time,
             daysCount = this.daysCount,
@@ -94,8 +94,6 @@ public class SavePlayerStatistic
             CreateDict = this.CreateDict,
             ResourcesDict = this.ResourcesDict
         };
-
-        return stats;
     }
 
     public static SavePlayerStatistic LoadFromPersistentData()
@@ -112,8 +110,7 @@ public class SavePlayerStatistic
         LoadSaveHelper.CheckCurrentAndOld("data/statistics", out string path, serializer);
 
 
-        var testCol = LoadSaveHelper.Load<SavePlayerStatistic>(path);
-        return testCol;
+        return LoadSaveHelper.Load<SavePlayerStatistic>(path);
     }
 
     public static void SaveCurrentStatistic(SavePlayerStatistic statistic)

@@ -24,8 +24,7 @@ public class SceneCollection
 		// Throws if the resource is missing, because ta is used without a null check.
 		var ta = Resources.Load<TextAsset>(path);
 		XmlSerializer deserializer = new XmlSerializer(typeof(SceneCollection), new XmlRootAttribute("scene_templates"));
-		var collec = deserializer.Deserialize(new StringReader(ta.text)) as SceneCollection;
-		return collec;
+		return deserializer.Deserialize(new StringReader(ta.text)) as SceneCollection;
     }
 
 	public SceneTemplate GetScene(string SceneName)

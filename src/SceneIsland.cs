@@ -76,7 +76,7 @@ public class SceneIsland : MonoBehaviour
 
 	public void SpawnPlayer()
 	{
-		GameObject playerObj = Instantiate(PlayerPrefab) as GameObject;
+		GameObject playerObj = Instantiate(PlayerPrefab);
 		if (playerObj)
 		{
 			playerObj.GetComponent<UserControlPerson>().Init(this);
@@ -92,7 +92,7 @@ public class SceneIsland : MonoBehaviour
 		{
 			if (GateSpawnPoints.Count > 0)
 			{
-				Transform targetSpawn = GateSpawnPoints.Find(t => t.name == ("Spawn_Point_" + ParseObjects.instance.Temp.playerRegion)); ;
+				Transform targetSpawn = GateSpawnPoints.Find(t => t.name == ("Spawn_Point_" + ParseObjects.instance.Temp.playerRegion));
 				if (targetSpawn != null)
 				{
 					player.transform.position = targetSpawn.position;

@@ -51,8 +51,7 @@ public class AdditionalScene
 		quality_levels = new int[ql.Length];
 		for (int i = 0; i < ql.Length; i++)
 		{
-			int level = int.Parse(ql[i]);
-			quality_levels[i] = level;
+			quality_levels[i] = int.Parse(ql[i]);
 		}
 	}
 

@@ -23,10 +23,9 @@ public class ShootController : MonoBehaviour
     {
         get
         {
-            var arrows = arrowsT;
             var quiver = MyPlayer.instance.items.GetItemInSlot(EquipedSlot.Quiver);
 
-            foreach (var item in arrows)
+            foreach (var item in arrowsT)
             {
                 if (item.name.CompareTo(quiver.itemInfo.itemName) == 0)
                 {

@@ -26,8 +26,7 @@ public class ShopCollection
 	{
 		var ta = Resources.Load<TextAsset>(path);
 		XmlSerializer deserializer = new XmlSerializer(typeof(ShopCollection), new XmlRootAttribute("shop_templates"));
-		var collec = deserializer.Deserialize(new StringReader(ta.text)) as ShopCollection;
-		return collec;
+		return deserializer.Deserialize(new StringReader(ta.text)) as ShopCollection;
 	}
     
     /// <summary>
@@ -52,10 +51,9 @@ public class ShopCollection
 
     public List<ShopTemplate> GetTemplatesType(ShopItemType type, ShopCategory category)
     {
-        var l = GetTemplatesType(type);
         // Filters after the isIgnore pass, so ignored entries never reach this result in release
         // builds.
-        return l.FindAll(r => r.Category.CompareTo(category) == 0);
+        return GetTemplatesType(type).FindAll(r => r.Category.CompareTo(category) == 0);
     }
 
     public ShopTemplate[] GetTemplatesFrom(Currency currency)

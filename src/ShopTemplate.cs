@@ -143,10 +143,10 @@ public class ShopTemplate
             
             if (tmpInfoItem.is_for_equip == true)
             {
-                string __desc = string.Empty;
-                __desc += tmpInfoItem.GetStatsLocalization();
-                __desc += tmpInfoItem.GetDurabilityLocalization();
-                return __desc;
+                string description = string.Empty;
+                description += tmpInfoItem.GetStatsLocalization();
+                description += tmpInfoItem.GetDurabilityLocalization();
+                return description;
             }
             else
             {

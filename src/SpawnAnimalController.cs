@@ -85,8 +85,7 @@ public class SpawnAnimalController : SpawnController
     private void ActionDespawnStatickObject(EventAnimalDespawn res)
     {
         // A null lookup is fine here: DespawnStatickObject ignores a missing object.
-        var findObject = GetObjectsById(res.objectUniqueId);
-        DespawnStatickObject(findObject);
+        DespawnStatickObject(GetObjectsById(res.objectUniqueId));
     }
     #endregion
 }

@@ -89,7 +89,6 @@ public class SpawnResourceController : SpawnController
         {
             return;
         }
-        var template = ParseObjects.instance.resources.GetResource(findObject.typeId);
         DespawnStatickObject(findObject);
     }
     #endregion

@@ -24,14 +24,11 @@ public class TestCollection
 	{
 		var ta = Resources.Load<TextAsset>(path);
 		XmlSerializer deserializer = new XmlSerializer(typeof(TestCollection), new XmlRootAttribute("test"));
-		var collec = deserializer.Deserialize(new StringReader(ta.text)) as TestCollection;
-		return collec;
+		return deserializer.Deserialize(new StringReader(ta.text)) as TestCollection;
 	}
 
     public override string ToString()
     {
-		string s;
-		s = "TestCollection: ";
-		return s;
+		return "TestCollection: ";
     }
 }

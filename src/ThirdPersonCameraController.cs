@@ -155,7 +155,7 @@ public class ThirdPersonCameraControllerStartSettings
     {
         cameraPivot.transform.localRotation = Quaternion.Euler(UserControlPerson.instance.rotation.eulerAngles + cameraStartRotation);
         cameraMain.transform.localPosition = cameraStartPos;
-        cameraMain.transform.localRotation = Quaternion.Euler(0, 0, 0);
+        cameraMain.transform.localRotation = Quaternion.identity;
     }
 
     public void StartRotation(TweenCallback callback)
