@@ -41,8 +41,7 @@ namespace Survival.Interface.Menu
       textNotEnable.enabled = false;
       textSaveTime.enabled = true;
       // Play time is stored in seconds. For example, 3725 is shown as 01:02:05.
-      TimeSpan time = TimeSpan.FromSeconds(data.GetStatisticTime());
-      textSaveTime.text = time.ToString();
+      textSaveTime.text = TimeSpan.FromSeconds(data.GetStatisticTime()).ToString();
       SlotTextContainer.SetActive(true);
     }
 

@@ -74,12 +74,12 @@ namespace Survival.Interface.Menu
 
         public void UseCloud(bool use) {
             if(use)
-                SaveController.SelectSlotToSave(СallbackFileName);
+                SaveController.SelectSlotToSave(CallbackFileName);
             else
                 SaveController.SetCloudFileName(SaveController.CurrentSlot, string.Empty);
         }
 
-        private void СallbackFileName(string fileName) {
+        private void CallbackFileName(string fileName) {
             if(fileName != null && fileName.Length > 0 ) {
                 SaveController.SetCloudFileName(SaveController.CurrentSlot, fileName);
             } else

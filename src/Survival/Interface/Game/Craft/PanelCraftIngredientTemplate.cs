@@ -63,12 +63,11 @@ namespace Survival.Interface.Game.Craft
 		{
 			this.multiply = multiply;
 
-			int count_old = MyPlayer.instance.items.GetItemCountByTemplateId (ingredient.item_name);
-			int count_new = ingredient.item_count * multiply;
-			string text = count_old + "/" + count_new;
+			int count_have = MyPlayer.instance.items.GetItemCountByTemplateId (ingredient.item_name);
+			int count_need = ingredient.item_count * multiply;
 
-			imgCount.sprite = (count_old >= count_new) ? spCountGray : spCountRed;
-			textCount.text = text;
+			imgCount.sprite = (count_have >= count_need) ? spCountGray : spCountRed;
+			textCount.text = count_have + "/" + count_need;
 		}
 
 		/// <summary>

@@ -45,8 +45,7 @@ namespace Survival.Interface.Game.Craft
             {
                 for (byte i = 0; i < childObject.Count; i++)
                 {
-                    PanelCraftIngredientTemplate template = GetChild (i);
-                    template.Hide ();
+                    GetChild (i).Hide ();
                 }
             }
 
@@ -69,8 +68,7 @@ namespace Survival.Interface.Game.Craft
 
                 for (byte i = 0; i < length; i++)
                 {
-                    PanelCraftIngredientTemplate template = GetChild (i);
-                    template.SetIngredient (selectRecipe.ingredient [i], multiply);
+                    GetChild (i).SetIngredient (selectRecipe.ingredient [i], multiply);
 
                     // Rope tutorial: missing leaves shake their icon and stop the animation;
                     // enough to craft starts an endless button animation as a hint.
@@ -134,8 +132,7 @@ namespace Survival.Interface.Game.Craft
                 // Rows left over from a longer recipe are hidden, not destroyed, to be reused.
                 for (byte i = length; i < childObject.Count; i++)
                 {
-                    PanelCraftIngredientTemplate template = GetChild (i);
-                    template.Hide ();
+                    GetChild (i).Hide ();
                 }
 
 
@@ -148,28 +145,27 @@ namespace Survival.Interface.Game.Craft
                 byte length = selectRecipe != null ? (byte)selectRecipe.ingredient.Length : (byte)0;
                 for (byte i = 0; i < length; i++)
                 {
-                    PanelCraftIngredientTemplate template = GetChild (i);
-                    template.SetIngredient (selectRecipe.ingredient [i], multiply);
+                    GetChild (i).SetIngredient (selectRecipe.ingredient [i], multiply);
                 }
 
                 UpdateValue ();
             }
 
             /// <summary>
-            /// can enables crafting at the current multiplier; lcan checks one more, so add and max
+            /// can enables crafting at the current multiplier; canNext checks one more, so add and max
             /// unlock only when multiply + 1 is affordable.
             /// </summary>
             private void UpdateValue ()
             {
                 bool can = MyPlayer.instance.items.CheckCraft (selectRecipe, multiply);
-                bool lcan = MyPlayer.instance.items.CheckCraft (selectRecipe, multiply + 1);
+                bool canNext = MyPlayer.instance.items.CheckCraft (selectRecipe, multiply + 1);
 
                 // Shows the product count, e.g. 2 per craft times 3 gives "6".
                 textMultiplyCount.text = (selectRecipe != null) ? (selectRecipe.product_item_count * multiply).ToString () : "0";
                 btnCraft.interactable = can;
                 btnMultiplyDec.interactable = multiply > 1;
-                btnMultiplyAdd.interactable = lcan;
-                btnMultiplyMax.interactable = lcan;
+                btnMultiplyAdd.interactable = canNext;
+                btnMultiplyMax.interactable = canNext;
             }
 
             /// <summary>
@@ -180,15 +176,14 @@ namespace Survival.Interface.Game.Craft
             {
                 while (i >= childObject.Count)
                 {
-                    GameObject dandingPref = Instantiate (panelTemplateRectTransform.gameObject) as GameObject;
-                    RectTransform dandingRectTransform = dandingPref.GetComponent<RectTransform> ();
-                    dandingPref.SetActive (true);
-                    dandingPref.name = "Item_" + i;
-                    dandingRectTransform.SetParent (panelContentRectTransform);
-                    dandingPref.transform.localScale = Vector3.one;
+                    GameObject clone = Instantiate (panelTemplateRectTransform.gameObject);
+                    RectTransform cloneRectTransform = clone.GetComponent<RectTransform> ();
+                    clone.SetActive (true);
+                    clone.name = "Item_" + i;
+                    cloneRectTransform.SetParent (panelContentRectTransform);
+                    clone.transform.localScale = Vector3.one;
 
-                    PanelCraftIngredientTemplate template = dandingPref.GetComponent<PanelCraftIngredientTemplate> ();
-                    childObject.Add (template);
+                    childObject.Add (clone.GetComponent<PanelCraftIngredientTemplate> ());
                 }
 
                 return childObject [i];

@@ -19,8 +19,7 @@ namespace Survival.Interface.Game.Craft
 		{
 			foreach (byte child in childDict.Keys)
 			{
-				PanelCraftSlotTemplate template = childDict[child];
-				template.SetToogleIsOn(false);
+				childDict[child].SetToogleIsOn(false);
 			}
 			// The first slot is selected each time the page shows; slot 0 must already be cached
 			// by GetChildObject.
@@ -32,8 +31,7 @@ namespace Survival.Interface.Game.Craft
 		{
 			foreach (byte child in childDict.Keys)
 			{
-				PanelCraftSlotTemplate template = childDict[child];
-				template.HideImage();
+				childDict[child].HideImage();
 			}
 		}
 
@@ -72,13 +70,13 @@ namespace Survival.Interface.Game.Craft
 		public void SetItem(string craftPlace)
 		{
 			byte length = (byte)transform.childCount;
-			byte length2 = (byte)selectItems.Count;
+			byte recipeCount = (byte)selectItems.Count;
 
 			for (byte i = 0; i < length; i++)
 			{
 				PanelCraftSlotTemplate template = GetChildObject(i);
 
-				if (i < length2)
+				if (i < recipeCount)
 				{
 					template.SetTemplate(selectItems[i]);
 					if (selectItems[i].craft_place == craftPlace)
@@ -123,8 +121,7 @@ namespace Survival.Interface.Game.Craft
 
 		public bool FindOnPage(string recipe_name)
 		{
-			RecipeTemplate val = selectItems.Find((RecipeTemplate r) => r.recipe_name.CompareTo(recipe_name) == 0);
-			return val != null;
+			return selectItems.Find((RecipeTemplate r) => r.recipe_name.CompareTo(recipe_name) == 0) != null;
 		}
 
 		public void SelectOnPage (string recipe_name)
@@ -146,9 +143,7 @@ namespace Survival.Interface.Game.Craft
 		{
 			if (!childDict.ContainsKey (i))
 			{
-				Transform child = transform.GetChild (i);
-				PanelCraftSlotTemplate childObject = child.GetComponent<PanelCraftSlotTemplate> ();
-				childDict.Add (i, childObject);
+				childDict.Add (i, transform.GetChild (i).GetComponent<PanelCraftSlotTemplate> ());
 			}
 			return childDict [i];
 		}

@@ -45,8 +45,7 @@ namespace Survival.Interface.Game.Craft
 		{
 			foreach (string str in dict.Keys)
 			{
-				bool isTarget = (str.CompareTo (key) == 0);
-				dict[str].SetActive (isTarget);
+				dict[str].SetActive (str.CompareTo (key) == 0);
 			}
 				
 			isFirst = dict[key].isFirst;
@@ -90,7 +89,7 @@ namespace Survival.Interface.Game.Craft
 				items.Add (selectItems [j]);
 			}
 
-			GameObject panel = Instantiate (panelCraftPageTemplate.gameObject) as GameObject;
+			GameObject panel = Instantiate (panelCraftPageTemplate.gameObject);
 			panel.name = key;
 			RectTransform panelRT = panel.GetComponent<RectTransform> ();
 			panelRT.SetParent (panelCraftPageTemplate.transform.parent);

@@ -22,8 +22,7 @@ namespace Survival.Interface.Game.Craft
 
 		public void Show (RecipeTemplate recipe)
 		{
-			ItemTemplate itemTemplate = ParseObjects.instance.items.GetTemplate(recipe.recipe_name);
-			Show (itemTemplate);
+			Show (ParseObjects.instance.items.GetTemplate(recipe.recipe_name));
 		}
 
 		public void Show (ItemTemplate item)

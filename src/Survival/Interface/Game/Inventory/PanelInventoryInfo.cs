@@ -25,11 +25,8 @@ namespace Survival.Interface.Game.Inventory
                 return;
             selectItem = item;
 
-            string name = selectItem.itemInfo.GetNameLocalization();
-            string info = selectItem.GetInfoLocalization();
-
-            textName.text = name;
-            textInfo.text = info;
+            textName.text = selectItem.itemInfo.GetNameLocalization();
+            textInfo.text = selectItem.GetInfoLocalization();
         }
 
         public bool Clear(PlayerItemsTemplate item)

@@ -24,7 +24,7 @@ namespace Survival.Interface.Game.NewItem
 
         public byte showingItem = 0;
 
-        private List<PanelNewItemSlotTemplate> pullList = new List<PanelNewItemSlotTemplate>();
+        private List<PanelNewItemSlotTemplate> poolList = new List<PanelNewItemSlotTemplate>();
 
         private void OnEnable()
         {
@@ -47,16 +47,14 @@ namespace Survival.Interface.Game.NewItem
         {
             if (showingItem >= MAX_ITEM)
                 return;
-            PanelNewItemSlotTemplate item = GetTemplate();
-            item.SetUpdateCount(arg.item, arg.delta);
+            GetTemplate().SetUpdateCount(arg.item, arg.delta);
         }
 
         private void ActionItemDelete(EventItemDelete arg)
         {
             if (showingItem >= MAX_ITEM)
                 return;
-            PanelNewItemSlotTemplate item = GetTemplate();
-            item.SetDelete(arg.item);
+            GetTemplate().SetDelete(arg.item);
         }
 
         private void UpdateBalanceListener(EventUpdateBalance arg)
@@ -65,8 +63,7 @@ namespace Survival.Interface.Game.NewItem
             PlayerSound.BuyItem();
             if (showingItem >= MAX_ITEM)
                 return;
-            PanelNewItemSlotTemplate item = GetTemplate();
-            item.SetCurrency(arg.currency, arg.delta);
+            GetTemplate().SetCurrency(arg.currency, arg.delta);
         }
 
         /// <summary>
@@ -75,7 +72,7 @@ namespace Survival.Interface.Game.NewItem
         /// </summary>
         private PanelNewItemSlotTemplate GetTemplate()
         {
-            foreach (var item in pullList)
+            foreach (var item in poolList)
             {
                 if (!item.gameObject.activeSelf)
                 {
@@ -85,9 +82,9 @@ namespace Survival.Interface.Game.NewItem
             GameObject obj = Instantiate(template.gameObject);
             obj.transform.SetParent(template.transform.parent);
             obj.transform.localScale = template.transform.localScale;
-            PanelNewItemSlotTemplate tem = obj.GetComponent<PanelNewItemSlotTemplate>();
-            pullList.Add(tem);
-            return tem;
+            PanelNewItemSlotTemplate slot = obj.GetComponent<PanelNewItemSlotTemplate>();
+            poolList.Add(slot);
+            return slot;
         }
     }
 }

@@ -242,8 +242,7 @@ namespace Survival.Interface.Game.Pet
             int count = this.childObject.Count;
             for (int i = 0; i < count; i++)
             {
-                PanelPetTameColor child = this.GetChild(i);
-                child.Hide();
+                this.GetChild(i).Hide();
             }
         }
 
@@ -290,10 +289,10 @@ namespace Survival.Interface.Game.Pet
                 return go;
             }
 
-            GameObject res = Resources.Load("prefab/NPC_UI/" + npc_name) as GameObject;
-            if (res != null)
+            GameObject prefab = Resources.Load("prefab/NPC_UI/" + npc_name) as GameObject;
+            if (prefab != null)
             {
-                go = Instantiate(res);
+                go = Instantiate(prefab);
                 go.transform.SetParent(NpcParent);
                 // Instantiate appends "(Clone)". Renaming keeps SetColor's name comparison and the
                 // cache lookup matching.
@@ -320,10 +319,10 @@ namespace Survival.Interface.Game.Pet
         /// </summary>
         public void BtnBuyClick()
         {
-            bool flag = MyPlayer.instance.petCollection.isTame(npc.name);
-            int num = (!flag) ? npc.tame.count : npc.tame.resurrect;
-            int itemCountByTemplateId = MyPlayer.instance.items.GetItemCountByTemplateId(npc.tame.item);
-            if (itemCountByTemplateId < num)
+            bool isTame = MyPlayer.instance.petCollection.isTame(npc.name);
+            int needCount = (!isTame) ? npc.tame.count : npc.tame.resurrect;
+            int itemCount = MyPlayer.instance.items.GetItemCountByTemplateId(npc.tame.item);
+            if (itemCount < needCount)
             {
                 switch (npc.take)
                 {
@@ -355,7 +354,7 @@ namespace Survival.Interface.Game.Pet
             }
 
             // Items are taken before the pet is granted or revived.
-            MyPlayer.instance.DeleteItem(npc.tame.item, num);
+            MyPlayer.instance.DeleteItem(npc.tame.item, needCount);
             if (!MyPlayer.instance.petCollection.isTame(npc.name))
             {
                 MyPlayer.instance.petCollection.BuyPet(npc, NPCColorEnum.NORMAL);
@@ -428,16 +427,15 @@ namespace Survival.Interface.Game.Pet
         {
             while (i >= this.childObject.Count)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.panelTemplateRectTransform.gameObject);
-                RectTransform component = gameObject.GetComponent<RectTransform>();
-                gameObject.SetActive(true);
-                gameObject.name = "Item_" + i;
-                component.SetParent(this.panelContentRectTransform);
+                GameObject clone = Instantiate(this.panelTemplateRectTransform.gameObject);
+                RectTransform cloneRectTransform = clone.GetComponent<RectTransform>();
+                clone.SetActive(true);
+                clone.name = "Item_" + i;
+                cloneRectTransform.SetParent(this.panelContentRectTransform);
                 // SetParent keeps world scale by default, so local scale is reset to avoid
                 // inheriting the content's scale.
-                gameObject.transform.localScale = Vector3.one;
-                PanelPetTameColor component2 = gameObject.GetComponent<PanelPetTameColor>();
-                this.childObject.Add(component2);
+                clone.transform.localScale = Vector3.one;
+                this.childObject.Add(clone.GetComponent<PanelPetTameColor>());
             }
 
             return this.childObject[i];

@@ -18,22 +18,22 @@ namespace Survival.Interface.Game.Pet
 
         public void Set(NPCTemplate npc)
         {
-            bool flag = MyPlayer.instance.petCollection.isTame(npc.name);
+            bool isTame = MyPlayer.instance.petCollection.isTame(npc.name);
             string item = npc.tame.item;
             ItemTemplate itemTemplate = ParseObjects.instance.items.GetTemplate(item);
             // The icon is cleared when the item template is not found.
-            iconItem.sprite = ((!(itemTemplate != null)) ? null : itemTemplate.GetIcon());
-            int itemCountByTemplateId = MyPlayer.instance.items.GetItemCountByTemplateId(item);
-            int num = (!flag) ? npc.tame.count : npc.tame.resurrect;
-            textCount.text = string.Format("{0}/{1}", itemCountByTemplateId, num);
+            iconItem.sprite = (itemTemplate == null) ? null : itemTemplate.GetIcon();
+            int itemCount = MyPlayer.instance.items.GetItemCountByTemplateId(item);
+            int needCount = (!isTame) ? npc.tame.count : npc.tame.resurrect;
+            textCount.text = string.Format("{0}/{1}", itemCount, needCount);
             // Short on items shows the "#Get" label instead of the action.
-            if (itemCountByTemplateId < num)
+            if (itemCount < needCount)
             {
                 textStatus.text = Localization.GetText("#Get");
             }
             else
             {
-                textStatus.text = ((!flag) ? Localization.GetText("#Tame") : Localization.GetText("#RessurectDino"));
+                textStatus.text = ((!isTame) ? Localization.GetText("#Tame") : Localization.GetText("#RessurectDino"));
             }
         }
 

@@ -22,22 +22,22 @@ namespace Survival.Interface.Game.Pet
         private NPCColorEnum color;
 
         /// <summary>
-        /// seletColor indexes npc.tame.colors and must be within its range. petColor decides which
+        /// colorIndex indexes npc.tame.colors and must be within its range. petColor decides which
         /// swatch shows the selection mark.
         /// </summary>
-        public void Set(NPCTemplate npc, int seletColor, NPCColorEnum petColor)
+        public void Set(NPCTemplate npc, int colorIndex, NPCColorEnum petColor)
         {
             this.gameObject.SetActive(true);
-            NPCTemplateTameColor nPCTemplateTameColor = npc.tame.colors[seletColor];
-            this.color = nPCTemplateTameColor.color;
+            NPCTemplateTameColor tameColor = npc.tame.colors[colorIndex];
+            this.color = tameColor.color;
             this.isBuy = MyPlayer.instance.petCollection.isBuyColor(npc.name, this.color);
-            this.imgIcon.sprite = npc.GetColorSkin(nPCTemplateTameColor.color);
+            this.imgIcon.sprite = npc.GetColorSkin(tameColor.color);
             this.selectIcon.SetActive(this.color == petColor);
             // The price is shown only while this color has not been bought.
             if (!this.isBuy)
             {
                 this.textCost.gameObject.SetActive(true);
-                this.textCost.text = nPCTemplateTameColor.cost.ToString();
+                this.textCost.text = tameColor.cost.ToString();
             }
             else
             {

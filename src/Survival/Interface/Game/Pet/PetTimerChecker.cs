@@ -52,21 +52,21 @@ namespace Survival.Interface.Game.Pet
 
             var currTime = MyNetworkTime.Instance.GetTimeUTC();
 
-            var tmpTimer = new PetRessurectionTimer()
+            var newTimer = new PetRessurectionTimer()
             {
                 EndTime = currTime.AddSeconds(template.tame.ResTime),
                 DinoName = template.name
             };
 
             // SaveController.CurrentSlot indexes the array directly and must be 0 to 2 here.
-            PetRessurectionTimer timer = Timers.Timers[SaveController.CurrentSlot].Find(x => x.DinoName == tmpTimer.DinoName);
+            PetRessurectionTimer timer = Timers.Timers[SaveController.CurrentSlot].Find(x => x.DinoName == newTimer.DinoName);
 
             if (timer == null)
             {
-                Timers.Timers[SaveController.CurrentSlot].Add(tmpTimer);
+                Timers.Timers[SaveController.CurrentSlot].Add(newTimer);
             }
 
-            return tmpTimer;
+            return newTimer;
         }
 
         public void AddTimer(EventTamePetDie arg)
@@ -85,7 +85,7 @@ namespace Survival.Interface.Game.Pet
 
             // Expired timers are collected first and removed afterwards, because removing from a
             // List during foreach throws.
-            List<PetRessurectionTimer> filtered = new List<PetRessurectionTimer>();
+            List<PetRessurectionTimer> expired = new List<PetRessurectionTimer>();
 
             foreach (var timer in Timers.Timers[SaveController.CurrentSlot])
             {
@@ -94,11 +94,11 @@ namespace Survival.Interface.Game.Pet
                 {
                     MyPlayer.instance.petCollection.Resurrect(ParseObjects.instance.npcs.GetTemplateByName(timer.DinoName));
 
-                    filtered.Add(timer);
+                    expired.Add(timer);
                 }
             }
 
-            foreach (var timer in filtered)
+            foreach (var timer in expired)
             {
                 Timers.Timers[SaveController.CurrentSlot].Remove(timer);
             }

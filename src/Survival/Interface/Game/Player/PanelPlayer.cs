@@ -56,8 +56,7 @@ namespace Survival.Interface.Game.Player
             // Indexes by the loop counter, relying on GetChildObject adding keys in order 0..n-1.
             for (int i = 0; i < this.childDict.Keys.Count; i++)
             {
-                PanelPlayerSlotTemplate panelPlayerSlotTemplate = this.childDict[i];
-                panelPlayerSlotTemplate.HideIcon();
+                this.childDict[i].HideIcon();
             }
         }
 
@@ -67,26 +66,25 @@ namespace Survival.Interface.Game.Player
         /// </summary>
         private void UpdateSlotValue(bool UpdateIsOn = true)
         {
-            PanelPlayerEquipSlotTemplate[] equipSlot = this.EquipSlot;
-            for (int i = 0; i < equipSlot.Length; i++)
+            for (int i = 0; i < this.EquipSlot.Length; i++)
             {
-                PanelPlayerEquipSlotTemplate panelPlayerEquipSlotTemplate = equipSlot[i];
+                PanelPlayerEquipSlotTemplate slot = this.EquipSlot[i];
                 if (UpdateIsOn)
                 {
-                    panelPlayerEquipSlotTemplate._thisToogle.isOn = false;
+                    slot._thisToogle.isOn = false;
                 }
 
-                PlayerItemsTemplate playerItemsTemplate = MyPlayer.instance.items.GetItemInSlot(panelPlayerEquipSlotTemplate.slotName);
-                if (playerItemsTemplate == null)
+                PlayerItemsTemplate item = MyPlayer.instance.items.GetItemInSlot(slot.slotName);
+                if (item == null)
                 {
-                    if (panelPlayerEquipSlotTemplate.slotName == EquipedSlot.RightArm ||
-                        panelPlayerEquipSlotTemplate.slotName == EquipedSlot.LeftArm)
+                    if (slot.slotName == EquipedSlot.RightArm ||
+                        slot.slotName == EquipedSlot.LeftArm)
                     {
-                        playerItemsTemplate = MyPlayer.instance.items.GetItemInSlot(EquipedSlot.BothArm);
+                        item = MyPlayer.instance.items.GetItemInSlot(EquipedSlot.BothArm);
                     }
                 }
 
-                panelPlayerEquipSlotTemplate.SetTemplate(playerItemsTemplate);
+                slot.SetTemplate(item);
             }
         }
 
@@ -129,7 +127,7 @@ namespace Survival.Interface.Game.Player
             // Set while toggles change in code, so PanelPlayerSlotTemplate.BtnClick ignores them
             // and nothing gets equipped.
             this.isFilling = true;
-            bool flag = true;
+            bool noneEquipped = true;
             for (int i = 0; i < this.itemCountAll; i++)
             {
                 PanelPlayerSlotTemplate childObject = this.GetChildObject(i);
@@ -144,18 +142,18 @@ namespace Survival.Interface.Game.Player
                         childObject.HideIcon();
                     }
 
-                    if (flag && this.itemsSelect[i].isEquipped)
+                    if (noneEquipped && this.itemsSelect[i].isEquipped)
                     {
-                        flag = false;
+                        noneEquipped = false;
                     }
                 }
             }
 
             // When no listed item is equipped, the empty entry is switched on to mark the slot as
             // free.
-            if (flag)
+            if (noneEquipped)
             {
-                this.emptySlot._thisToogle.isOn = flag;
+                this.emptySlot._thisToogle.isOn = noneEquipped;
             }
 
             this.isFilling = false;
@@ -259,8 +257,7 @@ namespace Survival.Interface.Game.Player
             else
             {
                 this.selectSlot.HideIcon();
-                EquipedSlot slotName = this.selectSlot.slotName;
-                MyPlayer.instance.UnEquipItem(slotName, true);
+                MyPlayer.instance.UnEquipItem(this.selectSlot.slotName, true);
             }
 
             this.UpdateSlotValue(false);
@@ -273,8 +270,7 @@ namespace Survival.Interface.Game.Player
         {
             if (!this.childDict.ContainsKey(i))
             {
-                PanelPlayerSlotTemplate component = this.childObject[i].GetComponent<PanelPlayerSlotTemplate>();
-                this.childDict.Add(i, component);
+                this.childDict.Add(i, this.childObject[i].GetComponent<PanelPlayerSlotTemplate>());
             }
 
             return this.childDict[i];

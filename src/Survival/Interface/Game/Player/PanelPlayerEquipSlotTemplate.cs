@@ -35,7 +35,7 @@ namespace Survival.Interface.Game.Player
             }
             else
             {
-                base.SetDurability((float) this.myItem.itemDurability, (float) this.myItem.itemInfo.durability);
+                base.SetDurability(this.myItem.itemDurability, this.myItem.itemInfo.durability);
             }
         }
 

@@ -30,7 +30,7 @@ namespace Survival.Interface.Game.Player
             // Single-stack equipment shows durability; everything else shows its count.
             if (this.myItem.itemInfo.is_for_equip && this.myItem.itemInfo.max_stack == 1)
             {
-                base.SetDurability((float) this.myItem.itemDurability, (float) this.myItem.itemInfo.durability);
+                base.SetDurability(this.myItem.itemDurability, this.myItem.itemInfo.durability);
             }
             else
             {

@@ -103,8 +103,7 @@ namespace Survival.Interface.Game.Settings
             if (index >= names.Length)
                 return;
 
-            string name = names[index];
-            QualityText.text = Localization.GetText("#Quality" + name);
+            QualityText.text = Localization.GetText("#Quality" + names[index]);
             Debug.Log(QualityText.text);
         }
 

@@ -85,10 +85,10 @@ namespace Survival.Interface.Game.Shop
             // Opens the shop tab in the options screen before picking the item, so the item panel
             // is active when the item is selected.
             SceneOption.instance.panelOption.ShowGroup(OptionTabs.Shop);
-            ShopTemplate shopTempate = ParseObjects.instance.shop.GetTemplateWithItem(template.itemName);
+            ShopTemplate shopTemplate = ParseObjects.instance.shop.GetTemplateWithItem(template.itemName);
 
             SetSelectType(ShopItemType.ITEM);
-            shopItem.SelectItem(shopTempate);
+            shopItem.SelectItem(shopTemplate);
         }
 
         void SetChild()

@@ -54,9 +54,9 @@ namespace Survival.Interface.Game.Shop
         /// </summary>
         public void OnDisable()
         {
-            foreach (PanelShopSlotTemplate tmp in childObject)
+            foreach (PanelShopSlotTemplate slot in childObject)
             {
-                tmp.Hide();
+                slot.Hide();
             }
             selectItems.Clear();
             MApplication.fullMenu = true;
@@ -91,13 +91,12 @@ namespace Survival.Interface.Game.Shop
             {
                 List<CategoryBonusSaleParams> categories =
                     bonusSale.CategoriesSale
-                             .AsEnumerable()
                              .Where(q => (q.SaleCategory == cat))
                              .ToList();
 
                 if (categories.Any())
                 {
-                    pars = categories.ToList()[0];
+                    pars = categories[0];
                     return true;
                 }
             }
@@ -191,15 +190,11 @@ namespace Survival.Interface.Game.Shop
 
         public void UpdateContent()
         {
-            int count = selectItems.Count;
             // GetChild(0) creates a slot when none exists, so measuring works even with an empty
             // list.
-            RectTransform tmp = GetChild(0).GetComponent<RectTransform>();
+            RectTransform slotRectTransform = GetChild(0).GetComponent<RectTransform>();
 
-            float x = tmp.sizeDelta.x * count;
-            float y = panelContentRectTransform.sizeDelta.y;
-
-            panelContentRectTransform.sizeDelta = new Vector2(x, y);
+            panelContentRectTransform.sizeDelta = new Vector2(slotRectTransform.sizeDelta.x * selectItems.Count, panelContentRectTransform.sizeDelta.y);
         }
 
         void SetChild()
@@ -211,15 +206,13 @@ namespace Survival.Interface.Game.Shop
             UpdateContent();
             for (int i = 0; i < count; i++)
             {
-                PanelShopSlotTemplate child = GetChild(i);
-                child.SetTemplate(selectItems[i]);
+                GetChild(i).SetTemplate(selectItems[i]);
             }
             // Slots beyond the current item count are hidden rather than destroyed, so they can be
             // reused.
             for (int i = count; i < childObject.Count; i++)
             {
-                PanelShopSlotTemplate child = GetChild(i);
-                child.Hide();
+                GetChild(i).Hide();
             }
         }
 
@@ -234,15 +227,14 @@ namespace Survival.Interface.Game.Shop
             while (i >= childObject.Count)
             {
 
-                var tempobj = UnityEngine.Object.Instantiate(panelTemplateRectTransform.gameObject);
-                RectTransform _t = tempobj.GetComponent<RectTransform>();
-                tempobj.SetActive(true);
-                tempobj.name = "Item_" + i;
-                _t.SetParent(panelContentRectTransform);
+                var clone = Instantiate(panelTemplateRectTransform.gameObject);
+                RectTransform cloneRectTransform = clone.GetComponent<RectTransform>();
+                clone.SetActive(true);
+                clone.name = "Item_" + i;
+                cloneRectTransform.SetParent(panelContentRectTransform);
 
-                tempobj.transform.localScale = Vector3.one;
-                PanelShopSlotTemplate c = tempobj.GetComponent<PanelShopSlotTemplate>();
-                childObject.Add(c);
+                clone.transform.localScale = Vector3.one;
+                childObject.Add(clone.GetComponent<PanelShopSlotTemplate>());
             }
 
             return childObject[i];

@@ -160,8 +160,7 @@ namespace Survival.Interface.Game.Shop
         void SetChild()
         {
             
-            List<ShopTemplate> items = ParseObjects.instance.shop.GetTemplatesType(ShopItemType.ITEM, _category);
-            panelSelectItem.Set(items);
+            panelSelectItem.Set(ParseObjects.instance.shop.GetTemplatesType(ShopItemType.ITEM, _category));
         }
 
         private int GetActiveToggle()

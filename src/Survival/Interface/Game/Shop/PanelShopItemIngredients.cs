@@ -40,14 +40,12 @@ namespace Survival.Interface.Game.Shop
             
             for (int i = 0; i < count; i++)
             {
-                PanelShopItemIngredientTemplate child = GetChild(i);
-                child.SetIngredient(selectTemplate.items[i]);
+                GetChild(i).SetIngredient(selectTemplate.items[i]);
             }
 
             for (int i = count; i < childObject.Count; i++)
             {
-                PanelShopItemIngredientTemplate child = GetChild(i);
-                child.Hide();
+                GetChild(i).Hide();
             }
         }
 
@@ -59,15 +57,14 @@ namespace Survival.Interface.Game.Shop
         {
             while (i >= childObject.Count)
             {
-                var tempobj = Object.Instantiate(panelTemplateRectTransform.gameObject);
-                RectTransform _t = tempobj.GetComponent<RectTransform>();
-                tempobj.SetActive(true);
-                tempobj.name = ("Item_" + i);
-                _t.SetParent(panelContentRectTransform);
+                var clone = Instantiate(panelTemplateRectTransform.gameObject);
+                RectTransform cloneRectTransform = clone.GetComponent<RectTransform>();
+                clone.SetActive(true);
+                clone.name = "Item_" + i;
+                cloneRectTransform.SetParent(panelContentRectTransform);
 
-                tempobj.transform.localScale = Vector3.one;
-                PanelShopItemIngredientTemplate c = tempobj.GetComponent<PanelShopItemIngredientTemplate>();
-                childObject.Add(c);
+                clone.transform.localScale = Vector3.one;
+                childObject.Add(clone.GetComponent<PanelShopItemIngredientTemplate>());
             }
 
             return childObject[i];
