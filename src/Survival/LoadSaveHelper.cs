@@ -316,20 +316,20 @@ namespace Survival
 			/// Creates the first balance file from the values kept in PlayerPrefs, with 0 for any
 			/// missing key.
 			/// </summary>
-			private static void NewTestCollections(string path)
+			private static void WriteDefault(string path)
 			{
-				BalanceDataCollection testCol = new BalanceDataCollection ();
-				testCol.CrystalEggs = PlayerPrefs.GetFloat ("BalanceCrystalEgg", 0);
-				testCol.Golds = PlayerPrefs.GetFloat ("BalanceGold", 0);
-				testCol.Ancillary = PlayerPrefs.GetFloat ("BalanceAncillary", 0);
+				BalanceDataCollection balance = new BalanceDataCollection ();
+				balance.CrystalEggs = PlayerPrefs.GetFloat ("BalanceCrystalEgg", 0);
+				balance.Golds = PlayerPrefs.GetFloat ("BalanceGold", 0);
+				balance.Ancillary = PlayerPrefs.GetFloat ("BalanceAncillary", 0);
 				// Writes the default so the flag exists in PlayerPrefs from the first run on.
 				if (!PlayerPrefs.HasKey ("Balance.noAds")) 
 				{
 					PlayerPrefs.SetInt ("Balance.noAds", 0);
 					PlayerPrefs.Save ();
 				}
-				testCol.NoAds = PlayerPrefs.GetInt ("Balance.noAds") == 1 ;
-				LoadSaveHelper.Save<BalanceDataCollection> (path, testCol, "balance");
+				balance.NoAds = PlayerPrefs.GetInt ("Balance.noAds") == 1 ;
+				LoadSaveHelper.Save<BalanceDataCollection> (path, balance, "balance");
 			}
 
 			public static BalanceDataCollection LoadFromPersistentData(string path)
@@ -345,11 +345,10 @@ namespace Survival
 				// Load reads next.
 				if (!LoadSaveHelper.CheckCurrentAndOld ("data/balance", out path, serializer)) 
 				{
-					NewTestCollections (path);
+					WriteDefault (path);
 				}
 
-				BalanceDataCollection testCol = LoadSaveHelper.Load<BalanceDataCollection> (path);
-				return testCol;
+				return LoadSaveHelper.Load<BalanceDataCollection> (path);
 			}
 
 			public static void SaveCurrentBalance(BalanceDataCollection balance)

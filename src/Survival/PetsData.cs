@@ -20,11 +20,11 @@ namespace Survival
 			/// </summary>
 			private static string _path = Application.persistentDataPath + "/data/";
 
-			public static void NewTestCollections(string path)
+			public static void WriteDefault(string path)
 			{
-				var testCol = new PetsData ();
-				testCol.PetCollection = new SavePlayerPetCollection ();
-				LoadSaveHelper.Save<PetsData> (path, testCol, "pets_data");	
+				var petsData = new PetsData ();
+				petsData.PetCollection = new SavePlayerPetCollection ();
+				LoadSaveHelper.Save<PetsData> (path, petsData, "pets_data");	
 			}
 
 			public static PetsData LoadFromPersistentData()
@@ -40,12 +40,11 @@ namespace Survival
 				// collection is written to the current path and then loaded.
 				if (!LoadSaveHelper.CheckCurrentAndOld ("data/pets_data", out string path, serializer)) 
 				{
-					NewTestCollections (path);
+					WriteDefault (path);
 				}
 				
 
-				var testCol = LoadSaveHelper.Load<PetsData> (path);
-				return testCol;
+				return LoadSaveHelper.Load<PetsData> (path);
 			}
 
 			public static void SaveCurrentPets(PetsData petsData)

@@ -19,10 +19,9 @@ namespace Survival
 			[XmlElement("boxes")]
 			public XmlSerializableDictionary<int, DropBox> boxes = new XmlSerializableDictionary<int, DropBox> ();
 
-			public static void NewTestCollections(string path)
+			public static void WriteDefault(string path)
 			{
-				var testCol = new SaveBuildings ();
-				LoadSaveHelper.Save<SaveBuildings> (path, testCol, "objects_ground");	
+				LoadSaveHelper.Save<SaveBuildings> (path, new SaveBuildings (), "objects_ground");	
 			}
 
 			public static SaveBuildings LoadFromPersistentData()
@@ -39,11 +38,10 @@ namespace Survival
 				// name; SceneIsland.instance must exist before loading.
 				if (!LoadSaveHelper.CheckCurrentAndOld ("data/objects_ground" + SceneIsland.instance.Region, out path, serializer)) 
 				{
-					NewTestCollections (path);
+					WriteDefault (path);
 				}
 
-				var testCol = LoadSaveHelper.Load<SaveBuildings> (path);
-				return testCol;
+				return LoadSaveHelper.Load<SaveBuildings> (path);
 			}
 
 			public static void SaveCurrentBuildings(SaveBuildings buildings)

@@ -20,10 +20,9 @@ namespace Survival
 			/// </summary>
 			private static string _path = Application.persistentDataPath + "/data/";
 
-			public static void NewTestCollections(string path)
+			public static void WriteDefault(string path)
 			{
-				var testCol = new SaveChest ();
-				LoadSaveHelper.Save<SaveChest> (path, testCol, "chests");	
+				LoadSaveHelper.Save<SaveChest> (path, new SaveChest (), "chests");	
 			}
 
 			public static SaveChest LoadFromPersistentData()
@@ -39,22 +38,21 @@ namespace Survival
 				// region files.
 				if (!LoadSaveHelper.CheckCurrentAndOld ("data/chests", out string path, serializer)) 
 				{
-					NewTestCollections (path);
+					WriteDefault (path);
 				}
 
-				var testCol = LoadSaveHelper.Load<SaveChest> (path);
-				return testCol;
+				return LoadSaveHelper.Load<SaveChest> (path);
 			}
 
-			public static void SaveCurrentChest(SaveChest buildings)
+			public static void SaveCurrentChest(SaveChest chest)
 			{
-				LoadSaveHelper.SaveWithBackup ("chests", buildings, "data/chests");
+				LoadSaveHelper.SaveWithBackup ("chests", chest, "data/chests");
 			}
 
 			/// <summary>
-			/// Deletes the chest files, current and backup, despite the method name.
+			/// Deletes the chest files, current and backup.
 			/// </summary>
-			public static void DeletePetsData ()
+			public static void DeleteChest ()
 			{
 				FileInfo fileInfo = new FileInfo (Application.persistentDataPath + "/data/chests.xml");
 				if (fileInfo.Exists) 

@@ -24,10 +24,9 @@ namespace Survival
 			/// </summary>
 			private static string _path = Application.persistentDataPath + "/data/";
 
-			public static void NewTestCollections(string path)
+			public static void WriteDefault(string path)
 			{
-				var testCol = new SaveItems ();
-				LoadSaveHelper.Save<SaveItems> (path, testCol, "items");	
+				LoadSaveHelper.Save<SaveItems> (path, new SaveItems (), "items");	
 			}
 
 			public static SaveItems LoadFromPersistentData()
@@ -43,22 +42,21 @@ namespace Survival
 				// and loaded.
 				if (!LoadSaveHelper.CheckCurrentAndOld ("data/items", out string path, serializer)) 
 				{
-					NewTestCollections (path);
+					WriteDefault (path);
 				}
 
-				var testCol = LoadSaveHelper.Load<SaveItems> (path);
-				return testCol;
+				return LoadSaveHelper.Load<SaveItems> (path);
 			}
 
-			public static void SaveCurrentItems(SaveItems buildings)
+			public static void SaveCurrentItems(SaveItems items)
 			{
-				LoadSaveHelper.SaveWithBackup ("items", buildings, "data/items");
+				LoadSaveHelper.SaveWithBackup ("items", items, "data/items");
 			}
 
 			/// <summary>
-			/// Deletes the item files, both current and backup, despite the method name.
+			/// Deletes the item files, both current and backup.
 			/// </summary>
-			public static void DeletePetsData ()
+			public static void DeleteItems ()
 			{
 				FileInfo fileInfo = new FileInfo (Application.persistentDataPath + "/data/items.xml");
 				if (fileInfo.Exists) 

@@ -22,11 +22,9 @@ namespace Survival
 			/// Fresh data stores default position and rotation, so the loaded value has no real
 			/// spawn point.
 			/// </summary>
-			public static void NewTestCollections(string path)
+			public static void WriteDefault(string path)
 			{
-				var testCol = new SavePlayerPosition ();
-				var serializer = new XmlSerializer (typeof(SavePlayerPosition), new XmlRootAttribute("player_position"));
-				LoadSaveHelper.Save<SavePlayerPosition> (path, testCol, "player_position");
+				LoadSaveHelper.Save<SavePlayerPosition> (path, new SavePlayerPosition (), "player_position");
 			}
 
 			public static SavePlayerPosition LoadFromPersistentData()
@@ -42,16 +40,15 @@ namespace Survival
 				// Falls back to the Old backup before creating fresh data.
 				if (!LoadSaveHelper.CheckCurrentAndOld ("data/player_position", out path, serializer)) 
 				{
-					NewTestCollections (path);
+					WriteDefault (path);
 				}
 
-				var testCol = LoadSaveHelper.Load<SavePlayerPosition> (path);
-				return testCol;
+				return LoadSaveHelper.Load<SavePlayerPosition> (path);
 			}
 
-			public static void SaveCurrentPosition(SavePlayerPosition tutorial)
+			public static void SaveCurrentPosition(SavePlayerPosition position)
 			{
-				LoadSaveHelper.SaveWithBackup ("player_position", tutorial, "data/player_position");
+				LoadSaveHelper.SaveWithBackup ("player_position", position, "data/player_position");
 			}
 		}
 	}

@@ -20,10 +20,9 @@ namespace Survival
 			/// </summary>
 			private static string _path = Application.persistentDataPath + "/data/";
 
-			public static void NewTestCollections(string path)
+			public static void WriteDefault(string path)
 			{
-				var testCol = new SaveStats ();
-				LoadSaveHelper.Save<SaveStats> (path, testCol, "stats");	
+				LoadSaveHelper.Save<SaveStats> (path, new SaveStats (), "stats");	
 			}
 
 			public static SaveStats LoadFromPersistentData()
@@ -38,16 +37,15 @@ namespace Survival
 				// Missing or unreadable files both lead to a new empty stats dictionary.
 				if (!LoadSaveHelper.CheckCurrentAndOld ("data/stats", out string path, serializer)) 
 				{
-					NewTestCollections (path);
+					WriteDefault (path);
 				}
 
-				var testCol = LoadSaveHelper.Load<SaveStats> (path);
-				return testCol;
+				return LoadSaveHelper.Load<SaveStats> (path);
 			}
 
-			public static void SaveCurrentStats(SaveStats resources)
+			public static void SaveCurrentStats(SaveStats stats)
 			{
-				LoadSaveHelper.SaveWithBackup ("stats", resources, "data/stats");
+				LoadSaveHelper.SaveWithBackup ("stats", stats, "data/stats");
 			}
 		}
 	}

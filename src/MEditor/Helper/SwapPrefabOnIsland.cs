@@ -107,9 +107,7 @@ namespace MEditor.Helper
 			if (Physics.Raycast(position + Vector3.up * 1000, Vector3.down, out hit))
 				if (hit.collider.tag == "Map")
 				{
-					Renderer rend = hit.transform.GetComponent<Renderer>();
-					Material m = rend.sharedMaterial;
-					Texture2D texture = m.GetTexture("_Control") as Texture2D;
+					Texture2D texture = hit.transform.GetComponent<Renderer>().sharedMaterial.GetTexture("_Control") as Texture2D;
 
 					// The hit UV is scaled to pixel indices of the "_Control" texture; e.g. u =
 					// 0.5 on a 512-wide texture gives x = 256.

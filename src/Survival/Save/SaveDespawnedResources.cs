@@ -23,11 +23,10 @@ namespace Survival.Save
 		/// <summary>
 		/// Writes an empty set of lists, meaning nothing in the region has been despawned yet.
 		/// </summary>
-		public static void NewTestCollections(string path)
+		public static void WriteDefault(string path)
 		{
-			var testCol = new SaveDespawnedResources ();
             Debug.Log("NewTestCollection!");
-			LoadSaveHelper.Save<SaveDespawnedResources> (path, testCol, "despawned_resources");	
+			LoadSaveHelper.Save<SaveDespawnedResources> (path, new SaveDespawnedResources (), "despawned_resources");	
 		}
 
 		public static SaveDespawnedResources LoadFromPersistentData()
@@ -43,11 +42,10 @@ namespace Survival.Save
 			// The file name includes the region, so each island keeps its own despawn lists.
 			if (!LoadSaveHelper.CheckCurrentAndOld ("data/despawned_resources" + SceneIsland.instance.Region, out path, serializer)) 
 			{
-				NewTestCollections (path);
+				WriteDefault (path);
 			}
 
-			var testCol = LoadSaveHelper.Load<SaveDespawnedResources> (path);
-			return testCol;
+			return LoadSaveHelper.Load<SaveDespawnedResources> (path);
 		}
 
 		public static void SaveCurrentDespawnedResources(SaveDespawnedResources resources)

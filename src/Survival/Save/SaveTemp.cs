@@ -64,21 +64,16 @@ namespace Survival.Save
         }
 
         /// <summary>
-        /// Writes a default-valued SaveTemp to the given path; the serializer built here is not
-        /// passed to Save.
+        /// Writes a default-valued SaveTemp to the given path.
         /// </summary>
-        public static void NewTestCollections(string path)
+        public static void WriteDefault(string path)
         {
-            SaveTemp c = new SaveTemp();
-
-            XmlSerializer serializer = new XmlSerializer(typeof(SaveTemp), new XmlRootAttribute("temp"));
-
-            LoadSaveHelper.Save<SaveTemp>(path, c, "temp");
+            LoadSaveHelper.Save<SaveTemp>(path, new SaveTemp(), "temp");
         }
 
         public static SaveTemp LoadFromPersistentData()
         {
-            XmlSerializer m_serializer = new XmlSerializer(typeof(SaveTemp), new XmlRootAttribute("temp"));
+            XmlSerializer serializer = new XmlSerializer(typeof(SaveTemp), new XmlRootAttribute("temp"));
 
             // The folder must exist before the current/old check and any write of a fresh default
             // file.
@@ -90,20 +85,19 @@ namespace Survival.Save
 
             // When no usable current or old file is found, a default one is written to the chosen
             // path so the Load below always has a file.
-            if (LoadSaveHelper.CheckCurrentAndOld("data/temp", out string path, m_serializer) == false)
+            if (LoadSaveHelper.CheckCurrentAndOld("data/temp", out string path, serializer) == false)
             {
-                NewTestCollections(path);
+                WriteDefault(path);
             }
 
-            SaveTemp c = LoadSaveHelper.Load<SaveTemp>(path);
-            return c;
+            return LoadSaveHelper.Load<SaveTemp>(path);
         }
 
-        public static void SaveCurrentTemp(SaveTemp tutorial)
+        public static void SaveCurrentTemp(SaveTemp temp)
         {
             // Saves through the backup routine under the same "data/temp" key the loader checks,
             // so both paths must stay in step.
-            LoadSaveHelper.SaveWithBackup("temp", tutorial, "data/temp");
+            LoadSaveHelper.SaveWithBackup("temp", temp, "data/temp");
         }
 
     }

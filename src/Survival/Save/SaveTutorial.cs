@@ -40,11 +40,9 @@ namespace Survival.Save
         {
         }
 
-        public static void NewTestCollections(string path)
+        public static void WriteDefault(string path)
         {
-            SaveTutorial c = new SaveTutorial();
-
-            LoadSaveHelper.Save<SaveTutorial>(path, c, "tutorial");
+            LoadSaveHelper.Save<SaveTutorial>(path, new SaveTutorial(), "tutorial");
         }
 
         /// <summary>
@@ -53,7 +51,7 @@ namespace Survival.Save
         /// </summary>
         public static SaveTutorial LoadFromPersistentData()
         {
-            XmlSerializer m_serializer = new XmlSerializer(typeof(SaveTutorial), new XmlRootAttribute("tutorial"));
+            XmlSerializer serializer = new XmlSerializer(typeof(SaveTutorial), new XmlRootAttribute("tutorial"));
 
             DirectoryInfo directoryInfo = new DirectoryInfo(_path);
             if (directoryInfo.Exists == false)
@@ -62,13 +60,12 @@ namespace Survival.Save
             }
 
             // The "data/tutorial" key must match the one used in SaveCurrentTutorial.
-            if (LoadSaveHelper.CheckCurrentAndOld("data/tutorial", out string path, m_serializer) == false)
+            if (LoadSaveHelper.CheckCurrentAndOld("data/tutorial", out string path, serializer) == false)
             {
-                NewTestCollections(path);
+                WriteDefault(path);
             }
 
-            SaveTutorial c = LoadSaveHelper.Load<SaveTutorial>(path);
-            return c;
+            return LoadSaveHelper.Load<SaveTutorial>(path);
         }
         
 

@@ -7,7 +7,7 @@ namespace PelteTra.Unity.Api
         /// <summary>
         /// Null until a download succeeds; a failed load leaves any earlier banner in place.
         /// </summary>
-        public static BannerObject loadingAds = null;
+        public static BannerObject loadedBanner = null;
         static System.Action<BannerObject> all;
 
         public static void Load()
@@ -23,13 +23,13 @@ namespace PelteTra.Unity.Api
                 QuariToAdListener.BannerFailedToLoad();
                 return;
             }
-            loadingAds = result;
+            loadedBanner = result;
             QuariToAdListener.BannerLoaded();
         }
 
         public static bool IsLoadedBanner()
         {
-            return loadingAds != null;
+            return loadedBanner != null;
         }
 
         /// <summary>
@@ -37,9 +37,9 @@ namespace PelteTra.Unity.Api
         /// </summary>
         public static bool ShowBanner()
         {
-            if(loadingAds == null)
+            if(loadedBanner == null)
                 return false;
-            QuariToCanvas.instance.Show(loadingAds);
+            QuariToCanvas.instance.Show(loadedBanner);
             return true;
         }
 

@@ -51,11 +51,11 @@ namespace PelteTra.Unity.Api
             PelteTra.Unity.Common.ImageCacheDataModel cached = cachedBanners.CachedBanners.Find(x => x.Data.url == data.url);
             if (cached != null)
             {
-                BannerObject objV = new BannerObject(data);
+                BannerObject result = new BannerObject(data);
                 Texture2D tex = LoadCachedImage(cached.Data.url);
                 // Pivot 0.5, 0.5 centres the sprite; the rect covers the whole texture.
-                objV.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
-                callback(objV);
+                result.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+                callback(result);
             }
             else
             {
@@ -121,8 +121,7 @@ namespace PelteTra.Unity.Api
             // "banners/a1.png.jpg"; two URLs with the same last segment share one file.
             string[] splitURL = url.Split(new[] { "/" }, System.StringSplitOptions.RemoveEmptyEntries);
             string filename = splitURL.Last();
-            string path = string.Format("{0}/banners/{1}.jpg", Application.persistentDataPath, filename);
-            return path;
+            return string.Format("{0}/banners/{1}.jpg", Application.persistentDataPath, filename);
         }
     }
 }

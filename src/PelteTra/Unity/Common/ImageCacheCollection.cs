@@ -21,15 +21,15 @@ namespace PelteTra.Unity.Common
         /// <summary>
         /// Writes an empty collection so the load that follows always has a file to parse.
         /// </summary>
-        static private void NewTestCollections(string path)
+        static private void WriteDefault(string path)
         {
-            ImageCacheCollection FavOffers = new ImageCacheCollection();
-            FavOffers.CachedBanners = new List<ImageCacheDataModel>();
+            ImageCacheCollection cachedBanners = new ImageCacheCollection();
+            cachedBanners.CachedBanners = new List<ImageCacheDataModel>();
 
             var serializer = new XmlSerializer(typeof(ImageCacheCollection), new XmlRootAttribute("cached_banners_collection"));
             // The false argument overwrites any existing file instead of appending.
             TextWriter textWriter = new StreamWriter(path + "/cachedBanners.xml", false);
-            serializer.Serialize(textWriter, FavOffers);
+            serializer.Serialize(textWriter, cachedBanners);
             textWriter.Close();
         }
 
@@ -45,25 +45,25 @@ namespace PelteTra.Unity.Common
             FileInfo fileInfo = new FileInfo(path + "/cachedBanners.xml");
             if (!fileInfo.Exists)
             {
-                NewTestCollections(path);
+                WriteDefault(path);
             }
 
             var serializer = new XmlSerializer(typeof(ImageCacheCollection), new XmlRootAttribute("cached_banners_collection"));
             using XmlReader textReader = XmlReader.Create(path + "/cachedBanners.xml");
             // Yields null if the root is not a collection.
-            ImageCacheCollection FavOffers = serializer.Deserialize(textReader) as ImageCacheCollection;
+            ImageCacheCollection cachedBanners = serializer.Deserialize(textReader) as ImageCacheCollection;
             textReader.Close();
 
-            return FavOffers;
+            return cachedBanners;
         }
 
-        public static void SaveCurrentCachedBanners(ImageCacheCollection offers)
+        public static void SaveCurrentCachedBanners(ImageCacheCollection cachedBanners)
         {
             var serializer = new XmlSerializer(typeof(ImageCacheCollection), new XmlRootAttribute("cached_banners_collection"));
             // Always writes under persistentDataPath/data, so loading must be given that same
             // folder for the saved list to be found again.
             TextWriter textWriter = new StreamWriter(Application.persistentDataPath + "/data/cachedBanners.xml");
-            serializer.Serialize(textWriter, offers);
+            serializer.Serialize(textWriter, cachedBanners);
             textWriter.Close();
         }
 
